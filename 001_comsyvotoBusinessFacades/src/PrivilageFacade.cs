@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.Linq;
+using com.syvoto.BusinessObjects.DatabaseQueries;
+using com.syvoto.DTOs.WorkflowDTO;
+using com.syvoto.BusinessObjects;
+using com.syvoto.DTOs;
+
+
+namespace com.syvoto.BusinessFacades
+{
+    public class PrivilageFacade
+    {
+        public PrivilageFacade()
+        {
+        }
+        public List<PrivilageInformation> GetPrivilages()
+        {
+            return GetAllPrivilagesEnumerableList().ToList();              
+        }
+
+        public IEnumerable<PrivilageInformation> GetAllPrivilagesEnumerableList()
+        { 
+            Queries query=new Queries();
+            IEnumerable<PrivilageInformation> privilageList = (query.GetAllPrivilages().Select(privilagesList => ClassConverter.CopyPrivilageToPrivilageInformation(privilagesList))); 
+            return privilageList;
+        }
+
+
+        public List<PrivilageInformation> GetPrivilagesForRole(int RoleID)
+        {
+            Queries query = new Queries(); 
+
+            IEnumerable<PrivilageInformation> privilages = (query.GetPrivilagesForRole(RoleID)).Select(privilageList => ClassConverter.CopyPrivilageToPrivilageInformation(privilageList));
+            return privilages.ToList();
+        }
+    
+    }
+}

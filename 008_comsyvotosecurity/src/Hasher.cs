@@ -1,0 +1,30 @@
+using System.IO;
+using System.Linq;
+using System.Text;
+using com.syvoto.DTOs;
+using com.syvoto.configuration;
+using com.syvoto.BusinessObjects;
+using com.syvoto.BusinessFacades;
+using com.syvoto.configuration.DTOs;
+using com.syvoto.BusinessObjects.DatabaseQueries;
+using com.syvoto.security.EncryptionAndHashing.Enums;
+
+namespace com.syvoto.security
+{
+    public class Hasher
+    {
+        public static string GetHash(string input)
+        {
+            System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create();
+            byte[] Hash = md5.ComputeHash(System.Text.Encoding.Default.GetBytes(input));
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            for (int i = 0; i < Hash.Length; i++)
+            {
+                sb.Append(Hash[i].ToString("x2"));
+            }
+            return sb.ToString();
+        }
+
+        
+    }
+}

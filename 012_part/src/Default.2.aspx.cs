@@ -1,0 +1,19 @@
+using com.syvoto.configuration;
+using com.syvoto.controllers;
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+
+public partial class DefaultDashboard : BaseView,System.Web.SessionState.IRequiresSessionState
+{
+    #region Protected Methods
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        string dashbordName = Request.QueryString["dashboard"];
+        DashboardItems1.DashBosrdName = dashbordName;
+    }
+
+    #endregion
+}

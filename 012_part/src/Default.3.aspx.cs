@@ -1,0 +1,20 @@
+using com.syvoto.web.wrokflows;
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+
+public partial class TestHarness_Default : System.Web.UI.Page,System.Web.SessionState.IRequiresSessionState
+{
+    #region Protected Methods
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+            WorkflowManager manager = new WorkflowManager();
+            manager.FireActionOnWorkflowInstance(3, "IndividualLotManagement", "jdoe@mail.example", null, true);
+
+    }
+
+    #endregion
+}

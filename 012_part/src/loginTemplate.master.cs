@@ -1,0 +1,17 @@
+using System;
+
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+public partial class LoginTemplate : System.Web.UI.MasterPage
+{
+    protected ContentPlaceHolder head;
+    protected HtmlHead Head1;
+    protected ScriptManager cruxScriptManager;
+    protected ContentPlaceHolder ContentPlaceHolder1;
+    protected HtmlForm form1;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+    }
+}
