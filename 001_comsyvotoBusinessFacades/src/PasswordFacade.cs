@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using com.syvoto.security.EncryptionAndHashing;
+using Enums = com.syvoto.security.EncryptionAndHashing.Enums;
 using com.syvoto.BusinessObjects.DatabaseQueries;
 using com.syvoto.BusinessObjects;
 

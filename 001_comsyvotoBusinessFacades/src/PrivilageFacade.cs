@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using com.syvoto.BusinessObjects.DatabaseQueries;
-using com.syvoto.DTOs.WorkflowDTO;
 using com.syvoto.BusinessObjects;
 using com.syvoto.DTOs;
 

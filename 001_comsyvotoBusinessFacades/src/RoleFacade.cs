@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using com.syvoto.BusinessObjects.DatabaseQueries;
-using com.syvoto.DTOs.WorkflowDTO;
 using com.syvoto.web.wrokflows;
 using com.syvoto.BusinessObjects;
 using System.Linq;

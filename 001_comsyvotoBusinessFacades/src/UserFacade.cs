@@ -7,6 +7,7 @@ using com.syvoto.BusinessObjects;
 using com.syvoto.BusinessFacades;
 using com.syvoto.BusinessObjects.DatabaseQueries;
 using com.syvoto.security.EncryptionAndHashing;
+using Enums = com.syvoto.security.EncryptionAndHashing.Enums;
 using com.syvoto.web.wrokflows;
 using com.syvoto.web.wrokflows.DTOs;
 using com.syvoto.notifications;

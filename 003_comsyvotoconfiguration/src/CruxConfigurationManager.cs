@@ -12,7 +12,6 @@ using com.syvoto.configuration.Enums;
 using System.Runtime.Remoting;
 using System.Runtime.CompilerServices;
 using com.syvoto.configuration.FeatureManager;
-using com.syvoto.DTOs.ApplicationException;
 using com.syvoto.DTOs.Configuration;
 using com.syvoto.security.EncryptionAndHashing.Enums;
 

@@ -20,7 +20,7 @@ namespace com.syvoto.logging
 		}
 
 		public ApplicationLogBusinessObjectsDataContext(string connection) : 
-				base(connection, mappingSource)
+				base(global::com.syvoto.configuration.DatabaseConnectionFactory.CreateConnection(connection), mappingSource)
 		{
 		}
 

@@ -8,6 +8,7 @@ using com.syvoto.BusinessFacades;
 using com.syvoto.configuration.DTOs;
 using com.syvoto.configuration.Enums;
 using com.syvoto.BusinessObjects.DatabaseQueries;
+using com.syvoto.security.EncryptionAndHashing;
 using com.syvoto.security.EncryptionAndHashing.Enums;
 
 namespace com.syvoto.security

@@ -9,7 +9,7 @@ using com.syvoto.configuration.DTOs;
 using com.syvoto.BusinessObjects.DatabaseQueries;
 using com.syvoto.security.EncryptionAndHashing.Enums;
 
-namespace com.syvoto.security
+namespace com.syvoto.security.EncryptionAndHashing
 {
     public class Hasher
     {

@@ -7,7 +7,6 @@ using com.syvoto.BusinessFacades;
 using com.syvoto.security.EncryptionAndHashing.Enums;
 using com.syvoto.configuration.FeatureManager;
 using com.syvoto.configuration;
-using com.syvoto.security.configuration;
 
 namespace com.syvoto.controllers
 {

@@ -4,7 +4,6 @@ using com.syvoto.BusinessFacades;
 using com.syvoto.DTOs;
 using com.syvoto.security.EncryptionAndHashing.Enums;
 using com.syvoto.configuration;
-using com.syvoto.security.configuration;
 using com.syvoto.security;
 using com.syvoto.exceptions;
 using System.Configuration;

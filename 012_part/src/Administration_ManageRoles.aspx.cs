@@ -10,14 +10,27 @@ using com.syvoto.configuration;
 using com.syvoto.controllers.Administration;
 using com.syvoto.DTOs;
 using com.syvoto.DTOs.Configuration;
-using com.syvoto.DTOs.Entities;
 using com.syvoto.views;
 using com.syvoto.views.Administration;
 using com.syvoto.views.Enums;
-using com.syvoto.views.UI;
+using com.syvoto.items.navigationstrip;
+using com.syvoto.globallocalization;
 
 public partial class Administration_ManageRoles : BaseView, IManageRoles
 {
+    protected Panel pnlAddRole;
+    protected Panel pnlList;
+    protected Controls_Common_TableSortSearchPagination TableSortSearchPagination1;
+    protected GridView grdRoles;
+    protected Panel pnlAddEdit;
+    protected Label lblRoleIDValue;
+    protected Controls_Common_WaterMarkedTextBox txtRoleName;
+    protected Controls_Common_WaterMarkedTextBox txtRoleDescription;
+    protected Controls_Common_WaterMarkedTextBox txtComments;
+    protected CheckBoxList chkCompanyTypes;
+    protected CheckBoxList chkPrivilages;
+    protected Controls_Common_ErrorNotification pnlError;
+
     private ManageRolesController _controller;
     protected void Page_Load(object sender, EventArgs e)
     {

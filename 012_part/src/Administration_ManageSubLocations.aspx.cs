@@ -5,18 +5,26 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using com.syvoto.DTOs.Configuration;
-using com.syvoto.DTOs.Entities;
 using com.syvoto.DTOs;
 using com.syvoto.controllers.Administration;
 using com.syvoto.views.Administration;
 using com.syvoto.views.Enums;
-using com.syvoto.views.Logging;
 using com.syvoto.views;
 using System.Web.Profile;
 using com.syvoto.configuration;
+using com.syvoto.items.navigationstrip;
 
 public partial class Administration_ManageSubLocations : BaseView, IManageSubLocations
 {
+    protected Panel pnlList;
+    protected GridView grdSubLocations;
+    protected Panel pnlAddEdit;
+    protected Label lblSubLocationIDValue;
+    protected Controls_Common_WaterMarkedTextBox txtSubLocationName;
+    protected Controls_Common_WaterMarkedTextBox txtSubLocationAddress;
+    protected Controls_Common_WaterMarkedTextBox txtSubLocationComments;
+    protected Controls_Common_ErrorNotification pnlError;
+
     private ManageSubLocationsController _controller;
     #region Properties
 

@@ -15,6 +15,10 @@ using com.syvoto.controllers;
 
     public partial class Administration_AssignCompaniesToUser : BaseView, IAssignCompanyToUser
     {
+        protected DropDownList drpallusers;
+        protected CheckBoxList chkCompaniesToAssign;
+        protected Button btnSubmit;
+
         /// <summary>
         /// Created fresh on every request in Page_Load, so every event handler relies on Page_Load
         /// having run first.

@@ -6,6 +6,12 @@ using System.Web.UI.HtmlControls;
 
 public partial class Controls_Calendar : System.Web.UI.UserControl
 {
+    protected HiddenField hTargetControlID;
+    protected HiddenField hDefaultDate;
+    protected HiddenField hMaxDate;
+    protected HiddenField hMinDate;
+    protected Image imgCalendar;
+
     #region Protected methods
 
     protected void Page_PreRender(object sender, EventArgs e)

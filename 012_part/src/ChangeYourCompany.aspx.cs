@@ -12,6 +12,8 @@ using com.syvoto.items.navigationstrip;
 
     public partial class Administration_ChangeYourCompany : BaseView, IChangeYourCompany 
     {
+        protected DropDownList ddlYourCompanies;
+
         private ChangeYourCompanyController _controller;
         #region Overiddes
         protected void Page_Load(object sender, EventArgs e)

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using com.syvoto.views.Controls.Common;
 using com.syvoto.controllers.Controls.Common;
-using com.syvoto.DTOs.Controls.Common;
 using com.syvoto.views.Enums;
 
 public partial class Controls_Common_ManagedEntityName : System.Web.UI.UserControl, IManagedEntityName

@@ -9,6 +9,9 @@ using com.syvoto.controllers;
 
 public partial class Controls_DashboardItems : System.Web.UI.UserControl
 {
+    protected Label lblAddOns;
+    protected DataList dtlDashboardItems;
+
     #region Enum
     public enum ItemRepeatDirection
     {

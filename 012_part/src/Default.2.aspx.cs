@@ -7,6 +7,8 @@ using System.Web.UI.HtmlControls;
 
 public partial class DefaultDashboard : BaseView,System.Web.SessionState.IRequiresSessionState
 {
+    protected Controls_DashboardItems DashboardItems1;
+
     #region Protected Methods
 
     protected void Page_Load(object sender, EventArgs e)

@@ -1,4 +1,5 @@
 using System;
+using System.Web.UI.WebControls;
 using com.syvoto.controllers.Administration;
 using com.syvoto.controllers;
 using com.syvoto.views.Administration;
@@ -6,6 +7,13 @@ using com.syvoto.items.navigationstrip;
 
     public partial class Administration_Default : BaseView, IDefaultAdministration
     {
+        protected Panel pnlManageAllCompanies;
+        protected Panel pnlAssignUsersToCompanies;
+        protected Panel pnlManageMyCompany;
+        protected Panel pnlResetMyPassword;
+        protected Panel pnlManageRoles;
+        protected Panel pnlEmalNotification;
+
         private DefaultAdministrationController _controller;
 
         #region Overiddes

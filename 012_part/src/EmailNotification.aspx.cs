@@ -9,9 +9,14 @@ using com.syvoto.controllers.Administration;
 using com.syvoto.DTOs.Configuration;
 using com.syvoto.views.Administration;
 using com.syvoto.web.wrokflows.DTOs;
+using com.syvoto.items.navigationstrip;
 
 public partial class Administration_EmailNotification : BaseView, IEmailNotification
 {
+    protected TreeView treeViewNotificationStateList;
+    protected CheckBoxList chkBoxListNotificationMode;
+    protected Controls_Common_ErrorNotification pnlError;
+
     #region Private Members
 
     EmailNotificationController _controller;

@@ -14,6 +14,10 @@ using com.syvoto.DTOs;
 
 public partial class Common_Error : BaseView, System.Web.SessionState.IRequiresSessionState, IError
 {
+    protected Label lblErrorDescription;
+    protected Label lblProbableCause;
+    protected Label lblRecommendedAction;
+
     #region Class Variables
 
     private ErrorController _controller;

@@ -9,9 +9,17 @@ using System.Web.UI.WebControls.WebParts;
 using com.syvoto.views.Common;
 using com.syvoto.DTOs.Configuration;
 using com.syvoto.configuration;
+using com.syvoto.globallocalization;
 
 public partial class Controls_Common_ErrorNotification : System.Web.UI.UserControl, IError
 {
+    protected Panel pnlError;
+    protected Label lblErrorCode;
+    protected Label lblShortDescription;
+    protected Label lblErrorDescription;
+    protected Label lblProbableCause;
+    protected Label lblRecommendedAction;
+
     #region Protected Methods
 
     protected void Page_Load(object sender, EventArgs e)

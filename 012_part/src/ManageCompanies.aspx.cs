@@ -12,9 +12,23 @@ using com.syvoto.views.Enums;
 using com.syvoto.configuration;
 using com.syvoto.items.navigationstrip;
 using com.syvoto.items;
+using com.syvoto.globallocalization;
 
     public partial class Administration_ManageCompanies : BaseView, IManageCompanies
     {
+        protected Panel pnlAddCompany;
+        protected Panel pnlList;
+        protected Controls_Common_TableSortSearchPagination TableSortSearchPagination1;
+        protected GridView grdCompanies;
+        protected Panel pnlAddEdit;
+        protected Label lblCompanyIDValue;
+        protected Controls_Common_WaterMarkedTextBox txtCompanyName;
+        protected DropDownList drpCompanyType;
+        protected Controls_Common_WaterMarkedTextBox txtCompanyBillingAddress;
+        protected Controls_Common_WaterMarkedTextBox txtCompanyMailingAddress;
+        protected Controls_Common_WaterMarkedTextBox txtCompanyComments;
+        protected Controls_Common_ErrorNotification pnlError;
+
         private ManageCompaniesController _controller;
         #region IView Members
 

@@ -5,9 +5,17 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using com.syvoto.controllers.Administration;
 using com.syvoto.views.Administration;
+using com.syvoto.items.navigationstrip;
 
 public partial class Administration_ManageCompany : BaseView, IManageCompany
 {
+    protected Panel pnlManageLocations;
+    protected Panel pnlManageLocationsPicture;
+    protected Panel pnlManageDepartments;
+    protected Panel pnlManageDepartmentsPicture;
+    protected Panel pnlManageUsers;
+    protected Panel pnlManageUsersPicture;
+
     #region Private Members
 
     ManageCompanyController _controller;

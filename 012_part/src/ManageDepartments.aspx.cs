@@ -10,9 +10,19 @@ using com.syvoto.DTOs.Configuration;
 using com.syvoto.views.Administration;
 using com.syvoto.views.Enums;
 using com.syvoto.configuration;
+using com.syvoto.items.navigationstrip;
 
 public partial class Administration_ManageDepartments : BaseView, IManageDepartments
 {
+    protected Panel pnlList;
+    protected GridView grdDepartments;
+    protected Panel pnlAddEdit;
+    protected Label lblDepartmentIDValue;
+    protected Controls_Common_WaterMarkedTextBox txtDepartmentName;
+    protected Controls_Common_WaterMarkedTextBox txtDepartmentDescription;
+    protected Controls_Common_WaterMarkedTextBox txtDepartmentComments;
+    protected Controls_Common_ErrorNotification pnlError;
+
     protected FullGridPager fullGridPager;
     protected int MaxVisible;
     #region Private Members

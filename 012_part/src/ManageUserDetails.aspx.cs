@@ -10,9 +10,19 @@ using com.syvoto.DTOs;
 using com.syvoto.controllers.Administration;
 using com.syvoto.views.Administration;
 using com.syvoto.DTOs.Configuration;
+using com.syvoto.items.navigationstrip;
 
 public partial class Administration_ManageUserDetails : BaseView, IManageUserDetails, System.Web.SessionState.IRequiresSessionState
 {
+  protected CheckBoxList chkRoleList;
+  protected CheckBoxList chkDepartmentList;
+  protected Panel pnlCompanyRepresentatives;
+  protected CheckBoxList chkCompaniesToRepresent;
+  protected Panel pnlLocationRepresentatives;
+  protected CheckBoxList chkLocationsToRepresent;
+  protected Button btnSaveChanges;
+  protected Controls_Common_ErrorNotification conErrorNotifier;
+
   private ManageUserDetailsController _controller;
   protected void Page_Load(object sender, EventArgs e)
   {

@@ -14,9 +14,23 @@ using com.syvoto.globallocalization;
 using com.syvoto.views.Administration;
 using com.syvoto.DTOs.Configuration;
 using com.syvoto.views.Enums;
+using com.syvoto.items.navigationstrip;
 
 public partial class Administration_ManageUsers : BaseView, IManageUsers, System.Web.SessionState.IRequiresSessionState
 {
+    protected Panel pnlAddUser;
+    protected Panel pnlList;
+    protected Controls_Common_TableSortSearchPagination TableSortSearchPagination1;
+    protected GridView grdUsers;
+    protected Panel pnlAddEdit;
+    protected Label lblUserIDValue;
+    protected Controls_Common_WaterMarkedTextBox txtUserName;
+    protected Controls_Common_WaterMarkedTextBox txtFirstName;
+    protected Controls_Common_WaterMarkedTextBox txtMiddleName;
+    protected Controls_Common_WaterMarkedTextBox txtLastName;
+    protected Controls_Common_WaterMarkedTextBox txtUserComments;
+    protected Controls_Common_ErrorNotification pnlError;
+
     public bool IsEditUserSupported { get; set; }
     public bool IsEditUserDetailSupported { get; set; }
     public bool IsResetUserPasswordSupported { get; set; }

@@ -10,6 +10,9 @@ using com.syvoto.configuration.FeatureManager;
 
 public partial class Controls_QuickSearch : System.Web.UI.UserControl
 {
+    protected Panel pnlQuickSearch;
+    protected AjaxControlToolkit.AutoCompleteExtender txtJumpTo_Extender;
+
     #region Public Properties
 
     public String UserName { get; set; }

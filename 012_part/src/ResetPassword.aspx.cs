@@ -8,9 +8,21 @@ using com.syvoto.controllers.Administration;
 using com.syvoto.DTOs;
 using com.syvoto.DTOs.Configuration;
 using com.syvoto.views.Administration;
+using com.syvoto.items.navigationstrip;
 
 public partial class Administration_ResetPassword : BaseView, IResetPassword
 {
+    protected Label lblCurrentPassword;
+    protected Controls_Common_WaterMarkedTextBox txtCurrentPassword;
+    protected Controls_Common_WaterMarkedTextBox txtNewPassword;
+    protected Controls_Common_WaterMarkedTextBox txtConfirmedNewPassword;
+    protected Label lblSecurityQues;
+    protected DropDownList ddlSecretQuestion;
+    protected Label lblAnswer;
+    protected Controls_Common_WaterMarkedTextBox txtSecurityAns;
+    protected Button btnCancel;
+    protected Controls_Common_ErrorNotification pnlError;
+
     #region Private Members
 
     private ResetPasswordController _controller;

@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using com.syvoto.web.wrokflows;
-using com.syvoto.DTOs.Common;
 
 using com.syvoto.configuration;
 using com.syvoto.contracts.Plugins;

@@ -7,6 +7,15 @@ using com.syvoto.views.Controls.Common;
 
 public partial class Controls_Common_WaterMarkedTextBox : System.Web.UI.UserControl, IWaterMarkedTextBox
 {
+    protected TextBox txtWaterMarkedTextBox;
+    protected RequiredFieldValidator txtWaterMarkedTextBoxRequired;
+    protected RegularExpressionValidator txtWaterMarkedTextBoxEmailChecker;
+    protected CompareValidator txtWaterMarkedTextBoxNumberChecker;
+    protected CompareValidator txtWaterMarkedTextBoxIntegerChecker;
+    protected CompareValidator txtWaterMarkedTextBoxZeroChecker;
+    protected RangeValidator txtWaterMarkedTextBoxRangeChecker;
+    protected RegularExpressionValidator txtWaterMarkedTextBoxRegularExpressionChecker;
+
     #region Protected Methods
 
     protected void Page_Load(object sender, EventArgs e)

@@ -1,7 +1,9 @@
 namespace com.syvoto.configuration.Enums
 {
     /// <summary>
-    /// Ways of combining role names in a role rule.
+    /// Ways of combining role names in a role rule. Crux.config's lower-cased names parse to the
+    /// same values the security manager compares with: all ("*") and none are Empty (every
+    /// signed-in user), or is Or, and is And, single is SingleRole.
     /// </summary>
     public enum Conditions
     {
@@ -9,6 +11,10 @@ namespace com.syvoto.configuration.Enums
         or,
         all,
         single,
-        none
+        none = all,
+        And = and,
+        Or = or,
+        SingleRole = single,
+        Empty = all
     }
 }

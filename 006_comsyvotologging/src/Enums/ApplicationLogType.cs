@@ -10,6 +10,9 @@ namespace com.syvoto.logging.Enums
         /// <summary>
         /// The member name is stored as text, spelling included.
         /// </summary>
-        Conifguration=5
+        Conifguration=5,
+        Error=6,
+        Exception=7,
+        EmailNotification=8
     }
 }

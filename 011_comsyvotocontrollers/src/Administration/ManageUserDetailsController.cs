@@ -10,7 +10,7 @@ using com.syvoto.logging;
 using com.syvoto.logging.Enums;
 using com.syvoto.security;
 using com.syvoto.views.Administration;
-using SessionData = com.syvoto.web.wrokflows.DTOs.SessionData;
+using SessionData = com.syvoto.controllers.SessionData;
 
 namespace com.syvoto.controllers.Administration
 {

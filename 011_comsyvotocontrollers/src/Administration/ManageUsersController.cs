@@ -11,7 +11,7 @@ using com.syvoto.logging.Enums;
 using com.syvoto.security;
 using com.syvoto.views.Administration;
 using com.syvoto.views.Enums;
-using SessionData = com.syvoto.web.wrokflows.DTOs.SessionData;
+using SessionData = com.syvoto.controllers.SessionData;
 
 namespace com.syvoto.controllers.Administration
 {

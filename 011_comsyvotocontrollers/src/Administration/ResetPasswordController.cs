@@ -11,7 +11,7 @@ using com.syvoto.logging.Enums;
 using com.syvoto.security;
 using com.syvoto.security.EncryptionAndHashing.Enums;
 using com.syvoto.views.Administration;
-using SessionData = com.syvoto.web.wrokflows.DTOs.SessionData;
+using SessionData = com.syvoto.controllers.SessionData;
 using com.syvoto.DTOs;
 
 namespace com.syvoto.controllers.Administration

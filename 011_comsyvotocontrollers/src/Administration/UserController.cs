@@ -6,7 +6,6 @@ using com.syvoto.security;
 using com.syvoto.security.EncryptionAndHashing.Enums;
 using com.syvoto.views.Administration;
 using com.syvoto.views.Common;
-using com.syvoto.views.Controls.Administration;
 using com.syvoto.web;
 using com.syvoto.configuration.FeatureManager;
 

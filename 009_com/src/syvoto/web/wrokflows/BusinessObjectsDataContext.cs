@@ -32,7 +32,7 @@ namespace com.syvoto.web.wrokflows
         }
         
         public BusinessObjectsDataContext(string connection) :
-                base(connection, mappingSource)
+                base(global::com.syvoto.configuration.DatabaseConnectionFactory.CreateConnection(connection), mappingSource)
         {
         }
         

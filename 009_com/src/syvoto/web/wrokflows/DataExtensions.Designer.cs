@@ -272,7 +272,7 @@ namespace com.syvoto.web.wrokflows {
 		{
 		}
 
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UserNotificationID", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UserNotificationID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int UserNotificationID
 		{
 			get

@@ -169,6 +169,8 @@ namespace com.syvoto.web.wrokflows
             // An id of 0 yields a new unsaved instance instead of a database row.
             WorkflowInstance wfInstance = GetDbWorkflowInstance(workFlowInstanceId);
 
+            // An action the current activity lacks throws here, before the audit entry is written.
+            ConfigParser.GetAction(wfInstance.WorkflowName, wfInstance.ActivityName, ActionName);
             //add the action to the Audit trail before firing the action if needed 
             if (AddActionToAuditTrail) AddToAuditTrail(wfInstance);
             FireActionOnWorkflowInstance(wfInstance, ActionName, BusinessData, UserId);
@@ -206,7 +208,7 @@ namespace com.syvoto.web.wrokflows
             auditTrail.LastModifiedBy = workflowInstance.LastModifiedBy;
             auditTrail.LastModifiedOn = workflowInstance.LastModifiedOn;
             auditTrail.StateName = workflowInstance.StateName;
-            auditTrail.WorkflowName = workflowInstance.WorkflowName;
+            auditTrail.Attributes = workflowInstance.Attributes;
             bc.WorkflowInstanceAuditTrails.InsertOnSubmit(auditTrail);
             bc.SubmitChanges();
         }
@@ -316,7 +318,7 @@ namespace com.syvoto.web.wrokflows
                                     (from allinstances in bc.WorkflowInstanceAuditTrails
                                      where allinstances.WorkflowInstanceId == workflowInstanceId
                                      orderby allinstances.LastModifiedOn
-                                     select allinstances)
+                                     select allinstances).ToList()
                                 select WorkflowClassConverter.CopyWorkflowInstanceAuditTrailToWorkflowInstanceInformation(newInstance)).LastOrDefault();
                 if (lastInfo == null) return false;
                 WorkflowInstance wfDb = bc.WorkflowInstances.Single(p => p.WorkflowInstanceId == workflowInstanceId);
@@ -329,9 +331,8 @@ namespace com.syvoto.web.wrokflows
                 wfDb.WorkflowName = lastInfo.WorkflowName;
                 wfDb.WorkflowType = lastInfo.WorkflowType;
                 wfDb.Comments = lastInfo.Comments;
-                // Single throws when the instance has more than one audit row, so a revert only
-                // completes when exactly one snapshot exists.
-                WorkflowInstanceAuditTrail wfAudit = bc.WorkflowInstanceAuditTrails.Single(p => p.WorkflowInstanceId == workflowInstanceId);
+                // The snapshot just restored is the one removed.
+                WorkflowInstanceAuditTrail wfAudit = bc.WorkflowInstanceAuditTrails.Where(p => p.WorkflowInstanceId == workflowInstanceId).OrderByDescending(p => p.LastModifiedOn).First();
                 bc.WorkflowInstanceAuditTrails.DeleteOnSubmit(wfAudit);
                 bc.SubmitChanges();
             }
@@ -369,12 +370,12 @@ namespace com.syvoto.web.wrokflows
 
 
         /// <summary>
-        /// Expects a DBAttributes root; a missing Name or Value becomes an empty string, and a null
-        /// or malformed string makes Parse throw.
+        /// Expects a DBAttributes root; a missing Name or Value becomes an empty string, an instance
+        /// with no attributes yet gives an empty list, and a malformed string makes Parse throw.
         /// </summary>
         private List<DbAttribute> ConvertAttributeXmlToDTO(string attributexml)
         {
-            XElement workflowXML = XElement.Parse(attributexml);
+            XElement workflowXML = XElement.Parse(attributexml ?? "<DBAttributes/>");
             return (from dbattr in workflowXML.Elements("DBAttribute") select new DbAttribute { Name = dbattr.Attribute("Name") == null ? string.Empty : (String.IsNullOrEmpty(dbattr.Attribute("Name").Value) ? string.Empty : dbattr.Attribute("Name").Value), Value = dbattr.Attribute("Value") == null ? string.Empty : (string.IsNullOrEmpty(dbattr.Attribute("Value").Value) ? string.Empty : dbattr.Attribute("Value").Value) }).ToList();
         }
 

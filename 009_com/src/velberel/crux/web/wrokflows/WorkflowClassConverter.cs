@@ -41,7 +41,9 @@ namespace com.velberel.crux.web.wrokflows
                 StateName = workflowInstance.StateName,
                 ActivityName = workflowInstance.ActivityName,
                 LastModifiedBy = workflowInstance.LastModifiedBy,
-                LastModifiedOn = workflowInstance.LastModifiedOn
+                LastModifiedOn = workflowInstance.LastModifiedOn,
+                ActionName = workflowInstance.ActionName,
+                Attribute = workflowInstance.Attributes
             };
         }
     }

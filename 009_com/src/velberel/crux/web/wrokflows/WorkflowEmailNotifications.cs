@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using com.syvoto.web.wrokflows;
 using com.syvoto.web.wrokflows.DTOs;
 using com.syvoto.configuration;
 using com.syvoto.notifications;

@@ -1,0 +1,12 @@
+namespace com.syvoto.views.Enums
+{
+    /// <summary>
+    /// What a ManagedEntityName control names.
+    /// </summary>
+    public enum EntityNameType
+    {
+        PackageOrProject,
+        Company,
+        Location
+    }
+}
