@@ -3,7 +3,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 need=""
-for p in mono-complete mono-fastcgi-server4 nginx-light postgresql; do
+for p in mono-complete mono-fastcgi-server4 nginx-light postgresql python3-aiosmtpd; do
   dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
 done
 if [ -n "$need" ]; then

@@ -19,8 +19,15 @@ if ! runuser -u postgres -- psql -qtAc "select 1 from pg_database where datname=
   psql -q "host=127.0.0.1 dbname=crux user=crux password=crux" -v ON_ERROR_STOP=1 -f "$root/database/Crux.sql" >/dev/null
 fi
 
-# Mail pickup folder (web.config) and the FastCGI server
-mkdir -p "$root/web/App_Data/Mail"
+# Mail: Crux.config sends it by SMTP to 127.0.0.1:2525, where Debian's aiosmtpd keeps each message as a
+# file in the maildir web/App_Data/Mail (new/).
+mkdir -p "$root/web/App_Data/Mail/new" "$root/web/App_Data/Mail/cur" "$root/web/App_Data/Mail/tmp"
+[ -f "$run/smtp.pid" ] && kill "$(cat "$run/smtp.pid")" 2>/dev/null && sleep 1
+nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$root/web/App_Data/Mail" \
+  >"$run/smtp.log" 2>&1 &
+echo $! > "$run/smtp.pid"
+
+# The FastCGI server
 [ -f "$run/fastcgi.pid" ] && kill "$(cat "$run/fastcgi.pid")" 2>/dev/null && sleep 1
 MONO_IOMAP=all nohup fastcgi-mono-server4 /applications=/:"$root/web/" /socket=tcp:127.0.0.1:9000 \
   /logfile="$run/fastcgi.log" >"$run/fastcgi.out" 2>&1 &

@@ -14,9 +14,9 @@ namespace com.syvoto.BusinessObjects
 		private static System.Data.Linq.Mapping.MappingSource mappingSource = new AttributeMappingSource();
 
 		/// <summary>
-		/// The connection comes from the provider registered for System.Data.SqlClient.
+		/// The connection comes from ADO.NET's provider factories (DatabaseConnectionFactory).
 		/// </summary>
-		public CruxBusinessObjectsDataContext(string connection) : 
+		public CruxBusinessObjectsDataContext(string connection) :
 				base(DatabaseConnectionFactory.CreateConnection(connection), mappingSource)
 		{
 		}
@@ -161,37 +161,37 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.Users")]
 	public class User : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _UserID;
-		
+
 		private string _UserName;
-		
+
 		private string _Password;
-		
+
 		private string _FirstName;
-		
+
 		private string _MiddleName;
-		
+
 		private string _LastName;
-		
+
 		private string _UserComments;
-		
+
 		private int _CompanyID;
-		
+
 		private bool _IsResetPasswordNeeded;
-		
+
 		private System.DateTime _PasswordChangedOn;
-		
+
 		private System.Nullable<System.DateTime> _LastLoginTime;
-		
+
 		private System.Nullable<int> _SecurityQuestionID;
-		
+
 		private string _SecurityAnswer;
-		
+
 		private EntityRef<Company> _Company;
-		
+
 		private EntitySet<UserCompany> _UserCompanies;
 
 		public User()
@@ -199,7 +199,7 @@ namespace com.syvoto.BusinessObjects
 			this._Company = default(EntityRef<Company>);
 			this._UserCompanies = new EntitySet<UserCompany>(new Action<UserCompany>(this.attach_UserCompanies), new Action<UserCompany>(this.detach_UserCompanies));
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UserID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int UserID
 		{
@@ -217,7 +217,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UserName", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
 		public string UserName
 		{
@@ -235,7 +235,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Password", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
 		public string Password
 		{
@@ -253,7 +253,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FirstName", DbType="NVarChar(100)")]
 		public string FirstName
 		{
@@ -271,7 +271,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MiddleName", DbType="NVarChar(100)")]
 		public string MiddleName
 		{
@@ -289,7 +289,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LastName", DbType="NVarChar(100)")]
 		public string LastName
 		{
@@ -307,7 +307,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UserComments", DbType="NVarChar(500)")]
 		public string UserComments
 		{
@@ -325,7 +325,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CompanyID", DbType="Int NOT NULL")]
 		public int CompanyID
 		{
@@ -347,7 +347,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_IsResetPasswordNeeded", DbType="Bit NOT NULL")]
 		public bool IsResetPasswordNeeded
 		{
@@ -365,7 +365,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PasswordChangedOn", DbType="DateTime NOT NULL", UpdateCheck=UpdateCheck.Never)]
 		public System.DateTime PasswordChangedOn
 		{
@@ -383,7 +383,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LastLoginTime", DbType="DateTime", UpdateCheck=UpdateCheck.Never)]
 		public System.Nullable<System.DateTime> LastLoginTime
 		{
@@ -401,7 +401,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_SecurityQuestionID", DbType="Int")]
 		public System.Nullable<int> SecurityQuestionID
 		{
@@ -419,7 +419,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_SecurityAnswer", DbType="NVarChar(100)")]
 		public string SecurityAnswer
 		{
@@ -437,7 +437,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Company_User", Storage="_Company", ThisKey="CompanyID", OtherKey="CompanyID", IsForeignKey=true)]
 		public Company Company
 		{
@@ -447,7 +447,7 @@ namespace com.syvoto.BusinessObjects
 			}
 			set
 			{
-				if (((this._Company.Entity != value) 
+				if (((this._Company.Entity != value)
 							|| (this._Company.HasLoadedOrAssignedValue == false)))
 				{
 					this.SendPropertyChanging();
@@ -457,7 +457,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="User_UserCompany", Storage="_UserCompanies", ThisKey="UserID", OtherKey="UserID")]
 		public EntitySet<UserCompany> UserCompanies
 		{
@@ -470,11 +470,11 @@ namespace com.syvoto.BusinessObjects
 				this._UserCompanies.Assign(value);
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -482,7 +482,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))
@@ -490,13 +490,13 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 			}
 		}
-		
+
 		private void attach_UserCompanies(UserCompany entity)
 		{
 			this.SendPropertyChanging();
 			entity.User = this;
 		}
-		
+
 		private void detach_UserCompanies(UserCompany entity)
 		{
 			this.SendPropertyChanging();
@@ -507,23 +507,23 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.Companies")]
 	public class Company : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _CompanyID;
-		
+
 		private string _CompanyName;
-		
+
 		private int _CompanyTypeID;
-		
+
 		private string _CompanyBillingAddress;
-		
+
 		private string _CompanyMailingAddress;
-		
+
 		private string _CompanyComments;
-		
+
 		private EntityRef<CompanyType> _CompanyType;
-		
+
 		private EntitySet<Department> _Departments;
 
 		public Company()
@@ -531,7 +531,7 @@ namespace com.syvoto.BusinessObjects
 			this._CompanyType = default(EntityRef<CompanyType>);
 			this._Departments = new EntitySet<Department>(new Action<Department>(this.attach_Departments), new Action<Department>(this.detach_Departments));
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CompanyID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int CompanyID
 		{
@@ -549,7 +549,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CompanyName", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
 		public string CompanyName
 		{
@@ -567,7 +567,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CompanyTypeID", DbType="Int NOT NULL")]
 		public int CompanyTypeID
 		{
@@ -589,7 +589,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CompanyBillingAddress", DbType="NVarChar(500)")]
 		public string CompanyBillingAddress
 		{
@@ -607,7 +607,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CompanyMailingAddress", DbType="NVarChar(500)")]
 		public string CompanyMailingAddress
 		{
@@ -625,7 +625,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CompanyComments", DbType="NVarChar(500)")]
 		public string CompanyComments
 		{
@@ -643,7 +643,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="CompanyType_Company", Storage="_CompanyType", ThisKey="CompanyTypeID", OtherKey="CompanyTypeID", IsForeignKey=true)]
 		public CompanyType CompanyType
 		{
@@ -653,7 +653,7 @@ namespace com.syvoto.BusinessObjects
 			}
 			set
 			{
-				if (((this._CompanyType.Entity != value) 
+				if (((this._CompanyType.Entity != value)
 							|| (this._CompanyType.HasLoadedOrAssignedValue == false)))
 				{
 					this.SendPropertyChanging();
@@ -663,7 +663,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Company_Department", Storage="_Departments", ThisKey="CompanyID", OtherKey="CompanyID")]
 		public EntitySet<Department> Departments
 		{
@@ -676,11 +676,11 @@ namespace com.syvoto.BusinessObjects
 				this._Departments.Assign(value);
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -688,7 +688,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))
@@ -696,13 +696,13 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 			}
 		}
-		
+
 		private void attach_Departments(Department entity)
 		{
 			this.SendPropertyChanging();
 			entity.Company = this;
 		}
-		
+
 		private void detach_Departments(Department entity)
 		{
 			this.SendPropertyChanging();
@@ -713,19 +713,19 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.CompanyTypes")]
 	public class CompanyType : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _CompanyTypeID;
-		
+
 		private string _CompanyTypeName;
-		
+
 		private string _CompanyTypeComments;
 
 		public CompanyType()
 		{
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CompanyTypeID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int CompanyTypeID
 		{
@@ -743,7 +743,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CompanyTypeName", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
 		public string CompanyTypeName
 		{
@@ -761,7 +761,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CompanyTypeComments", DbType="NVarChar(500)")]
 		public string CompanyTypeComments
 		{
@@ -779,11 +779,11 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -791,7 +791,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))
@@ -804,21 +804,21 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.Roles")]
 	public class Role : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _RoleID;
-		
+
 		private string _RoleName;
-		
+
 		private string _RoleDescription;
-		
+
 		private string _Comments;
-		
+
 		private bool _IsSystemGenerated;
-		
+
 		private EntitySet<RolePrivilage> _RolePrivilages;
-		
+
 		private EntitySet<RolesByCompanyType> _RolesByCompanyTypes;
 
 		public Role()
@@ -826,7 +826,7 @@ namespace com.syvoto.BusinessObjects
 			this._RolePrivilages = new EntitySet<RolePrivilage>(new Action<RolePrivilage>(this.attach_RolePrivilages), new Action<RolePrivilage>(this.detach_RolePrivilages));
 			this._RolesByCompanyTypes = new EntitySet<RolesByCompanyType>(new Action<RolesByCompanyType>(this.attach_RolesByCompanyTypes), new Action<RolesByCompanyType>(this.detach_RolesByCompanyTypes));
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_RoleID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int RoleID
 		{
@@ -844,7 +844,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_RoleName", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
 		public string RoleName
 		{
@@ -862,7 +862,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_RoleDescription", DbType="NVarChar(500)")]
 		public string RoleDescription
 		{
@@ -880,7 +880,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Comments", DbType="NVarChar(500)")]
 		public string Comments
 		{
@@ -898,7 +898,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_IsSystemGenerated", DbType="Bit NOT NULL")]
 		public bool IsSystemGenerated
 		{
@@ -916,7 +916,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Role_RolePrivilage", Storage="_RolePrivilages", ThisKey="RoleID", OtherKey="RoleID")]
 		public EntitySet<RolePrivilage> RolePrivilages
 		{
@@ -929,7 +929,7 @@ namespace com.syvoto.BusinessObjects
 				this._RolePrivilages.Assign(value);
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Role_RolesByCompanyType", Storage="_RolesByCompanyTypes", ThisKey="RoleID", OtherKey="RoleID")]
 		public EntitySet<RolesByCompanyType> RolesByCompanyTypes
 		{
@@ -942,11 +942,11 @@ namespace com.syvoto.BusinessObjects
 				this._RolesByCompanyTypes.Assign(value);
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -954,7 +954,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))
@@ -962,25 +962,25 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 			}
 		}
-		
+
 		private void attach_RolePrivilages(RolePrivilage entity)
 		{
 			this.SendPropertyChanging();
 			entity.Role = this;
 		}
-		
+
 		private void detach_RolePrivilages(RolePrivilage entity)
 		{
 			this.SendPropertyChanging();
 			entity.Role = null;
 		}
-		
+
 		private void attach_RolesByCompanyTypes(RolesByCompanyType entity)
 		{
 			this.SendPropertyChanging();
 			entity.Role = this;
 		}
-		
+
 		private void detach_RolesByCompanyTypes(RolesByCompanyType entity)
 		{
 			this.SendPropertyChanging();
@@ -991,19 +991,19 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.Privilages")]
 	public class Privilage : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _PrivilageID;
-		
+
 		private string _PrivilageName;
-		
+
 		private string _PrivilageDescription;
 
 		public Privilage()
 		{
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PrivilageID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int PrivilageID
 		{
@@ -1021,7 +1021,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PrivilageName", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
 		public string PrivilageName
 		{
@@ -1039,7 +1039,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PrivilageDescription", DbType="NVarChar(500)")]
 		public string PrivilageDescription
 		{
@@ -1057,11 +1057,11 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -1069,7 +1069,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))
@@ -1082,22 +1082,22 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.RolePrivilages")]
 	public class RolePrivilage : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _RolePrivilageID;
-		
+
 		private int _RoleID;
-		
+
 		private int _PrivilageID;
-		
+
 		private EntityRef<Role> _Role;
 
 		public RolePrivilage()
 		{
 			this._Role = default(EntityRef<Role>);
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_RolePrivilageID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int RolePrivilageID
 		{
@@ -1115,7 +1115,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_RoleID", DbType="Int NOT NULL")]
 		public int RoleID
 		{
@@ -1137,7 +1137,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PrivilageID", DbType="Int NOT NULL")]
 		public int PrivilageID
 		{
@@ -1155,7 +1155,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Role_RolePrivilage", Storage="_Role", ThisKey="RoleID", OtherKey="RoleID", IsForeignKey=true)]
 		public Role Role
 		{
@@ -1166,7 +1166,7 @@ namespace com.syvoto.BusinessObjects
 			set
 			{
 				Role previousValue = this._Role.Entity;
-				if (((previousValue != value) 
+				if (((previousValue != value)
 							|| (this._Role.HasLoadedOrAssignedValue == false)))
 				{
 					this.SendPropertyChanging();
@@ -1189,11 +1189,11 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -1201,7 +1201,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))
@@ -1214,22 +1214,22 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.RolesByCompanyTypes")]
 	public class RolesByCompanyType : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _RolesByCompanyTypeID;
-		
+
 		private int _RoleID;
-		
+
 		private int _CompanyTypeID;
-		
+
 		private EntityRef<Role> _Role;
 
 		public RolesByCompanyType()
 		{
 			this._Role = default(EntityRef<Role>);
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_RolesByCompanyTypeID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int RolesByCompanyTypeID
 		{
@@ -1247,7 +1247,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_RoleID", DbType="Int NOT NULL")]
 		public int RoleID
 		{
@@ -1269,7 +1269,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CompanyTypeID", DbType="Int NOT NULL")]
 		public int CompanyTypeID
 		{
@@ -1287,7 +1287,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Role_RolesByCompanyType", Storage="_Role", ThisKey="RoleID", OtherKey="RoleID", IsForeignKey=true)]
 		public Role Role
 		{
@@ -1298,7 +1298,7 @@ namespace com.syvoto.BusinessObjects
 			set
 			{
 				Role previousValue = this._Role.Entity;
-				if (((previousValue != value) 
+				if (((previousValue != value)
 							|| (this._Role.HasLoadedOrAssignedValue == false)))
 				{
 					this.SendPropertyChanging();
@@ -1321,11 +1321,11 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -1333,7 +1333,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))
@@ -1346,19 +1346,19 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.UserRoles")]
 	public class UserRole : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _UserRoleID;
-		
+
 		private int _UserID;
-		
+
 		private int _RoleID;
 
 		public UserRole()
 		{
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UserRoleID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int UserRoleID
 		{
@@ -1376,7 +1376,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UserID", DbType="Int NOT NULL")]
 		public int UserID
 		{
@@ -1394,7 +1394,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_RoleID", DbType="Int NOT NULL")]
 		public int RoleID
 		{
@@ -1412,11 +1412,11 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -1424,7 +1424,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))
@@ -1437,22 +1437,22 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.UserCompanies")]
 	public class UserCompany : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _UserCompanyID;
-		
+
 		private int _UserID;
-		
+
 		private int _CompanyID;
-		
+
 		private EntityRef<User> _User;
 
 		public UserCompany()
 		{
 			this._User = default(EntityRef<User>);
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UserCompanyID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int UserCompanyID
 		{
@@ -1470,7 +1470,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UserID", DbType="Int NOT NULL")]
 		public int UserID
 		{
@@ -1492,7 +1492,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CompanyID", DbType="Int NOT NULL")]
 		public int CompanyID
 		{
@@ -1510,7 +1510,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="User_UserCompany", Storage="_User", ThisKey="UserID", OtherKey="UserID", IsForeignKey=true)]
 		public User User
 		{
@@ -1521,7 +1521,7 @@ namespace com.syvoto.BusinessObjects
 			set
 			{
 				User previousValue = this._User.Entity;
-				if (((previousValue != value) 
+				if (((previousValue != value)
 							|| (this._User.HasLoadedOrAssignedValue == false)))
 				{
 					this.SendPropertyChanging();
@@ -1544,11 +1544,11 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -1556,7 +1556,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))
@@ -1569,19 +1569,19 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.UserDepartments")]
 	public class UserDepartment : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _UserDepartmentID;
-		
+
 		private int _UserID;
-		
+
 		private int _DepartmentID;
 
 		public UserDepartment()
 		{
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UserDepartmentID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int UserDepartmentID
 		{
@@ -1599,7 +1599,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UserID", DbType="Int NOT NULL")]
 		public int UserID
 		{
@@ -1617,7 +1617,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_DepartmentID", DbType="Int NOT NULL")]
 		public int DepartmentID
 		{
@@ -1635,11 +1635,11 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -1647,7 +1647,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))
@@ -1660,26 +1660,26 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.Departments")]
 	public class Department : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _DepartmentID;
-		
+
 		private string _DepartmentName;
-		
+
 		private string _DepartmentDescription;
-		
+
 		private string _DepartmentComments;
-		
+
 		private int _CompanyID;
-		
+
 		private EntityRef<Company> _Company;
 
 		public Department()
 		{
 			this._Company = default(EntityRef<Company>);
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_DepartmentID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int DepartmentID
 		{
@@ -1697,7 +1697,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_DepartmentName", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
 		public string DepartmentName
 		{
@@ -1715,7 +1715,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_DepartmentDescription", DbType="NVarChar(500)")]
 		public string DepartmentDescription
 		{
@@ -1733,7 +1733,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_DepartmentComments", DbType="NVarChar(500)")]
 		public string DepartmentComments
 		{
@@ -1751,7 +1751,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CompanyID", DbType="Int NOT NULL")]
 		public int CompanyID
 		{
@@ -1773,7 +1773,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Company_Department", Storage="_Company", ThisKey="CompanyID", OtherKey="CompanyID", IsForeignKey=true)]
 		public Company Company
 		{
@@ -1784,7 +1784,7 @@ namespace com.syvoto.BusinessObjects
 			set
 			{
 				Company previousValue = this._Company.Entity;
-				if (((previousValue != value) 
+				if (((previousValue != value)
 							|| (this._Company.HasLoadedOrAssignedValue == false)))
 				{
 					this.SendPropertyChanging();
@@ -1807,11 +1807,11 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -1819,7 +1819,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))
@@ -1832,26 +1832,26 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.Locations")]
 	public class Location : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _LocationID;
-		
+
 		private string _LocationName;
-		
+
 		private string _LocationAddress;
-		
+
 		private string _LocationComments;
-		
+
 		private int _CompanyID;
-		
+
 		private EntityRef<Company> _Company;
 
 		public Location()
 		{
 			this._Company = default(EntityRef<Company>);
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LocationID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int LocationID
 		{
@@ -1869,7 +1869,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LocationName", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
 		public string LocationName
 		{
@@ -1887,7 +1887,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LocationAddress", DbType="NVarChar(500)")]
 		public string LocationAddress
 		{
@@ -1905,7 +1905,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LocationComments", DbType="NVarChar(500)")]
 		public string LocationComments
 		{
@@ -1923,7 +1923,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CompanyID", DbType="Int NOT NULL")]
 		public int CompanyID
 		{
@@ -1945,7 +1945,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Company_Location", Storage="_Company", ThisKey="CompanyID", OtherKey="CompanyID", IsForeignKey=true)]
 		public Company Company
 		{
@@ -1955,7 +1955,7 @@ namespace com.syvoto.BusinessObjects
 			}
 			set
 			{
-				if (((this._Company.Entity != value) 
+				if (((this._Company.Entity != value)
 							|| (this._Company.HasLoadedOrAssignedValue == false)))
 				{
 					this.SendPropertyChanging();
@@ -1965,11 +1965,11 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -1977,7 +1977,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))
@@ -1990,23 +1990,23 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.SubLocations")]
 	public class SubLocation : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _SubLocationID;
-		
+
 		private string _SubLocationName;
-		
+
 		private string _SubLocationAddress;
-		
+
 		private string _SubLocationComments;
-		
+
 		private int _LocationID;
 
 		public SubLocation()
 		{
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_SubLocationID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int SubLocationID
 		{
@@ -2024,7 +2024,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_SubLocationName", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
 		public string SubLocationName
 		{
@@ -2042,7 +2042,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_SubLocationAddress", DbType="NVarChar(500)")]
 		public string SubLocationAddress
 		{
@@ -2060,7 +2060,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_SubLocationComments", DbType="NVarChar(500)")]
 		public string SubLocationComments
 		{
@@ -2078,7 +2078,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LocationID", DbType="Int NOT NULL")]
 		public int LocationID
 		{
@@ -2096,11 +2096,11 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -2108,7 +2108,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))
@@ -2121,19 +2121,19 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.CompanyRepresentatives")]
 	public class CompanyRepresentative : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _CompanyRepresentativeID;
-		
+
 		private int _CompanyID;
-		
+
 		private int _UserID;
 
 		public CompanyRepresentative()
 		{
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CompanyRepresentativeID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int CompanyRepresentativeID
 		{
@@ -2151,7 +2151,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CompanyID", DbType="Int NOT NULL")]
 		public int CompanyID
 		{
@@ -2169,7 +2169,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UserID", DbType="Int NOT NULL")]
 		public int UserID
 		{
@@ -2187,11 +2187,11 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -2199,7 +2199,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))
@@ -2212,19 +2212,19 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.LocationRepresentatives")]
 	public class LocationRepresentative : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _LocationRepresentativeID;
-		
+
 		private int _LocationID;
-		
+
 		private int _UserID;
 
 		public LocationRepresentative()
 		{
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LocationRepresentativeID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int LocationRepresentativeID
 		{
@@ -2242,7 +2242,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LocationID", DbType="Int NOT NULL")]
 		public int LocationID
 		{
@@ -2260,7 +2260,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UserID", DbType="Int NOT NULL")]
 		public int UserID
 		{
@@ -2278,11 +2278,11 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -2290,7 +2290,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))
@@ -2303,17 +2303,17 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.SecurityQuestions")]
 	public class SecurityQuestion : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _SecurityQuestionID;
-		
+
 		private string _Question;
 
 		public SecurityQuestion()
 		{
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_SecurityQuestionID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int SecurityQuestionID
 		{
@@ -2331,7 +2331,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Question", DbType="NVarChar(500) NOT NULL", CanBeNull=false)]
 		public string Question
 		{
@@ -2349,11 +2349,11 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -2361,7 +2361,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))
@@ -2374,21 +2374,21 @@ namespace com.syvoto.BusinessObjects
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.ChangedPasswords")]
 	public class ChangedPassword : INotifyPropertyChanging, INotifyPropertyChanged
 	{
-		
+
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
-		
+
 		private int _ChangedPasswordID;
-		
+
 		private int _UserID;
-		
+
 		private string _Password;
-		
+
 		private System.DateTime _PasswordChangedOn;
 
 		public ChangedPassword()
 		{
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ChangedPasswordID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int ChangedPasswordID
 		{
@@ -2406,7 +2406,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UserID", DbType="Int NOT NULL")]
 		public int UserID
 		{
@@ -2424,7 +2424,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Password", DbType="NVarChar(100) NOT NULL", CanBeNull=false)]
 		public string Password
 		{
@@ -2442,7 +2442,7 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PasswordChangedOn", DbType="DateTime NOT NULL", UpdateCheck=UpdateCheck.Never)]
 		public System.DateTime PasswordChangedOn
 		{
@@ -2460,11 +2460,11 @@ namespace com.syvoto.BusinessObjects
 				}
 			}
 		}
-		
+
 		public event PropertyChangingEventHandler PropertyChanging;
-		
+
 		public event PropertyChangedEventHandler PropertyChanged;
-		
+
 		protected virtual void SendPropertyChanging()
 		{
 			if ((this.PropertyChanging != null))
@@ -2472,7 +2472,7 @@ namespace com.syvoto.BusinessObjects
 				this.PropertyChanging(this, emptyChangingEventArgs);
 			}
 		}
-		
+
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if ((this.PropertyChanged != null))

@@ -2,5 +2,5 @@
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="ajaxToolkit" %>
 <asp:Panel ID="pnlQuickSearch" runat="server" CssClass="quicksearch">
     <asp:TextBox ID="txtJumpTo" runat="server" placeholder="Jump to..." />
-    <ajaxToolkit:AutoCompleteExtender ID="txtJumpTo_Extender" runat="server" TargetControlID="txtJumpTo" UseContextKey="true" />
+    <ajaxToolkit:AutoCompleteExtender ID="txtJumpTo_Extender" runat="server" TargetControlID="txtJumpTo" />
 </asp:Panel>

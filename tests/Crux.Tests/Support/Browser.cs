@@ -38,7 +38,7 @@ namespace Crux.Tests.Support
         private readonly Dictionary<string, string> changes = new Dictionary<string, string>();
         private readonly List<string> unchecks = new List<string>();
 
-        /// <summary>Sets the form field whose name is, or ends with $, the given id (a text box, list or check box).</summary>
+        /// <summary>Sets the form field of the given id (a text box, list or check box).</summary>
         public Browser Set(string id, string value)
         {
             changes[FieldName(id)] = value;
@@ -126,13 +126,12 @@ namespace Crux.Tests.Support
             return form;
         }
 
+        /// <summary>The name of the field with that id, or of the one field inside the user control with that id.</summary>
         private string FieldName(string id)
         {
-            foreach (Match name in Regex.Matches(Html, "name=\"([^\"]*)\""))
-            {
-                string value = WebUtility.HtmlDecode(name.Groups[1].Value);
-                if (value == id || value.EndsWith("$" + id)) return value;
-            }
+            var names = Regex.Matches(Html, "name=\"([^\"]*)\"").Cast<Match>().Select(m => WebUtility.HtmlDecode(m.Groups[1].Value)).ToList();
+            string found = names.FirstOrDefault(n => n == id || n.EndsWith("$" + id)) ?? names.FirstOrDefault(n => n.Contains("$" + id + "$"));
+            if (found != null) return found;
             throw new InvalidOperationException("No field " + id + " on " + Url);
         }
 

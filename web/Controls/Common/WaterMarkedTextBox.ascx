@@ -3,8 +3,8 @@
 <asp:RequiredFieldValidator ID="txtWaterMarkedTextBoxRequired" runat="server" ControlToValidate="txtWaterMarkedTextBox" Display="Dynamic" CssClass="validator" Enabled="false" />
 <asp:RegularExpressionValidator ID="txtWaterMarkedTextBoxEmailChecker" runat="server" ControlToValidate="txtWaterMarkedTextBox" Display="Dynamic" CssClass="validator" Enabled="false" Visible="false"
     ValidationExpression="\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*" />
-<asp:RegularExpressionValidator ID="txtWaterMarkedTextBoxNumberChecker" runat="server" ControlToValidate="txtWaterMarkedTextBox" Display="Dynamic" CssClass="validator" Enabled="false" Visible="false"
-    ValidationExpression="\d+(\.\d+)?" />
+<asp:CompareValidator ID="txtWaterMarkedTextBoxNumberChecker" runat="server" ControlToValidate="txtWaterMarkedTextBox" Display="Dynamic" CssClass="validator" Enabled="false" Visible="false"
+    Operator="DataTypeCheck" Type="Double" />
 <asp:CompareValidator ID="txtWaterMarkedTextBoxZeroChecker" runat="server" ControlToValidate="txtWaterMarkedTextBox" Display="Dynamic" CssClass="validator" Enabled="false" Visible="false"
     Operator="NotEqual" ValueToCompare="0" Type="Double" />
 <asp:CompareValidator ID="txtWaterMarkedTextBoxIntegerChecker" runat="server" ControlToValidate="txtWaterMarkedTextBox" Display="Dynamic" CssClass="validator" Enabled="false" Visible="false"
