@@ -174,8 +174,8 @@ INSERT INTO dbo."SecurityQuestions" ("Question") VALUES
     ('In which city were you born?'),
     ('What was the name of your first pet?');
 
-INSERT INTO dbo."Users" ("UserName", "Password", "FirstName", "LastName", "CompanyID", "IsResetPasswordNeeded", "PasswordChangedOn")
-    SELECT 'admin', '21232f297a57a5a743894a0e4a801fc3', 'Crux', 'Administrator', "CompanyID", 0, now()
+INSERT INTO dbo."Users" ("UserName", "Password", "FirstName", "LastName", "CompanyID", "IsResetPasswordNeeded", "PasswordChangedOn", "SecurityQuestionID", "SecurityAnswer")
+    SELECT 'admin', '21232f297a57a5a743894a0e4a801fc3', 'Crux', 'Administrator', "CompanyID", 0, now(), 3, 'Paris'
     FROM dbo."Companies" WHERE "CompanyName" = 'Crux';
 
 INSERT INTO dbo."UserCompanies" ("UserID", "CompanyID")

@@ -58,6 +58,12 @@ public class BaseView : System.Web.UI.Page
         }
     }
 
+    protected override void OnPreInit(EventArgs e)
+    {
+        Theme = CruxConfigurationManager.GetApplicationThemeName();
+        base.OnPreInit(e);
+    }
+
     protected override void OnLoad(EventArgs e)
     {
         if (CurrentView != null && Context.Session != null)

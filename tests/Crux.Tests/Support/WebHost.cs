@@ -17,23 +17,24 @@ namespace Crux.Tests.Support
 
         private class WorkerRequest : SimpleWorkerRequest
         {
-            private readonly string page;
-            public WorkerRequest(string page, string query) : base("/", WebRoot, page.TrimStart('/'), query, new StringWriter()) { this.page = page; }
-            public override string MapPath(string path) { return Path.Combine(WebRoot, path.TrimStart('~', '/')); }
+            private readonly string page, root;
+            public WorkerRequest(string page, string query, string root) : base("/", root, page.TrimStart('/'), query, new StringWriter()) { this.page = page; this.root = root; }
+            public override string MapPath(string path) { return Path.Combine(root, path.TrimStart('~', '/')); }
             public override string GetAppPath() { return "/"; }
             public override string GetFilePath() { return page; }
             public override string GetUriPath() { return page; }
         }
 
-        /// <summary>Makes HttpContext.Current a new request for the page, with an empty session.</summary>
-        public static HttpContext Begin(string page = "/CruxHome.aspx", string query = "")
+        /// <summary>Makes HttpContext.Current a new request for the page, with an empty session (root: another site folder).</summary>
+        public static HttpContext Begin(string page = "/CruxHome.aspx", string query = "", string root = null)
         {
+            root = root ?? WebRoot;
             AppDomain domain = AppDomain.CurrentDomain;
-            domain.SetData(".appPath", WebRoot);
+            domain.SetData(".appPath", root);
             domain.SetData(".appVPath", "/");
             domain.SetData(".appId", "crux");
             domain.SetData(".appDomain", "*");
-            HttpContext context = new HttpContext(new WorkerRequest(page, query));
+            HttpContext context = new HttpContext(new WorkerRequest(page, query, root));
             SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test",
                 new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true,
                 HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
