@@ -74,8 +74,9 @@ public partial class Administration_ManageUsers : BaseView, IManageUsers, System
     }
 
     // Add mode from the query string is honoured only when the add-user panel is visible, so a
-    // "mode=add" link cannot open the add form where adding is off.
-    if (IsAddUserSupported)
+    // "mode=add" link cannot open the add form where adding is off; only on the first request, as a
+    // postback of the form must keep what was typed.
+    if (IsAddUserSupported && !IsPostBack)
     {
         if (Request.Params["mode"] != null)
         {

@@ -25,6 +25,7 @@ namespace SqlServerStandIn
         public override void ChangeDatabase(string databaseName) { Inner.ChangeDatabase(databaseName); }
         public override void Open() { Inner.Open(); }
         public override void Close() { Inner.Close(); }
+        public override void EnlistTransaction(System.Transactions.Transaction transaction) { Inner.EnlistTransaction(transaction); }
         protected override DbCommand CreateDbCommand() { return new StandInCommand { Connection = this }; }
 
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)

@@ -58,20 +58,34 @@ namespace SqlServerStandIn
         public override bool HasRows { get { return r.HasRows; } }
         public override bool IsClosed { get { return r.IsClosed; } }
         public override int RecordsAffected { get { return r.RecordsAffected; } }
-        public override object this[int ordinal] { get { return r[ordinal]; } }
-        public override object this[string name] { get { return r[name]; } }
+        public override object this[int ordinal] { get { return GetValue(ordinal); } }
+        public override object this[string name] { get { return GetValue(r.GetOrdinal(name)); } }
         public override bool Read() { return r.Read(); }
         public override bool NextResult() { return r.NextResult(); }
         public override void Close() { r.Close(); }
-        public override DataTable GetSchemaTable() { return r.GetSchemaTable(); }
+        // smallint holds only Bit columns: it reads as bool, also when LINQ to SQL buffers the reader
+        // into a DataTable (a query run while another's reader is open).
+        public override DataTable GetSchemaTable()
+        {
+            DataTable schema = r.GetSchemaTable();
+            if (schema != null && schema.Columns.Contains("DataType"))
+                foreach (DataRow row in schema.Rows)
+                    if (Equals(row["DataType"], typeof(short))) row["DataType"] = typeof(bool);
+            return schema;
+        }
         public override IEnumerator GetEnumerator() { return r.GetEnumerator(); }
         public override string GetName(int ordinal) { return r.GetName(ordinal); }
         public override int GetOrdinal(string name) { return r.GetOrdinal(name); }
         public override string GetDataTypeName(int ordinal) { return r.GetDataTypeName(ordinal); }
-        public override Type GetFieldType(int ordinal) { return r.GetFieldType(ordinal); }
+        public override Type GetFieldType(int ordinal) { Type type = r.GetFieldType(ordinal); return type == typeof(short) ? typeof(bool) : type; }
         public override bool IsDBNull(int ordinal) { return r.IsDBNull(ordinal); }
-        public override object GetValue(int ordinal) { return r.GetValue(ordinal); }
-        public override int GetValues(object[] values) { return r.GetValues(values); }
+        public override object GetValue(int ordinal) { object value = r.GetValue(ordinal); return value is short ? (object)((short)value != 0) : value; }
+        public override int GetValues(object[] values)
+        {
+            int count = Math.Min(values.Length, r.FieldCount);
+            for (int i = 0; i < count; i++) values[i] = GetValue(i);
+            return count;
+        }
         public override bool GetBoolean(int ordinal) { return Convert.ToBoolean(r.GetValue(ordinal)); }
         public override byte GetByte(int ordinal) { return Convert.ToByte(r.GetValue(ordinal)); }
         public override short GetInt16(int ordinal) { return Convert.ToInt16(r.GetValue(ordinal)); }

@@ -35,7 +35,9 @@ namespace Crux.Tests
         [Fact]
         public void ErrorPageShowsTheConfiguredTextsOfItsCode()
         {
-            var browser = new Browser().SignIn("admin", "admin").Get("/Common/Error.aspx?id=803");
+            var browser = new Browser().SignIn("admin", "admin");
+            Assert.EndsWith("/CruxHome.aspx", browser.Url.AbsolutePath);
+            browser.Get("/Common/Error.aspx?id=803");
             Assert.Contains("Probable cause", browser.Html);
             Assert.Matches("ctl00_ContentPlaceHolder1_lblErrorDescription\">[^<]+<", browser.Html);
         }

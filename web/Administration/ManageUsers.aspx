@@ -5,11 +5,9 @@
 <asp:Content ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <crux:ErrorNotification ID="pnlError" runat="server" />
     <asp:Panel ID="pnlList" runat="server">
-        <p>
-            <asp:Panel ID="pnlAddUser" runat="server" CssClass="add">
-                <asp:Button ID="btnAddNewUser" runat="server" Text="Add user" CausesValidation="false" OnClick="btnAddNewUser_Click" />
-            </asp:Panel>
-        </p>
+        <asp:Panel ID="pnlAddUser" runat="server" CssClass="add">
+            <p><asp:Button ID="btnAddNewUser" runat="server" Text="Add user" CausesValidation="false" OnClick="btnAddNewUser_Click" /></p>
+        </asp:Panel>
         <crux:TableSortSearchPagination ID="TableSortSearchPagination1" runat="server" TargetControlID="grdUsers" ExcludeSortColumnCsv="5" EmptyDataText="No users." />
         <asp:GridView ID="grdUsers" runat="server" AutoGenerateColumns="false" DataKeyNames="UserID"
             OnRowCommand="grdUsers_RowCommand" OnRowDataBound="grdUsers_RowDataBound">

@@ -12,7 +12,7 @@
     <p><asp:Label ID="lblSecurityQues" runat="server" Text="Security question" AssociatedControlID="ddlSecretQuestion" /><br />
         <asp:DropDownList ID="ddlSecretQuestion" runat="server" /></p>
     <p><asp:Label ID="lblAnswer" runat="server" Text="Answer" AssociatedControlID="txtSecurityAns" /><br />
-        <crux:WaterMarkedTextBox ID="txtSecurityAns" runat="server" ErrorText="Enter the answer." /></p>
+        <crux:WaterMarkedTextBox ID="txtSecurityAns" runat="server" ValueRequired="true" ErrorText="Enter the answer." /></p>
     <p><asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
         <asp:Button ID="btnCancel" runat="server" Text="Cancel" CausesValidation="false" OnClick="btnCancel_Click" /></p>
 </asp:Content>

@@ -1,5 +1,5 @@
 <%@ Control Language="C#" Inherits="Controls_DashboardItems" %>
-<asp:Label ID="lblAddOns" runat="server" Text="Items" Visible="false" CssClass="dashboardheading" />
+<asp:Label ID="lblAddOns" runat="server" Text="Add-ons" Visible="false" CssClass="dashboardheading" />
 <asp:DataList ID="dtlDashboardItems" runat="server" RepeatColumns="4" RepeatDirection="Horizontal" CssClass="dashboard" OnItemDataBound="dtlDashboardItems_ItemDataBound">
     <ItemTemplate>
         <asp:Image ID="img" runat="server" /><br />

@@ -78,16 +78,24 @@ namespace Crux.Tests.Support
             return Submit(form);
         }
 
-        /// <summary>Fires a __doPostBack link (LinkButton, grid command) whose target is, or ends with $, the id.</summary>
+        /// <summary>Fires a __doPostBack (link, grid command, AutoPostBack list) whose target is, or ends with $, the id.</summary>
         public Browser PostBack(string target, string argument = "")
         {
-            Match link = Regex.Match(Html, "__doPostBack\\(&#39;([^&]*?" + Regex.Escape(target) + ")&#39;,&#39;" + Regex.Escape(argument) + "&#39;\\)");
-            if (!link.Success) link = Regex.Match(Html, "__doPostBack\\('([^']*?" + Regex.Escape(target) + ")','" + Regex.Escape(argument) + "'\\)");
+            const string quote = "\\\\?(?:&#39;|')";
+            Match link = Regex.Match(Html, "__doPostBack\\(" + quote + "([^&'\\\\]*?" + Regex.Escape(target) + ")" + quote + "," + quote + Regex.Escape(argument) + quote + "\\)");
             if (!link.Success) throw new InvalidOperationException("No postback " + target + " " + argument + " on " + Url);
             Dictionary<string, string> form = Form();
             form["__EVENTTARGET"] = link.Groups[1].Value;
             form["__EVENTARGUMENT"] = argument;
             return Submit(form);
+        }
+
+        /// <summary>Ticks a check box or a check list item (Mono posts the box's own value back).</summary>
+        public Browser Check(string id)
+        {
+            string name = FieldName(id);
+            Match input = Regex.Match(Html, "<input[^>]*name=\"" + Regex.Escape(name) + "\"[^>]*>");
+            return Set(name, WebUtility.HtmlDecode(Attribute(input.Value, "value") ?? "on"));
         }
 
         public bool Shows(string text)

@@ -34,6 +34,7 @@ namespace Crux.Tests.Support
             domain.SetData(".appVPath", "/");
             domain.SetData(".appId", "crux");
             domain.SetData(".appDomain", "*");
+            domain.SetData(".:!MonoAspNetHostedApp!:.", "yes"); // Mono then reads the settings from root's web.config
             HttpContext context = new HttpContext(new WorkerRequest(page, query, root));
             SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test",
                 new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true,

@@ -115,9 +115,8 @@ namespace com.syvoto.web.wrokflows
                 //get the possible conditions for this action
                 List<Condition> actionConditions = ConfigParser.GetConditions(workFlowInstance.WorkflowName, workFlowInstance.ActivityName, ActionName);
                 // With no conditions this default result leaves the resultant activity empty, so
-                // the action's own target is used; whether the parent plug-in fires then depends
-                // on the ConditionResult default.
-                ConditionResult conditionResult = new ConditionResult();
+                // the action's own target is used and the action's own plug-in fires.
+                ConditionResult conditionResult = new ConditionResult { FireParentActivityPlugin = true };
                 if (actionConditions != null && actionConditions.Count>0)
                 {
                     //parse the conditions and get the possible activity and set the resultantactivity

@@ -24,7 +24,9 @@ namespace com.velberel.crux.web.wrokflows
                 StateName = workflowInstance.StateName,
                 ActivityName = workflowInstance.ActivityName,
                 LastModifiedBy = workflowInstance.LastModifiedBy,
-                LastModifiedOn = workflowInstance.LastModifiedOn
+                LastModifiedOn = workflowInstance.LastModifiedOn,
+                ActionName = workflowInstance.ActionName,
+                Attribute = workflowInstance.Attributes
             };
         }
         // copy from workflow instance auditing info to workflow instance info

@@ -1,0 +1,116 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using com.syvoto.configuration;
+using com.syvoto.security;
+using com.syvoto.security.EncryptionAndHashing;
+using Crux.Tests.Support;
+using Xunit;
+
+namespace Crux.Tests
+{
+    /// <summary>
+    /// Two users of company Crux beside the seeded admin (SuperAdministrator): one with the role
+    /// Administrator and one with no role; written with parameterized SQL through the registered provider.
+    /// </summary>
+    public class NavigationUsers
+    {
+        public const string Password = "Nav1gation";
+        private static readonly string Suffix = Guid.NewGuid().ToString("N").Substring(0, 10);
+        public readonly string Administrator = "navadmin." + Suffix, NoRole = "navplain." + Suffix;
+
+        public NavigationUsers()
+        {
+            AddUser(Administrator, "Administrator");
+            AddUser(NoRole, "");
+        }
+
+        private static void AddUser(string name, string role)
+        {
+            WebHost.Begin();
+            using (var connection = DatabaseConnectionFactory.CreateConnection(CruxConfigurationManager.GetCruxDBConnectionString()))
+            {
+                connection.Open();
+                var command = connection.CreateCommand();
+                command.CommandText = "WITH u AS (INSERT INTO dbo.\"Users\" (\"UserName\", \"Password\", \"FirstName\", \"LastName\", \"CompanyID\", \"PasswordChangedOn\") " +
+                    "SELECT @p0, @p1, 'Nav', 'User', \"CompanyID\", now() FROM dbo.\"Companies\" WHERE \"CompanyName\" = 'Crux' RETURNING \"UserID\", \"CompanyID\"), " +
+                    "c AS (INSERT INTO dbo.\"UserCompanies\" (\"UserID\", \"CompanyID\") SELECT \"UserID\", \"CompanyID\" FROM u) " +
+                    "INSERT INTO dbo.\"UserRoles\" (\"UserID\", \"RoleID\") SELECT u.\"UserID\", r.\"RoleID\" FROM u, dbo.\"Roles\" r WHERE r.\"RoleName\" = @p2";
+                object[] values = { name, Hasher.GetHash(Password), role };
+                for (int i = 0; i < values.Length; i++)
+                {
+                    var parameter = command.CreateParameter();
+                    parameter.ParameterName = "@p" + i;
+                    parameter.Value = values[i];
+                    command.Parameters.Add(parameter);
+                }
+                command.ExecuteNonQuery();
+            }
+        }
+    }
+
+    /// <summary>The menu on Site.master and Common/DefaultDashboard.aspx, filtered by the roles of the views in Crux.config.</summary>
+    public class NavigationTests : IClassFixture<NavigationUsers>
+    {
+        private readonly NavigationUsers users;
+        public NavigationTests(NavigationUsers users) { this.users = users; }
+
+        private static string Menu(Browser browser)
+        {
+            return Regex.Match(browser.Get("/CruxHome.aspx").Html, "<ul class=\"navigation\">.*?</ul>", RegexOptions.Singleline).Value;
+        }
+
+        private static string Dashboard(Browser browser, string name)
+        {
+            return Regex.Match(browser.Get("/Common/DefaultDashboard.aspx?dashboard=" + name).Html, "<table[^>]*dtlDashboardItems.*?</table>", RegexOptions.Singleline).Value;
+        }
+
+        [Fact]
+        public void MenuAndDashboardShowTheItemsOfTheUsersRolesOnly()
+        {
+            var admin = new Browser().SignIn("admin", "admin");
+            string menu = Menu(admin);
+            Assert.Contains("href=\"/CruxHome.aspx\">Home</a>", menu);
+            Assert.Contains("href=\"/Common/DefaultDashboard.aspx?dashboard=Main\">Dashboard</a>", menu);
+            Assert.Contains("href=\"/Administration/ManageCompanies.aspx\">Manage companies</a>", menu);
+            Assert.DoesNotContain("Company dashboard", menu);
+            Assert.True(menu.IndexOf(">Home<") < menu.IndexOf(">Dashboard<") && menu.IndexOf(">Dashboard<") < menu.IndexOf(">Administration<"));
+
+            string dashboard = Dashboard(admin, "Main");
+            Assert.Contains("/Administration/Default.aspx&quot;,false,false,false,true,null)\">Administration</a>", dashboard);
+            Assert.Contains("/Administration/ManageCompanies.aspx&quot;,false,false,false,true,null)\">Manage companies</a>", dashboard);
+            Assert.Contains("src=\"/appimages/no_image.JPG\"", dashboard);
+            Assert.DoesNotContain("Company dashboard", dashboard);
+            Assert.Equal(200, (int)new System.Net.Http.HttpClient().GetAsync(Browser.Site + "/appimages/no_image.JPG").Result.StatusCode);
+
+            var administrator = new Browser().SignIn(users.Administrator, NavigationUsers.Password);
+            menu = Menu(administrator);
+            Assert.Contains("href=\"/Common/DefaultDashboard.aspx?dashboard=Company\">Company dashboard</a>", menu);
+            Assert.DoesNotContain("Manage companies", menu);
+
+            dashboard = Dashboard(administrator, "Main");
+            Assert.Contains("/Common/DefaultDashboard.aspx?dashboard=Company&quot;,false,false,false,true,null)\">Company dashboard</a>", dashboard);
+            Assert.DoesNotContain("Manage companies", dashboard);
+            Assert.Contains(">Change your company</a>", Dashboard(administrator, "Company"));
+        }
+
+        [Fact]
+        public void DashboardKeepsOnlyTheItemsWhoseViewRoleConditionTheUserMeets()
+        {
+            WebHost.Begin();
+            ICruxSecurityManager manager = CruxSecurityManagerFactory.GetSecurityManager();
+            Func<string, string[]> titles = user => manager.GetDashboard(user, "Crux", "Main").DasboardItems.Select(i => i.Title).ToArray();
+
+            // Administration: Condition="*"; Manage companies: or SuperAdministrator; Company dashboard: single Administrator.
+            Assert.Equal(new[] { "Administration", "Manage companies" }, titles("admin"));
+            Assert.Equal(new[] { "Administration", "Company dashboard" }, titles(users.Administrator));
+            Assert.Equal(new[] { "Administration" }, titles(users.NoRole));
+
+            var companyDashboard = manager.GetDashboard(users.Administrator, "Crux", "Main").DasboardItems.Single(i => i.Title == "Company dashboard").View;
+            Assert.True(companyDashboard.IsDashboard);
+            Assert.Equal("Company", companyDashboard.DashboardName);
+            Assert.Equal("/Common/DefaultDashboard.aspx", companyDashboard.ViewUrl);
+            Assert.Null(manager.GetDashboard("admin", "Crux", "NoSuchDashboard").DasboardItems);
+        }
+    }
+}

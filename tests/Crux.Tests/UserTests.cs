@@ -1,0 +1,234 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Threading;
+using com.syvoto.BusinessFacades;
+using com.syvoto.configuration;
+using com.syvoto.controllers;
+using com.syvoto.controllers.Administration;
+using com.syvoto.DTOs;
+using com.syvoto.DTOs.Configuration;
+using com.syvoto.security;
+using com.syvoto.views.Administration;
+using Crux.Tests.Support;
+using Xunit;
+
+namespace Crux.Tests
+{
+    /// <summary>
+    /// Users, user details and roles: Administration/ManageUsers.aspx, ManageUserDetails.aspx and ManageRoles.aspx
+    /// over HTTP as the seeded admin (company 1, Crux), and the role rules of ManageUserDetailsController in-process.
+    /// </summary>
+    public class UserTests
+    {
+        private const string Users = "/Administration/ManageUsers.aspx?id=1";
+
+        private static string Unique(string prefix)
+        {
+            return prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
+        }
+
+        private static Browser Admin()
+        {
+            return new Browser().SignIn("admin", "admin");
+        }
+
+        /// <summary>Adds a user to company 1 through the list's add form (&amp;mode=add) and returns the list.</summary>
+        private static Browser AddUser(Browser browser, string userName, string lastName = "Tester")
+        {
+            browser.Get(Users + "&mode=add").Set("txtUserName", userName).Set("txtFirstName", "Test").Set("txtLastName", lastName).Click("btnSave");
+            Assert.Contains(">" + userName + "<", browser.Html);
+            return browser;
+        }
+
+        /// <summary>The name (button) or postback target (link) of a control in the grid row showing the text.</summary>
+        private static string InRow(Browser browser, string text, string control)
+        {
+            Match row = Regex.Matches(browser.Html, "<tr>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>()
+                .First(r => r.Value.Contains(">" + WebUtility.HtmlEncode(text) + "<"));
+            return WebUtility.HtmlDecode(Regex.Match(row.Value, "(?:name=\"|__doPostBack\\(&#39;)([^\"&]*\\$" + control + ")[\"&]").Groups[1].Value);
+        }
+
+        /// <summary>The password of the CreateUser mail sent to the user (the SMTP sink's pickup folder).</summary>
+        private static string MailedPassword(string userName)
+        {
+            string folder = Path.Combine(WebHost.WebRoot, "App_Data/Mail/new");
+            for (int i = 0; i < 50; i++)
+            {
+                foreach (string file in Directory.GetFiles(folder))
+                {
+                    string mail = File.ReadAllText(file);
+                    if (mail.Contains("To: " + userName) && mail.Contains("User name: " + userName))
+                        return Regex.Match(mail, "Password: (\\S+)").Groups[1].Value;
+                }
+                Thread.Sleep(200);
+            }
+            throw new InvalidOperationException("No mail to " + userName);
+        }
+
+        [Fact]
+        public void CreatingAUserMailsAPasswordThatSignsIn()
+        {
+            string userName = Unique("new.") + "@mail.example";
+            Browser browser = Admin().Get(Users).Click("btnAddNewUser");
+            browser.Set("txtUserName", userName).Set("txtFirstName", "New").Set("txtLastName", "Person").Click("btnSave");
+            Assert.Contains(">" + userName + "<", browser.Html);
+            Assert.DoesNotContain("txtUserName", browser.Html);
+
+            string password = MailedPassword(userName);
+            Browser user = new Browser().SignIn(userName, password);
+            Assert.DoesNotContain("Access denied", user.Html);
+            Assert.EndsWith("/Administration/ResetPassword.aspx", user.Url.AbsolutePath);
+
+            browser.Get(Users + "&mode=add").Set("txtUserName", userName).Set("txtFirstName", "Again").Set("txtLastName", "Person").Click("btnSave");
+            Assert.Contains("User exists", browser.Html);
+        }
+
+        [Fact]
+        public void EditingAndDeletingAUserButNotOnesOwnAccount()
+        {
+            string userName = Unique("edit.") + "@mail.example";
+            Browser browser = AddUser(Admin(), userName);
+
+            browser.PostBack(InRow(browser, userName, "btnItemEdit"));
+            Assert.Contains(userName, browser.Html);
+            browser.Set("txtLastName", "Edited").Set("txtUserComments", "changed").Click("btnSave");
+            Assert.Contains(">Edited<", browser.Html);
+            Assert.Contains(">changed<", browser.Html);
+
+            browser.Click(InRow(browser, userName, "btnItemDelete"));
+            Assert.DoesNotContain(userName, browser.Html);
+            Assert.Contains(">admin<", browser.Html);
+
+            browser.Click(InRow(browser, "admin", "btnItemDelete"));
+            Assert.EndsWith("/Common/Error.aspx?id=806", browser.Url.PathAndQuery);
+            Assert.Contains(">admin<", Admin().Get(Users).Html);
+        }
+
+        /// <summary>The check list item whose label starts with the text: its field name and value, and whether it is ticked.</summary>
+        private static Match CheckItem(Browser browser, string list, string text)
+        {
+            Match item = Regex.Match(browser.Html, "<input id=\"(\\w*" + list + "_\\d+)\"[^>]*name=\"(?<name>[^\"]*)\" (?<checked>checked=\"checked\" )?value=\"(?<value>[^\"]*)\"[^>]*>\\s*<label for=\"\\1\">" + Regex.Escape(text));
+            Assert.True(item.Success, text + " not in " + list);
+            return item;
+        }
+
+        private static bool Ticked(Browser browser, string list, string text)
+        {
+            return CheckItem(browser, list, text).Groups["checked"].Success;
+        }
+
+        private static Browser Tick(Browser browser, string list, string text, bool tick = true)
+        {
+            Match item = CheckItem(browser, list, text);
+            return tick ? browser.Set(item.Groups["name"].Value, item.Groups["value"].Value) : browser.Uncheck(item.Groups["name"].Value);
+        }
+
+        [Fact]
+        public void SettingAUsersRolesAndDepartments()
+        {
+            string userName = Unique("details.") + "@mail.example", department = Unique("Department ");
+            WebHost.Begin();
+            new DepartmentFacade().SaveDepartment(new DepartmentInformation { DepartmentName = department, CompanyID = 1, CompanyName = "Crux" });
+            Browser browser = AddUser(Admin(), userName);
+
+            browser.PostBack(InRow(browser, userName, "btnItemDetails"));
+            Assert.EndsWith("/Administration/ManageUserDetails.aspx", browser.Url.AbsolutePath);
+            Assert.False(Ticked(browser, "chkRoleList", "Administrator"));
+            Tick(Tick(browser, "chkRoleList", "Administrator"), "chkDepartmentList", department).Click("btnSaveChanges");
+            Assert.Equal("/Administration/ManageUsers.aspx?id=1", browser.Url.PathAndQuery);
+
+            browser.PostBack(InRow(browser, userName, "btnItemDetails"));
+            Assert.True(Ticked(browser, "chkRoleList", "Administrator"));
+            Assert.False(Ticked(browser, "chkRoleList", "SuperAdministrator"));
+            Assert.True(Ticked(browser, "chkDepartmentList", department));
+
+            Tick(browser, "chkDepartmentList", department, false).Click("btnSaveChanges");
+            browser.PostBack(InRow(browser, userName, "btnItemDetails"));
+            Assert.True(Ticked(browser, "chkRoleList", "Administrator"));
+            Assert.False(Ticked(browser, "chkDepartmentList", department));
+        }
+
+        [Fact]
+        public void AddingAndDeletingARoleWithPrivileges()
+        {
+            string role = Unique("Role");
+            Browser browser = Admin().Get("/Administration/ManageRoles.aspx").Click("btnAddNewRole");
+            browser.Set("txtRoleName", role).Set("txtRoleDescription", "A test role");
+            Tick(Tick(browser, "chkPrivilages", "Administrative"), "chkCompanyTypes", "ExternalCompany").Click("btnSave");
+            Assert.Contains(">" + role + "<", browser.Html);
+
+            browser.PostBack(InRow(browser, role, "btnItemEdit"));
+            Assert.True(Ticked(browser, "chkPrivilages", "Administrative"));
+            Assert.False(Ticked(browser, "chkPrivilages", "SuperAdministrative"));
+            Assert.True(Ticked(browser, "chkCompanyTypes", "ExternalCompany"));
+            Assert.False(Ticked(browser, "chkCompanyTypes", "InternalCompany"));
+            browser.Click("btnCancel");
+
+            browser.Click(InRow(browser, role, "btnItemDelete"));
+            Assert.DoesNotContain(role, browser.Html);
+            Assert.Contains(">Administrator<", browser.Html);
+        }
+
+        [Fact]
+        public void SystemGeneratedRolesAreNeitherEditedNorDeleted()
+        {
+            Browser browser = Admin().Get("/Administration/ManageRoles.aspx");
+            browser.PostBack(InRow(browser, "Administrator", "btnItemEdit"));
+            Assert.Equal("/Common/Error.aspx?id=907", browser.Url.PathAndQuery);
+
+            browser.Get("/Administration/ManageRoles.aspx").Click(InRow(browser, "SuperAdministrator", "btnItemDelete"));
+            Assert.Equal("/Common/Error.aspx?id=907", browser.Url.PathAndQuery);
+            Assert.Contains(">SuperAdministrator<", browser.Get("/Administration/ManageRoles.aspx").Html);
+        }
+
+        /// <summary>A details page stand-in that keeps the roles it is offered.</summary>
+        private class DetailsView : IManageUserDetails
+        {
+            public UserDetailsInformation Details = new UserDetailsInformation();
+            public List<string> Roles;
+            public UserDetailsInformation ConcernedUserDetails { get { return Details; } set { } }
+            public List<RoleInformation> AllPossibleRoles { set { Roles = value.Select(r => r.RoleName).ToList(); } }
+            public List<DepartmentInformation> AllPossibleDepartments { set { } }
+            public List<CompanyInformation> AllPossibleCompaniesToRepresent { set { } }
+            public List<LocationInformation> AllPossibleLocationsToRepresent { set { } }
+            public List<RoleInformation> DisableRole { set { } }
+            public bool ModificationEnabled { set { } }
+            public bool IsCompanyRepresenativePaneVisible { set { } }
+            public bool IsLocationRepresenativePaneVisible { set { } }
+            public ErrorInformation ErrorDetails { set { } }
+        }
+
+        private static List<string> RolesOfferedTo(UserInformation currentUser, UserInformation concernedUser)
+        {
+            WebHost.Begin();
+            new SessionData { CurrentUser = currentUser, PageData = "1" };
+            var view = new DetailsView();
+            view.Details.ConcernedUser = concernedUser;
+            new ManageUserDetailsController(view).InitView(false);
+            return view.Roles;
+        }
+
+        [Fact]
+        public void DetailsOfferAllRolesToASuperAdministratorAndNoSuperAdministrativeOneToOthers()
+        {
+            WebHost.Begin();
+            ICruxSecurityManager manager = CruxSecurityManagerFactory.GetSecurityManager();
+            string name = Unique("companyadmin.") + "@mail.example";
+            new UserFacade().SaveUser(new UserInformation { UserName = name, FirstName = "Company", LastName = "Admin", CompanyID = 1 }, CruxConfigurationManager.GetPasswordStorageType(), false);
+            UserInformation companyAdmin = manager.GetUser(name);
+            manager.ModifyUserDetails(new UserDetailsInformation { ConcernedUser = companyAdmin, Roles = manager.GetAllRoles().Where(r => r.RoleName == "Administrator").ToList() }, 1);
+
+            List<string> offered = RolesOfferedTo(manager.GetUser("admin"), companyAdmin);
+            Assert.Contains("SuperAdministrator", offered);
+            Assert.Contains("Administrator", offered);
+
+            offered = RolesOfferedTo(companyAdmin, companyAdmin);
+            Assert.DoesNotContain("SuperAdministrator", offered);
+            Assert.Contains("Administrator", offered);
+        }
+    }
+}
