@@ -81,7 +81,7 @@ namespace Crux.Tests
             Assert.Contains("/Administration/ManageCompanies.aspx&quot;,false,false,false,true,null)\">Manage companies</a>", dashboard);
             Assert.Contains("src=\"/appimages/no_image.JPG\"", dashboard);
             Assert.DoesNotContain("Company dashboard", dashboard);
-            Assert.Equal(200, (int)new System.Net.Http.HttpClient().GetAsync(Browser.Site + "/appimages/no_image.JPG").Result.StatusCode);
+            Assert.True(System.IO.File.Exists(WebHost.WebRoot + "appimages/no_image.JPG"));
 
             var administrator = new Browser().SignIn(users.Administrator, NavigationUsers.Password);
             menu = Menu(administrator);

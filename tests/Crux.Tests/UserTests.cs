@@ -20,11 +20,21 @@ namespace Crux.Tests
 {
     /// <summary>
     /// Users, user details and roles: Administration/ManageUsers.aspx, ManageUserDetails.aspx and ManageRoles.aspx
-    /// over HTTP as the seeded admin (company 1, Crux), and the role rules of ManageUserDetailsController in-process.
+    /// over HTTP as the seeded admin (users of a company of this class's own), and the role rules of
+    /// ManageUserDetailsController in-process.
     /// </summary>
     public class UserTests
     {
-        private const string Users = "/Administration/ManageUsers.aspx?id=1";
+        private static readonly string CompanyName = Unique("Users company ");
+        private static readonly Lazy<int> CompanyID = new Lazy<int>(() =>
+        {
+            WebHost.Begin();
+            int external = CruxSecurityManagerFactory.GetSecurityManager().GetAllCompanyTypes().Single(t => t.CompanyTypeName == "ExternalCompany").CompanyTypeID;
+            new CompanyFacade().SaveCompany(new CompanyInformation { CompanyName = CompanyName, CompanyTypeID = external });
+            return new CompanyFacade().GetCompany(CompanyName).CompanyID;
+        });
+
+        private static string Users { get { return "/Administration/ManageUsers.aspx?id=" + CompanyID.Value; } }
 
         private static string Unique(string prefix)
         {
@@ -36,10 +46,10 @@ namespace Crux.Tests
             return new Browser().SignIn("admin", "admin");
         }
 
-        /// <summary>Adds a user to company 1 through the list's add form (&amp;mode=add) and returns the list.</summary>
-        private static Browser AddUser(Browser browser, string userName, string lastName = "Tester")
+        /// <summary>Adds a user to the company through the list's add form (&amp;mode=add) and returns the list.</summary>
+        private static Browser AddUser(Browser browser, string userName)
         {
-            browser.Get(Users + "&mode=add").Set("txtUserName", userName).Set("txtFirstName", "Test").Set("txtLastName", lastName).Click("btnSave");
+            browser.Get(Users + "&mode=add").Set("txtUserName", userName).Set("txtFirstName", "Test").Set("txtLastName", "Tester").Click("btnSave");
             Assert.Contains(">" + userName + "<", browser.Html);
             return browser;
         }
@@ -101,17 +111,16 @@ namespace Crux.Tests
 
             browser.Click(InRow(browser, userName, "btnItemDelete"));
             Assert.DoesNotContain(userName, browser.Html);
-            Assert.Contains(">admin<", browser.Html);
 
-            browser.Click(InRow(browser, "admin", "btnItemDelete"));
+            browser.Get("/Administration/ManageUsers.aspx?id=1").Click(InRow(browser, "admin", "btnItemDelete"));
             Assert.EndsWith("/Common/Error.aspx?id=806", browser.Url.PathAndQuery);
-            Assert.Contains(">admin<", Admin().Get(Users).Html);
+            Assert.Contains(">admin<", Admin().Get("/Administration/ManageUsers.aspx?id=1").Html);
         }
 
-        /// <summary>The check list item whose label starts with the text: its field name and value, and whether it is ticked.</summary>
+        /// <summary>The check list item whose label starts with the text: its field name and whether it is ticked.</summary>
         private static Match CheckItem(Browser browser, string list, string text)
         {
-            Match item = Regex.Match(browser.Html, "<input id=\"(\\w*" + list + "_\\d+)\"[^>]*name=\"(?<name>[^\"]*)\" (?<checked>checked=\"checked\" )?value=\"(?<value>[^\"]*)\"[^>]*>\\s*<label for=\"\\1\">" + Regex.Escape(text));
+            Match item = Regex.Match(browser.Html, "<input id=\"(\\w*" + list + "_\\d+)\"[^>]*name=\"(?<name>[^\"]*)\" (?<checked>checked=\"checked\" )?[^>]*>\\s*<label for=\"\\1\">" + Regex.Escape(text));
             Assert.True(item.Success, text + " not in " + list);
             return item;
         }
@@ -123,27 +132,27 @@ namespace Crux.Tests
 
         private static Browser Tick(Browser browser, string list, string text, bool tick = true)
         {
-            Match item = CheckItem(browser, list, text);
-            return tick ? browser.Set(item.Groups["name"].Value, item.Groups["value"].Value) : browser.Uncheck(item.Groups["name"].Value);
+            string name = CheckItem(browser, list, text).Groups["name"].Value;
+            return tick ? browser.Check(name) : browser.Uncheck(name);
         }
 
         [Fact]
         public void SettingAUsersRolesAndDepartments()
         {
             string userName = Unique("details.") + "@mail.example", department = Unique("Department ");
+            int companyID = CompanyID.Value;
             WebHost.Begin();
-            new DepartmentFacade().SaveDepartment(new DepartmentInformation { DepartmentName = department, CompanyID = 1, CompanyName = "Crux" });
+            new DepartmentFacade().SaveDepartment(new DepartmentInformation { DepartmentName = department, CompanyID = companyID, CompanyName = CompanyName });
             Browser browser = AddUser(Admin(), userName);
 
             browser.PostBack(InRow(browser, userName, "btnItemDetails"));
             Assert.EndsWith("/Administration/ManageUserDetails.aspx", browser.Url.AbsolutePath);
             Assert.False(Ticked(browser, "chkRoleList", "Administrator"));
             Tick(Tick(browser, "chkRoleList", "Administrator"), "chkDepartmentList", department).Click("btnSaveChanges");
-            Assert.Equal("/Administration/ManageUsers.aspx?id=1", browser.Url.PathAndQuery);
+            Assert.Equal(Users, browser.Url.PathAndQuery);
 
             browser.PostBack(InRow(browser, userName, "btnItemDetails"));
             Assert.True(Ticked(browser, "chkRoleList", "Administrator"));
-            Assert.False(Ticked(browser, "chkRoleList", "SuperAdministrator"));
             Assert.True(Ticked(browser, "chkDepartmentList", department));
 
             Tick(browser, "chkDepartmentList", department, false).Click("btnSaveChanges");
@@ -202,6 +211,7 @@ namespace Crux.Tests
             public ErrorInformation ErrorDetails { set { } }
         }
 
+        /// <summary>The roles the details page offers for company 1 (internal, whose type has SuperAdministrator).</summary>
         private static List<string> RolesOfferedTo(UserInformation currentUser, UserInformation concernedUser)
         {
             WebHost.Begin();
@@ -215,12 +225,13 @@ namespace Crux.Tests
         [Fact]
         public void DetailsOfferAllRolesToASuperAdministratorAndNoSuperAdministrativeOneToOthers()
         {
+            string name = Unique("companyadmin.") + "@mail.example";
+            int companyID = CompanyID.Value;
             WebHost.Begin();
             ICruxSecurityManager manager = CruxSecurityManagerFactory.GetSecurityManager();
-            string name = Unique("companyadmin.") + "@mail.example";
-            new UserFacade().SaveUser(new UserInformation { UserName = name, FirstName = "Company", LastName = "Admin", CompanyID = 1 }, CruxConfigurationManager.GetPasswordStorageType(), false);
+            new UserFacade().SaveUser(new UserInformation { UserName = name, FirstName = "Company", LastName = "Admin", CompanyID = companyID }, CruxConfigurationManager.GetPasswordStorageType(), false);
             UserInformation companyAdmin = manager.GetUser(name);
-            manager.ModifyUserDetails(new UserDetailsInformation { ConcernedUser = companyAdmin, Roles = manager.GetAllRoles().Where(r => r.RoleName == "Administrator").ToList() }, 1);
+            manager.ModifyUserDetails(new UserDetailsInformation { ConcernedUser = companyAdmin, Roles = manager.GetAllRoles().Where(r => r.RoleName == "Administrator").ToList() }, companyID);
 
             List<string> offered = RolesOfferedTo(manager.GetUser("admin"), companyAdmin);
             Assert.Contains("SuperAdministrator", offered);

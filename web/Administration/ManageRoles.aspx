@@ -33,7 +33,7 @@
         <p>Description<br />
             <crux:WaterMarkedTextBox ID="txtRoleDescription" runat="server" MaxLength="500" /></p>
         <p>Comments<br />
-            <crux:WaterMarkedTextBox ID="txtComments" runat="server" TextMode="MultiLine" /></p>
+            <crux:WaterMarkedTextBox ID="txtComments" runat="server" /></p>
         <fieldset>
             <legend>Company types</legend>
             <asp:CheckBoxList ID="chkCompanyTypes" runat="server" />

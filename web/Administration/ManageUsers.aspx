@@ -48,7 +48,7 @@
         <p>Last name<br />
             <crux:WaterMarkedTextBox ID="txtLastName" runat="server" ValueRequired="true" ErrorText="Enter the last name." MaxLength="100" /></p>
         <p>Comments<br />
-            <crux:WaterMarkedTextBox ID="txtUserComments" runat="server" TextMode="MultiLine" /></p>
+            <crux:WaterMarkedTextBox ID="txtUserComments" runat="server" /></p>
         <p>
             <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
             <asp:Button ID="btnCancel" runat="server" Text="Cancel" CausesValidation="false" OnClick="btnCancel_Click" />

@@ -108,7 +108,9 @@ namespace Crux.Tests.Support
             string action = WebUtility.HtmlDecode(Attribute(Regex.Match(Html, "<form[^>]*>").Value, "action") ?? "");
             changes.Clear();
             unchecks.Clear();
-            return Load(client.PostAsync(new Uri(Url, action), new FormUrlEncodedContent(form)).Result);
+            // FormUrlEncodedContent refuses values over 64 KB, which a big grid's view state exceeds.
+            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
+            return Load(client.PostAsync(new Uri(Url, action), new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result);
         }
 
         private Dictionary<string, string> Form()
