@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using com.syvoto.security.EncryptionAndHashing;
 using com.syvoto.views.Enums;
 using Crux.Tests.Support;
 using Xunit;
@@ -17,7 +16,7 @@ namespace Crux.Tests
     public class CompanyUsers
     {
         public const string Password = "Passw0rd";
-        public static readonly string Suffix = Guid.NewGuid().ToString("N").Substring(0, 10);
+        public static readonly string Suffix = TestData.Unique("");
         public readonly string Home = "Home " + Suffix, Second = "Second " + Suffix, Admin = "coadmin." + Suffix, Plain = "coplain." + Suffix, Single = "cosingle." + Suffix;
         public readonly int HomeID, SecondID;
 
@@ -32,17 +31,12 @@ namespace Crux.Tests
 
         private static int AddCompany(string name)
         {
-            return Convert.ToInt32(SecurityUsers.Sql("INSERT INTO dbo.\"Companies\" (\"CompanyName\", \"CompanyTypeID\") SELECT @p0, \"CompanyTypeID\" " +
-                "FROM dbo.\"CompanyTypes\" WHERE \"CompanyTypeName\" = 'InternalCompany' RETURNING \"CompanyID\"", name));
+            return TestData.NewCompany(name, "InternalCompany");
         }
 
         private static void AddUser(string name, string role, int companyID, params int[] others)
         {
-            SecurityUsers.Sql("WITH u AS (INSERT INTO dbo.\"Users\" (\"UserName\", \"Password\", \"FirstName\", \"LastName\", \"CompanyID\", \"PasswordChangedOn\") " +
-                "VALUES (@p0, @p1, 'Company', 'Tester', @p2, now()) RETURNING \"UserID\"), " +
-                "c AS (INSERT INTO dbo.\"UserCompanies\" (\"UserID\", \"CompanyID\") SELECT \"UserID\", x FROM u, unnest(@p3) x) " +
-                "INSERT INTO dbo.\"UserRoles\" (\"UserID\", \"RoleID\") SELECT u.\"UserID\", r.\"RoleID\" FROM u, dbo.\"Roles\" r WHERE r.\"RoleName\" = @p4",
-                name, Hasher.GetHash(Password), companyID, new[] { companyID }.Concat(others).ToArray(), role);
+            TestData.NewUser(name, Password, companyID, new[] { role }, others);
         }
     }
 
@@ -55,11 +49,6 @@ namespace Crux.Tests
         private const string Companies = "/Administration/ManageCompanies.aspx";
         private readonly CompanyUsers data;
         public CompanyTests(CompanyUsers data) { this.data = data; }
-
-        private static string Unique(string prefix)
-        {
-            return prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
-        }
 
         /// <summary>The grid row (tr) showing the text in a cell.</summary>
         private static string Row(Browser browser, string text)
@@ -102,7 +91,7 @@ namespace Crux.Tests
         [Fact]
         public void AddingACompanyShowsItInTheListWithItsType()
         {
-            string name = Unique("Added ");
+            string name = TestData.Unique("Added ");
             Browser browser = new Browser().SignIn("admin", "admin").Get(Companies).Click("btnAddNewCompany");
             Assert.Contains(">ExternalCompany</option>", browser.Html);
             browser.Set("txtCompanyName", name).Select("drpCompanyType", "ExternalCompany").Set("txtCompanyBillingAddress", "1 Main Street").Click("btnSave");
@@ -114,7 +103,7 @@ namespace Crux.Tests
         [Fact]
         public void EditingACompanyOpensItsFormAndSavesTheChanges()
         {
-            string name = Unique("Edited ");
+            string name = TestData.Unique("Edited ");
             Browser browser = AddCompany(new Browser().SignIn("admin", "admin"), name);
             browser.PostBack(InRow(browser, name, "btnItemEdit"));
             Assert.Contains("value=\"" + name + "\"", browser.Html);
@@ -131,7 +120,7 @@ namespace Crux.Tests
         [Fact]
         public void DeletingACompanyAsksWithItsNameAndRemovesIt()
         {
-            string name = Unique("Deleted ");
+            string name = TestData.Unique("Deleted ");
             Browser browser = AddCompany(new Browser().SignIn("admin", "admin"), name);
             Assert.Contains("confirm(&#39;Are you sure you want to delete the company " + name + "?&#39;)", Row(browser, name));
             browser.Click(InRow(browser, name, "btnItemDelete"));

@@ -1,10 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Web.UI.WebControls;
-using com.syvoto.configuration;
-using com.syvoto.security.EncryptionAndHashing;
 using Crux.Tests.Support;
 using Xunit;
 
@@ -16,52 +12,16 @@ namespace Crux.Tests
     /// </summary>
     public class LocationTests
     {
-        static LocationTests()
-        {
-            // The stand-in's assemblies (DatabaseConnectionFactory's provider) sit in web/bin.
-            AppDomain.CurrentDomain.SetData(".:!MonoAspNetHostedApp!:.", "yes");
-            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
-            {
-                string file = Path.Combine(WebHost.WebRoot, "bin", new System.Reflection.AssemblyName(e.Name).Name + ".dll");
-                return File.Exists(file) ? System.Reflection.Assembly.LoadFrom(file) : null;
-            };
-        }
-
-        private static object Sql(string sql, params object[] values)
-        {
-            WebHost.Begin();
-            using (var connection = DatabaseConnectionFactory.CreateConnection(CruxConfigurationManager.GetCruxDBConnectionString()))
-            {
-                connection.Open();
-                var command = connection.CreateCommand();
-                command.CommandText = sql;
-                for (int i = 0; i < values.Length; i++)
-                {
-                    var parameter = command.CreateParameter();
-                    parameter.ParameterName = "@p" + i;
-                    parameter.Value = values[i];
-                    command.Parameters.Add(parameter);
-                }
-                return command.ExecuteScalar();
-            }
-        }
-
         /// <summary>A new external company with a unique name; returns its id.</summary>
         private static int NewCompany(out string name)
         {
-            name = "Locations " + Guid.NewGuid().ToString("N").Substring(0, 10);
-            return Convert.ToInt32(Sql("INSERT INTO dbo.\"Companies\" (\"CompanyName\", \"CompanyTypeID\") SELECT @p0, \"CompanyTypeID\" " +
-                "FROM dbo.\"CompanyTypes\" WHERE \"CompanyTypeName\" = 'ExternalCompany' RETURNING \"CompanyID\"", name));
+            name = TestData.Unique("Locations ");
+            return TestData.NewCompany(name);
         }
 
         private static bool Lists(Browser browser, string text)
         {
             return browser.Html.Contains("<td>" + text + "</td>");
-        }
-
-        private static bool ShowsError(Browser browser, string code)
-        {
-            return Regex.IsMatch(browser.Html, "lblErrorCode\">" + code + "<");
         }
 
         [Fact]
@@ -77,7 +37,7 @@ namespace Crux.Tests
             Assert.Contains("delete the location Harbour", browser.Html);
 
             browser.Click("btnAddNewLocation").Set("txtLocationName", "Harbour").Click("btnSave");
-            Assert.True(ShowsError(browser, "903"));
+            Assert.True(browser.ShowsError("903"));
             browser.Click("btnCancel");
 
             browser.PostBack("btnItemEdit").Set("txtLocationName", "Harbour North").Click("btnSave");
@@ -104,13 +64,13 @@ namespace Crux.Tests
             browser.Click("btnAddNewSubLocation").Set("txtSubLocationName", "Bay 1").Click("btnSave");
             Assert.True(Lists(browser, "Bay 1"));
             browser.Click("btnAddNewSubLocation").Set("txtSubLocationName", "Bay 1").Click("btnSave");
-            Assert.True(ShowsError(browser, "904"));
+            Assert.True(browser.ShowsError("904"));
             browser.Click("btnCancel");
             browser.PostBack("btnItemEdit").Set("txtSubLocationName", "Bay 2").Click("btnSave");
             Assert.True(Lists(browser, "Bay 2") && !Lists(browser, "Bay 1"));
 
             browser.Get(locations).Click("btnItemDelete");
-            Assert.True(ShowsError(browser, "101") && Lists(browser, "Depot"));
+            Assert.True(browser.ShowsError("101") && Lists(browser, "Depot"));
 
             browser.Get(sublocations).Click("btnItemDelete");
             Assert.Contains("There are no sublocations.", browser.Html);
@@ -131,7 +91,7 @@ namespace Crux.Tests
             browser.Click("btnAddNewDepartment").Set("txtDepartmentName", "Sales").Set("txtDepartmentDescription", "Sells").Click("btnSave");
             Assert.True(Lists(browser, "Sales") && Lists(browser, "Sells"));
             browser.Click("btnAddNewDepartment").Set("txtDepartmentName", "Sales").Click("btnSave");
-            Assert.True(ShowsError(browser, "902"));
+            Assert.True(browser.ShowsError("902"));
             browser.Click("btnCancel");
 
             browser.PostBack("btnItemEdit").Set("txtDepartmentName", "Field sales").Click("btnSave");
@@ -178,12 +138,8 @@ namespace Crux.Tests
         {
             string otherName, ownName;
             int other = NewCompany(out otherName), own = NewCompany(out ownName);
-            string user = "locadmin." + Guid.NewGuid().ToString("N").Substring(0, 10);
-            Sql("WITH u AS (INSERT INTO dbo.\"Users\" (\"UserName\", \"Password\", \"FirstName\", \"LastName\", \"CompanyID\", \"PasswordChangedOn\") " +
-                "VALUES (@p0, @p1, 'Loc', 'Admin', @p2, now()) RETURNING \"UserID\"), " +
-                "c AS (INSERT INTO dbo.\"UserCompanies\" (\"UserID\", \"CompanyID\") SELECT \"UserID\", @p2 FROM u) " +
-                "INSERT INTO dbo.\"UserRoles\" (\"UserID\", \"RoleID\") SELECT u.\"UserID\", r.\"RoleID\" FROM u, dbo.\"Roles\" r WHERE r.\"RoleName\" = 'Administrator'",
-                user, Hasher.GetHash("L0cations"), own);
+            string user = TestData.Unique("locadmin.");
+            TestData.NewUser(user, "L0cations", own, new[] { "Administrator" });
             var browser = new Browser().SignIn(user, "L0cations");
 
             foreach (string page in new[] { "ManageLocations", "ManageDepartments" })

@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
-using com.syvoto.configuration;
 using com.syvoto.security;
-using com.syvoto.security.EncryptionAndHashing;
 using Crux.Tests.Support;
 using Xunit;
 
@@ -16,7 +14,7 @@ namespace Crux.Tests
     public class NavigationUsers
     {
         public const string Password = "Nav1gation";
-        private static readonly string Suffix = Guid.NewGuid().ToString("N").Substring(0, 10);
+        private static readonly string Suffix = TestData.Unique("");
         public readonly string Administrator = "navadmin." + Suffix, NoRole = "navplain." + Suffix;
 
         public NavigationUsers()
@@ -27,25 +25,7 @@ namespace Crux.Tests
 
         private static void AddUser(string name, string role)
         {
-            WebHost.Begin();
-            using (var connection = DatabaseConnectionFactory.CreateConnection(CruxConfigurationManager.GetCruxDBConnectionString()))
-            {
-                connection.Open();
-                var command = connection.CreateCommand();
-                command.CommandText = "WITH u AS (INSERT INTO dbo.\"Users\" (\"UserName\", \"Password\", \"FirstName\", \"LastName\", \"CompanyID\", \"PasswordChangedOn\") " +
-                    "SELECT @p0, @p1, 'Nav', 'User', \"CompanyID\", now() FROM dbo.\"Companies\" WHERE \"CompanyName\" = 'Crux' RETURNING \"UserID\", \"CompanyID\"), " +
-                    "c AS (INSERT INTO dbo.\"UserCompanies\" (\"UserID\", \"CompanyID\") SELECT \"UserID\", \"CompanyID\" FROM u) " +
-                    "INSERT INTO dbo.\"UserRoles\" (\"UserID\", \"RoleID\") SELECT u.\"UserID\", r.\"RoleID\" FROM u, dbo.\"Roles\" r WHERE r.\"RoleName\" = @p2";
-                object[] values = { name, Hasher.GetHash(Password), role };
-                for (int i = 0; i < values.Length; i++)
-                {
-                    var parameter = command.CreateParameter();
-                    parameter.ParameterName = "@p" + i;
-                    parameter.Value = values[i];
-                    command.Parameters.Add(parameter);
-                }
-                command.ExecuteNonQuery();
-            }
+            TestData.NewUser(name, Password, TestData.CompanyID("Crux"), new[] { role });
         }
     }
 

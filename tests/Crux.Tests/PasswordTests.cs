@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using com.syvoto.BusinessFacades;
 using com.syvoto.BusinessObjects.DatabaseQueries;
 using com.syvoto.configuration;
@@ -42,24 +40,7 @@ namespace Crux.Tests
 
         private static string Unique(string prefix)
         {
-            return prefix + Guid.NewGuid().ToString("N").Substring(0, 10) + "@mail.example";
-        }
-
-        private static string MailedPassword(string userName)
-        {
-            foreach (string file in Directory.GetFiles(Path.Combine(WebHost.WebRoot, "App_Data/Mail/new")))
-            {
-                string mail = File.ReadAllText(file);
-                Match password = Regex.Match(mail, "New password: (\\w+)");
-                if (mail.Contains("User name: " + userName) && password.Success)
-                    return password.Groups[1].Value;
-            }
-            throw new InvalidOperationException("No forgot-password mail for " + userName);
-        }
-
-        private static bool ShowsError(Browser browser, string code)
-        {
-            return Regex.IsMatch(browser.Html, "lblErrorCode\">" + code + "<");
+            return TestData.Unique(prefix) + "@mail.example";
         }
 
         [Fact]
@@ -71,14 +52,14 @@ namespace Crux.Tests
             var browser = new Browser().Get("/Login.aspx").PostBack("lnkForgotPassword");
             Assert.EndsWith("/ForgotPassword/Default.aspx", browser.Url.AbsolutePath);
             browser.Set("txtUserName", Unique("nobody")).Select("ddlSecretQuestion", FirstSchool).Set("txtSecurityAns", "Rome").Click("btnContinue");
-            Assert.True(ShowsError(browser, "913"));
+            Assert.True(browser.ShowsError("913"));
             browser.Set("txtUserName", name).Select("ddlSecretQuestion", FirstSchool).Set("txtSecurityAns", "Oslo").Click("btnContinue");
-            Assert.True(ShowsError(browser, "911"));
+            Assert.True(browser.ShowsError("911"));
             browser.Set("txtUserName", name).Select("ddlSecretQuestion", FirstSchool).Set("txtSecurityAns", "ROME").Click("btnContinue");
             Assert.Contains("A new password has been sent", browser.Html);
-            Assert.False(ShowsError(browser, "911"));
+            Assert.False(browser.ShowsError("911"));
 
-            string mailed = MailedPassword(name);
+            string mailed = TestData.MailedPassword(name);
             Assert.Contains("Access denied", new Browser().SignIn(name, "Start1").Html);
             browser = new Browser().SignIn(name, mailed);
             Assert.Equal("/Administration/ResetPassword.aspx?id=" + id, browser.Url.PathAndQuery);
@@ -101,11 +82,11 @@ namespace Crux.Tests
             Func<string, string, string, Browser> change = (current, password, confirmed) => browser.Set("txtUserName", name)
                 .Set("txtCurrentPassword", current).Set("txtNewPassword", password).Set("txtConfirmedNewPassword", confirmed).Click("btnSave");
 
-            Assert.True(ShowsError(change("Old1", "New1", "New2"), "802"));
-            Assert.True(ShowsError(change("Wrong", "New1", "New1"), "914"));
-            Assert.True(ShowsError(change("Old1", "Old1", "Old1"), "912"));
+            Assert.True(change("Old1", "New1", "New2").ShowsError("802"));
+            Assert.True(change("Wrong", "New1", "New1").ShowsError("914"));
+            Assert.True(change("Old1", "Old1", "Old1").ShowsError("912"));
             Assert.Contains("one of your last 3 passwords", browser.Html);
-            Assert.True(ShowsError(change("Old1", "", ""), "103"));
+            Assert.True(change("Old1", "", "").ShowsError("103"));
             change("Old1", "New1", "New1");
             Assert.EndsWith("/Login.aspx", browser.Url.AbsolutePath);
 
@@ -130,7 +111,7 @@ namespace Crux.Tests
             Assert.DoesNotContain("class=\"navigation\"", user.Html);
             user.Set("txtCurrentPassword", "Wrong").Set("txtNewPassword", "Mine1").Set("txtConfirmedNewPassword", "Mine1")
                 .Select("ddlSecretQuestion", FirstSchool).Set("txtSecurityAns", "Oslo").Click("btnSave");
-            Assert.True(ShowsError(user, "906"));
+            Assert.True(user.ShowsError("906"));
             user.Set("txtCurrentPassword", "Given1").Set("txtNewPassword", "Mine1").Set("txtConfirmedNewPassword", "Mine1")
                 .Select("ddlSecretQuestion", FirstSchool).Set("txtSecurityAns", "Oslo").Click("btnSave");
             Assert.EndsWith("/Administration/Default.aspx", user.Url.AbsolutePath);

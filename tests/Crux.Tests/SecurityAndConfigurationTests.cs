@@ -28,8 +28,7 @@ namespace Crux.Tests
         {
             string suffix = Guid.NewGuid().ToString("N").Substring(0, 10);
             Company = "Company " + suffix; Admin = "admin." + suffix; Plain = "plain." + suffix; Both = "both." + suffix;
-            CompanyID = Convert.ToInt32(Sql("INSERT INTO dbo.\"Companies\" (\"CompanyName\", \"CompanyTypeID\") SELECT @p0, \"CompanyTypeID\" " +
-                "FROM dbo.\"CompanyTypes\" WHERE \"CompanyTypeName\" = 'ExternalCompany' RETURNING \"CompanyID\"", Company));
+            CompanyID = TestData.NewCompany(Company);
             AddUser(Admin, "Administrator");
             AddUser(Plain);
             AddUser(Both, "Administrator", "SuperAdministrator");
@@ -37,30 +36,7 @@ namespace Crux.Tests
 
         private void AddUser(string name, params string[] roles)
         {
-            Sql("WITH u AS (INSERT INTO dbo.\"Users\" (\"UserName\", \"Password\", \"FirstName\", \"LastName\", \"CompanyID\", \"PasswordChangedOn\") " +
-                "VALUES (@p0, @p1, 'Test', 'User', @p2, now()) RETURNING \"UserID\"), " +
-                "c AS (INSERT INTO dbo.\"UserCompanies\" (\"UserID\", \"CompanyID\") SELECT \"UserID\", @p2 FROM u) " +
-                "INSERT INTO dbo.\"UserRoles\" (\"UserID\", \"RoleID\") SELECT u.\"UserID\", r.\"RoleID\" FROM u, dbo.\"Roles\" r WHERE r.\"RoleName\" = ANY(@p3)",
-                name, Hasher.GetHash(Password), CompanyID, roles);
-        }
-
-        public static object Sql(string sql, params object[] values)
-        {
-            WebHost.Begin();
-            using (var connection = DatabaseConnectionFactory.CreateConnection(CruxConfigurationManager.GetCruxDBConnectionString()))
-            {
-                connection.Open();
-                var command = connection.CreateCommand();
-                command.CommandText = sql;
-                for (int i = 0; i < values.Length; i++)
-                {
-                    var parameter = command.CreateParameter();
-                    parameter.ParameterName = "@p" + i;
-                    parameter.Value = values[i];
-                    command.Parameters.Add(parameter);
-                }
-                return command.ExecuteScalar();
-            }
+            TestData.NewUser(name, Password, CompanyID, roles);
         }
     }
 
@@ -93,7 +69,7 @@ namespace Crux.Tests
             WebHost.Begin();
             new PasswordFacade().ResetPassword(users.Plain, password, CruxConfigurationManager.GetPasswordStorageType(), 3, false);
 
-            Assert.Equal(Hasher.GetHash(password), SecurityUsers.Sql("SELECT \"Password\" FROM dbo.\"Users\" WHERE \"UserName\" = @p0", users.Plain));
+            Assert.Equal(Hasher.GetHash(password), TestData.Sql("SELECT \"Password\" FROM dbo.\"Users\" WHERE \"UserName\" = @p0", users.Plain));
             Assert.True(Manager().AuthenticateUser(users.Plain, password));
         }
 
@@ -161,7 +137,7 @@ namespace Crux.Tests
             string text = "Test message " + Guid.NewGuid();
             WebHost.Begin();
             ApplicationLogger.LogApplicationMessage(text, ApplicationLogType.Security, "at Test");
-            Assert.Equal("Security", SecurityUsers.Sql("SELECT \"MessageTypeOrSource\" FROM dbo.\"ApplicationLogMessages\" " +
+            Assert.Equal("Security", TestData.Sql("SELECT \"MessageTypeOrSource\" FROM dbo.\"ApplicationLogMessages\" " +
                 "WHERE \"MessageText\" = @p0 AND \"MessageStackTrace\" = 'at Test'", text));
         }
     }

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using System.Threading;
 using com.syvoto.BusinessFacades;
 using com.syvoto.configuration;
 using com.syvoto.controllers;
@@ -25,7 +23,7 @@ namespace Crux.Tests
     /// </summary>
     public class UserTests
     {
-        private static readonly string CompanyName = Unique("Users company ");
+        private static readonly string CompanyName = TestData.Unique("Users company ");
         private static readonly Lazy<int> CompanyID = new Lazy<int>(() =>
         {
             WebHost.Begin();
@@ -35,11 +33,6 @@ namespace Crux.Tests
         });
 
         private static string Users { get { return "/Administration/ManageUsers.aspx?id=" + CompanyID.Value; } }
-
-        private static string Unique(string prefix)
-        {
-            return prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
-        }
 
         private static Browser Admin()
         {
@@ -62,33 +55,16 @@ namespace Crux.Tests
             return WebUtility.HtmlDecode(Regex.Match(row.Value, "(?:name=\"|__doPostBack\\(&#39;)([^\"&]*\\$" + control + ")[\"&]").Groups[1].Value);
         }
 
-        /// <summary>The password of the CreateUser mail sent to the user (the SMTP sink's pickup folder).</summary>
-        private static string MailedPassword(string userName)
-        {
-            string folder = Path.Combine(WebHost.WebRoot, "App_Data/Mail/new");
-            for (int i = 0; i < 50; i++)
-            {
-                foreach (string file in Directory.GetFiles(folder))
-                {
-                    string mail = File.ReadAllText(file);
-                    if (mail.Contains("To: " + userName) && mail.Contains("User name: " + userName))
-                        return Regex.Match(mail, "Password: (\\S+)").Groups[1].Value;
-                }
-                Thread.Sleep(200);
-            }
-            throw new InvalidOperationException("No mail to " + userName);
-        }
-
         [Fact]
         public void CreatingAUserMailsAPasswordThatSignsIn()
         {
-            string userName = Unique("new.") + "@mail.example";
+            string userName = TestData.Unique("new.") + "@mail.example";
             Browser browser = Admin().Get(Users).Click("btnAddNewUser");
             browser.Set("txtUserName", userName).Set("txtFirstName", "New").Set("txtLastName", "Person").Click("btnSave");
             Assert.Contains(">" + userName + "<", browser.Html);
             Assert.DoesNotContain("txtUserName", browser.Html);
 
-            string password = MailedPassword(userName);
+            string password = TestData.MailedPassword(userName);
             Browser user = new Browser().SignIn(userName, password);
             Assert.DoesNotContain("Access denied", user.Html);
             Assert.EndsWith("/Administration/ResetPassword.aspx", user.Url.AbsolutePath);
@@ -100,7 +76,7 @@ namespace Crux.Tests
         [Fact]
         public void EditingAndDeletingAUserButNotOnesOwnAccount()
         {
-            string userName = Unique("edit.") + "@mail.example";
+            string userName = TestData.Unique("edit.") + "@mail.example";
             Browser browser = AddUser(Admin(), userName);
 
             browser.PostBack(InRow(browser, userName, "btnItemEdit"));
@@ -139,7 +115,7 @@ namespace Crux.Tests
         [Fact]
         public void SettingAUsersRolesAndDepartments()
         {
-            string userName = Unique("details.") + "@mail.example", department = Unique("Department ");
+            string userName = TestData.Unique("details.") + "@mail.example", department = TestData.Unique("Department ");
             int companyID = CompanyID.Value;
             WebHost.Begin();
             new DepartmentFacade().SaveDepartment(new DepartmentInformation { DepartmentName = department, CompanyID = companyID, CompanyName = CompanyName });
@@ -164,7 +140,7 @@ namespace Crux.Tests
         [Fact]
         public void AddingAndDeletingARoleWithPrivileges()
         {
-            string role = Unique("Role");
+            string role = TestData.Unique("Role");
             Browser browser = Admin().Get("/Administration/ManageRoles.aspx").Click("btnAddNewRole");
             browser.Set("txtRoleName", role).Set("txtRoleDescription", "A test role");
             Tick(Tick(browser, "chkPrivilages", "Administrative"), "chkCompanyTypes", "ExternalCompany").Click("btnSave");
@@ -225,7 +201,7 @@ namespace Crux.Tests
         [Fact]
         public void DetailsOfferAllRolesToASuperAdministratorAndNoSuperAdministrativeOneToOthers()
         {
-            string name = Unique("companyadmin.") + "@mail.example";
+            string name = TestData.Unique("companyadmin.") + "@mail.example";
             int companyID = CompanyID.Value;
             WebHost.Begin();
             ICruxSecurityManager manager = CruxSecurityManagerFactory.GetSecurityManager();

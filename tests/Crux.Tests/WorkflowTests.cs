@@ -39,7 +39,7 @@ namespace Crux.Tests
 
         private static string Unique(string prefix)
         {
-            return prefix + Guid.NewGuid().ToString("N").Substring(0, 10) + "@mail.example";
+            return TestData.Unique(prefix) + "@mail.example";
         }
 
         /// <summary>A LotManagement instance in LotManagement/InManagement holding the quantity, last changed by the user.</summary>

@@ -98,9 +98,10 @@ namespace Crux.Tests.Support
             return Set(name, WebUtility.HtmlDecode(Attribute(input.Value, "value") ?? "on"));
         }
 
-        public bool Shows(string text)
+        /// <summary>Whether the page's error panel (ErrorNotification) shows the error code.</summary>
+        public bool ShowsError(string code)
         {
-            return Html.Contains(text);
+            return Regex.IsMatch(Html, "lblErrorCode\">" + code + "<");
         }
 
         private Browser Submit(Dictionary<string, string> form)
