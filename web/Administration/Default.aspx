@@ -22,6 +22,6 @@
     </asp:Panel>
     <asp:Panel ID="pnlEmalNotification" runat="server" CssClass="adminpanel">
         <h3><asp:LinkButton ID="lnkEmailNotification" runat="server" Text="E-mail notification" CausesValidation="false" OnClick="lnkEmailNotification_Click" /></h3>
-        <p>Send an e-mail to the users.</p>
+        <p>Choose the workflow states you are sent e-mails about.</p>
     </asp:Panel>
 </asp:Content>
