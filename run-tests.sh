@@ -10,6 +10,7 @@ if [ -n "$need" ]; then
   apt-get update -q && DEBIAN_FRONTEND=noninteractive apt-get install -y -q $need
 fi
 [ -d node_modules ] || npm install --no-audit --no-fund
-dotnet build Crux.csproj
+# Building the tests builds Crux.dll too; the site then starts on it and no build replaces it mid-run.
+dotnet build tests/Crux.Tests/Crux.Tests.csproj
 CRUX_FRESH_DB=1 bash start.sh
-dotnet test tests/Crux.Tests/Crux.Tests.csproj 2>&1 | tee /tmp/crux-test.log
+dotnet test --no-build tests/Crux.Tests/Crux.Tests.csproj 2>&1 | tee /tmp/crux-test.log
