@@ -59,7 +59,7 @@ namespace Crux.Tests
             Assert.Contains("A new password has been sent", browser.Html);
             Assert.False(browser.ShowsError("911"));
 
-            string mailed = TestData.MailedPassword(name);
+            string mailed = TestData.MailedPassword(name, "New password");
             Assert.Contains("Access denied", new Browser().SignIn(name, "Start1").Html);
             browser = new Browser().SignIn(name, mailed);
             Assert.Equal("/Administration/ResetPassword.aspx?id=" + id, browser.Url.PathAndQuery);

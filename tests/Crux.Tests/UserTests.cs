@@ -64,7 +64,7 @@ namespace Crux.Tests
             Assert.Contains(">" + userName + "<", browser.Html);
             Assert.DoesNotContain("txtUserName", browser.Html);
 
-            string password = TestData.MailedPassword(userName);
+            string password = TestData.MailedPassword(userName, "Password");
             Browser user = new Browser().SignIn(userName, password);
             Assert.DoesNotContain("Access denied", user.Html);
             Assert.EndsWith("/Administration/ResetPassword.aspx", user.Url.AbsolutePath);

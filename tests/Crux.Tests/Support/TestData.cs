@@ -61,8 +61,11 @@ namespace Crux.Tests.Support
                 name, Hasher.GetHash(password), companyID, new[] { companyID }.Concat(otherCompanies).ToArray(), roles);
         }
 
-        /// <summary>The password in the mail to the user (CreateUser or ForgotPassword), from the SMTP sink's folder.</summary>
-        public static string MailedPassword(string userName)
+        /// <summary>
+        /// The password in the mail to the user that carries the label ("Password" in CreateUser's mail,
+        /// "New password" in ForgotPassword's), from the SMTP sink's folder.
+        /// </summary>
+        public static string MailedPassword(string userName, string label)
         {
             string folder = Path.Combine(WebHost.WebRoot, "App_Data/Mail/new");
             for (int i = 0; i < 50; i++)
@@ -70,8 +73,9 @@ namespace Crux.Tests.Support
                 foreach (string file in Directory.GetFiles(folder))
                 {
                     string mail = File.ReadAllText(file);
-                    if (mail.Contains("To: " + userName) && mail.Contains("User name: " + userName))
-                        return Regex.Match(mail, "[Pp]assword: (\\S+)").Groups[1].Value;
+                    Match password = Regex.Match(mail, "^" + label + ": (\\S+)", RegexOptions.Multiline);
+                    if (mail.Contains("User name: " + userName) && password.Success)
+                        return password.Groups[1].Value;
                 }
                 Thread.Sleep(200);
             }
