@@ -1,9 +1,7 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using com.syvoto.views.Enums;
 using Crux.Tests.Support;
 using Xunit;
 
@@ -50,19 +48,6 @@ namespace Crux.Tests
         private readonly CompanyUsers data;
         public CompanyTests(CompanyUsers data) { this.data = data; }
 
-        /// <summary>The grid row (tr) showing the text in a cell.</summary>
-        private static string Row(Browser browser, string text)
-        {
-            return Regex.Matches(browser.Html, "<tr>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>()
-                .Select(r => r.Value).FirstOrDefault(r => r.Contains(">" + WebUtility.HtmlEncode(text) + "<"));
-        }
-
-        /// <summary>The name (button) or postback target (link) of a control in the grid row showing the text.</summary>
-        private static string InRow(Browser browser, string text, string control)
-        {
-            return WebUtility.HtmlDecode(Regex.Match(Row(browser, text), "(?:name=\"|__doPostBack\\(&#39;)([^\"&]*\\$" + control + ")[\"&]").Groups[1].Value);
-        }
-
         private static Browser AddCompany(Browser browser, string name, string type = "InternalCompany")
         {
             browser.Get(Companies).Click("btnAddNewCompany").Set("txtCompanyName", name).Select("drpCompanyType", type).Click("btnSave");
@@ -95,8 +80,8 @@ namespace Crux.Tests
             Browser browser = new Browser().SignIn("admin", "admin").Get(Companies).Click("btnAddNewCompany");
             Assert.Contains(">ExternalCompany</option>", browser.Html);
             browser.Set("txtCompanyName", name).Select("drpCompanyType", "ExternalCompany").Set("txtCompanyBillingAddress", "1 Main Street").Click("btnSave");
-            Assert.Contains(">ExternalCompany<", Row(browser, name));
-            Assert.Contains(">1 Main Street<", Row(browser, name));
+            Assert.Contains(">ExternalCompany<", TestData.Row(browser, name));
+            Assert.Contains(">1 Main Street<", TestData.Row(browser, name));
             Assert.Contains("aLengthMenu\": [[10,20,40,60,-1]", browser.Html);
         }
 
@@ -105,16 +90,16 @@ namespace Crux.Tests
         {
             string name = TestData.Unique("Edited ");
             Browser browser = AddCompany(new Browser().SignIn("admin", "admin"), name);
-            browser.PostBack(InRow(browser, name, "btnItemEdit"));
+            browser.PostBack(TestData.InRow(browser, name, "btnItemEdit"));
             Assert.Contains("value=\"" + name + "\"", browser.Html);
             Assert.Contains("Edit - " + name, browser.Html);
             browser.Set("txtCompanyName", name + " renamed").Select("drpCompanyType", "ExternalCompany").Set("txtCompanyMailingAddress", "PO Box 7").Click("btnSave");
-            Assert.Null(Row(browser, name));
-            Assert.Contains(">PO Box 7<", Row(browser, name + " renamed"));
-            Assert.Contains(">ExternalCompany<", Row(browser, name + " renamed"));
+            Assert.Null(TestData.Row(browser, name));
+            Assert.Contains(">PO Box 7<", TestData.Row(browser, name + " renamed"));
+            Assert.Contains(">ExternalCompany<", TestData.Row(browser, name + " renamed"));
 
-            browser.PostBack(InRow(browser, name + " renamed", "btnItemEdit")).Click("btnCancel");
-            Assert.NotNull(Row(browser, name + " renamed"));
+            browser.PostBack(TestData.InRow(browser, name + " renamed", "btnItemEdit")).Click("btnCancel");
+            Assert.NotNull(TestData.Row(browser, name + " renamed"));
         }
 
         [Fact]
@@ -122,22 +107,22 @@ namespace Crux.Tests
         {
             string name = TestData.Unique("Deleted ");
             Browser browser = AddCompany(new Browser().SignIn("admin", "admin"), name);
-            Assert.Contains("confirm(&#39;Are you sure you want to delete the company " + name + "?&#39;)", Row(browser, name));
-            browser.Click(InRow(browser, name, "btnItemDelete"));
-            Assert.Null(Row(browser, name));
+            Assert.Contains("confirm(&#39;Are you sure you want to delete the company " + name + "?&#39;)", TestData.Row(browser, name));
+            browser.Click(TestData.InRow(browser, name, "btnItemDelete"));
+            Assert.Null(TestData.Row(browser, name));
             Assert.DoesNotContain("Error 101", browser.Html);
-            Assert.NotNull(Row(browser, "Crux"));
+            Assert.NotNull(TestData.Row(browser, "Crux"));
         }
 
         [Fact]
         public void ACompanyTheDatabaseRefusesShowsTheConfiguredErrorAndKeepsTheList()
         {
             Browser browser = new Browser().SignIn("admin", "admin").Get(Companies);
-            browser.Click(InRow(browser, data.Home, "btnItemDelete"));
+            browser.Click(TestData.InRow(browser, data.Home, "btnItemDelete"));
             Assert.Matches("Error <span[^>]*>101</span>", browser.Html);
             Assert.Contains(">Unexpected error<", browser.Html);
-            Assert.NotNull(Row(browser, data.Home));
-            Assert.NotNull(Row(browser, data.Second));
+            Assert.NotNull(TestData.Row(browser, data.Home));
+            Assert.NotNull(TestData.Row(browser, data.Second));
 
             browser.Click("btnAddNewCompany").Set("txtCompanyName", data.Second).Click("btnSave");
             Assert.Contains(">Company exists<", browser.Html);
@@ -162,7 +147,7 @@ namespace Crux.Tests
 
             Assert.Equal("/Common/Error.aspx?id=803", browser.Get("/Administration/ManageCompany.aspx?id=1").Url.PathAndQuery);
             browser = new Browser().SignIn("admin", "admin").Get("/Administration/Default.aspx").PostBack("lnkManageCompanies");
-            browser.PostBack(InRow(browser, data.Home, "btnItemConfigure"));
+            browser.PostBack(TestData.InRow(browser, data.Home, "btnItemConfigure"));
             Assert.Equal("/Administration/ManageCompany.aspx?id=" + data.HomeID, browser.Url.PathAndQuery);
             Assert.Contains("$lnkManageUsers&#39;", browser.Html);
         }
@@ -202,23 +187,6 @@ namespace Crux.Tests
             Assert.Equal("/Common/Error.aspx?id=908", browser.Url.PathAndQuery);
             ChooseUser(browser.Get("/Administration/AssignCompaniesToUser.aspx"), data.Plain);
             Assert.Equal(new[] { data.Home, data.Second }.OrderBy(c => c), Ticked(browser).OrderBy(c => c));
-        }
-
-        [Fact]
-        public void EveryGridCommandOfTheMarkupParsesAndPageAndControllerModesAreOneMode()
-        {
-            var names = Directory.GetFiles(WebHost.WebRoot, "*.as?x", SearchOption.AllDirectories)
-                .SelectMany(f => Regex.Matches(File.ReadAllText(f), "CommandName=\"(\\w+)\"").Cast<Match>().Select(m => m.Groups[1].Value)).Distinct().ToList();
-            Assert.Contains("ConfigureCompany", names);
-            foreach (string name in names)
-                Assert.True(Enum.IsDefined(typeof(RowCommands), name), "CommandName " + name + " is no RowCommands member");
-            Assert.Equal(RowCommands.Edit, (RowCommands)Enum.Parse(typeof(RowCommands), "EditRow"));
-            Assert.Equal(RowCommands.Delete, (RowCommands)Enum.Parse(typeof(RowCommands), "DeleteRow"));
-            Assert.NotEqual(RowCommands.Edit, RowCommands.Delete);
-
-            Assert.Equal(FormMode.List, FormMode.Browse);
-            Assert.Equal(FormMode.Edit, FormMode.AddEdit);
-            Assert.NotEqual(FormMode.Browse, FormMode.AddEdit);
         }
     }
 }

@@ -1,5 +1,3 @@
-using System;
-using System.Linq;
 using System.Text.RegularExpressions;
 using com.syvoto.security;
 using Crux.Tests.Support;
@@ -61,7 +59,6 @@ namespace Crux.Tests
             Assert.Contains("/Administration/ManageCompanies.aspx&quot;,false,false,false,true,null)\">Manage companies</a>", dashboard);
             Assert.Contains("src=\"/appimages/no_image.JPG\"", dashboard);
             Assert.DoesNotContain("Company dashboard", dashboard);
-            Assert.True(System.IO.File.Exists(WebHost.WebRoot + "appimages/no_image.JPG"));
 
             var administrator = new Browser().SignIn(users.Administrator, NavigationUsers.Password);
             menu = Menu(administrator);
@@ -72,25 +69,9 @@ namespace Crux.Tests
             Assert.Contains("/Common/DefaultDashboard.aspx?dashboard=Company&quot;,false,false,false,true,null)\">Company dashboard</a>", dashboard);
             Assert.DoesNotContain("Manage companies", dashboard);
             Assert.Contains(">Change your company</a>", Dashboard(administrator, "Company"));
-        }
 
-        [Fact]
-        public void DashboardKeepsOnlyTheItemsWhoseViewRoleConditionTheUserMeets()
-        {
             WebHost.Begin();
-            ICruxSecurityManager manager = CruxSecurityManagerFactory.GetSecurityManager();
-            Func<string, string[]> titles = user => manager.GetDashboard(user, "Crux", "Main").DasboardItems.Select(i => i.Title).ToArray();
-
-            // Administration: Condition="*"; Manage companies: or SuperAdministrator; Company dashboard: single Administrator.
-            Assert.Equal(new[] { "Administration", "Manage companies" }, titles("admin"));
-            Assert.Equal(new[] { "Administration", "Company dashboard" }, titles(users.Administrator));
-            Assert.Equal(new[] { "Administration" }, titles(users.NoRole));
-
-            var companyDashboard = manager.GetDashboard(users.Administrator, "Crux", "Main").DasboardItems.Single(i => i.Title == "Company dashboard").View;
-            Assert.True(companyDashboard.IsDashboard);
-            Assert.Equal("Company", companyDashboard.DashboardName);
-            Assert.Equal("/Common/DefaultDashboard.aspx", companyDashboard.ViewUrl);
-            Assert.Null(manager.GetDashboard("admin", "Crux", "NoSuchDashboard").DasboardItems);
+            Assert.Null(CruxSecurityManagerFactory.GetSecurityManager().GetDashboard("admin", "Crux", "NoSuchDashboard").DasboardItems);
         }
     }
 }

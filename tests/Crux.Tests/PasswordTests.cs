@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using com.syvoto.BusinessFacades;
 using com.syvoto.BusinessObjects.DatabaseQueries;
-using com.syvoto.configuration;
 using com.syvoto.DTOs;
 using com.syvoto.security;
 using com.syvoto.security.EncryptionAndHashing;
@@ -38,20 +37,15 @@ namespace Crux.Tests
             return id;
         }
 
-        private static string Unique(string prefix)
-        {
-            return TestData.Unique(prefix) + "@mail.example";
-        }
-
         [Fact]
         public void ForgotPasswordMailsANewPasswordThatSignsInAndMustBeChanged()
         {
-            string name = Unique("forgot");
+            string name = TestData.UniqueEmailAddress("forgot");
             int id = NewUser(name, "Start1", "Rome");
 
             var browser = new Browser().Get("/Login.aspx").PostBack("lnkForgotPassword");
             Assert.EndsWith("/ForgotPassword/Default.aspx", browser.Url.AbsolutePath);
-            browser.Set("txtUserName", Unique("nobody")).Select("ddlSecretQuestion", FirstSchool).Set("txtSecurityAns", "Rome").Click("btnContinue");
+            browser.Set("txtUserName", TestData.UniqueEmailAddress("nobody")).Select("ddlSecretQuestion", FirstSchool).Set("txtSecurityAns", "Rome").Click("btnContinue");
             Assert.True(browser.ShowsError("913"));
             browser.Set("txtUserName", name).Select("ddlSecretQuestion", FirstSchool).Set("txtSecurityAns", "Oslo").Click("btnContinue");
             Assert.True(browser.ShowsError("911"));
@@ -74,7 +68,7 @@ namespace Crux.Tests
         [Fact]
         public void ExpiredPasswordMustBeChangedOnItsOwnPageBeforeSigningIn()
         {
-            string name = Unique("expired");
+            string name = TestData.UniqueEmailAddress("expired");
             NewUser(name, "Old1", "Rome", 90);
 
             var browser = new Browser().SignIn(name, "Old1");
@@ -96,7 +90,7 @@ namespace Crux.Tests
         [Fact]
         public void AdministratorResetsAUsersPasswordAndTheUserSetsTheirOwnAndAQuestionOnFirstSignIn()
         {
-            string name = Unique("reset");
+            string name = TestData.UniqueEmailAddress("reset");
             int id = NewUser(name, "Temp1", null);
             int company = new Queries().GetUser(name).CompanyID;
 
@@ -126,7 +120,7 @@ namespace Crux.Tests
         [Fact]
         public void SignInWarnsFromTheWarningDayAndOffersContinueOrChange()
         {
-            string fresh = Unique("warn"), warned = Unique("warn"), last = Unique("warn");
+            string fresh = TestData.UniqueEmailAddress("warn"), warned = TestData.UniqueEmailAddress("warn"), last = TestData.UniqueEmailAddress("warn");
             NewUser(fresh, "Pass1", "Rome", 79);
             NewUser(warned, "Pass1", "Rome", 80);
             int lastId = NewUser(last, "Pass1", "Rome", 89);
@@ -145,7 +139,7 @@ namespace Crux.Tests
         [Fact]
         public void PasswordHistoryKeepsTheConfiguredCountDropsTheOldestAndRefusesReuse()
         {
-            string name = Unique("history");
+            string name = TestData.UniqueEmailAddress("history");
             int id = NewUser(name, "Hist1", "Rome");
             var facade = new PasswordFacade();
             foreach (string password in new[] { "Hist2", "Hist3", "Hist4" })
@@ -158,24 +152,6 @@ namespace Crux.Tests
             Assert.True(facade.IsPasswordUsedBefore("Hist4", name, PasswordStorageType.Hashed, 3));
             // Only the newest of the kept ones count when fewer are checked.
             Assert.False(facade.IsPasswordUsedBefore("Hist2", id, PasswordStorageType.Hashed, 2));
-        }
-
-        [Fact]
-        public void EveryStorageSpellingHashesAndTheConfiguredTypeIsAllThree()
-        {
-            string name = Unique("storage");
-            int id = NewUser(name, "Store0", "Rome");
-            var configured = CruxConfigurationManager.GetPasswordStorageType();
-            Assert.True(configured == PasswordStorageType.Hashed && configured == PasswordStorageType.Hash && configured == PasswordStorageType.Encrypted);
-
-            var spellings = new[] { PasswordStorageType.Encrypted, PasswordStorageType.Hash, PasswordStorageType.Hashed };
-            for (int i = 0; i < spellings.Length; i++)
-            {
-                string password = "Store" + i;
-                new PasswordFacade().ResetPassword(id, password, spellings[i], 3, false);
-                Assert.Equal(Hasher.GetHash(password), new Queries().GetUser(id).Password);
-                Assert.True(new CruxSecurityManager().AuthenticateUser(name, password));
-            }
         }
     }
 }

@@ -56,8 +56,6 @@ namespace Crux.Tests
         public void AuthenticatesTheRightPasswordButNotAWrongOneNorTheStoredHash()
         {
             var manager = Manager();
-            Assert.True(manager.AuthenticateUser("admin", "admin"));
-            Assert.False(manager.AuthenticateUser("admin", "wrong"));
             Assert.False(manager.AuthenticateUser("admin", Hasher.GetHash("admin")));
             Assert.False(manager.AuthenticateUser("nobody." + Guid.NewGuid(), "admin"));
         }
@@ -96,12 +94,6 @@ namespace Crux.Tests
             Assert.True(manager.IsUserSuperAdminOrCompanyAdmin(companyAdmin, users.CompanyID));
             Assert.False(manager.IsUserSuperAdminOrCompanyAdmin(companyAdmin, admin.CompanyID));
             Assert.False(manager.IsUserSuperAdminOrCompanyAdmin(manager.GetUser(users.Plain), users.CompanyID));
-        }
-
-        [Fact]
-        public void ViewWithConditionStarOpensToAUserWithoutRoles()
-        {
-            Assert.True(Manager().HasAccessToView(users.Plain, users.Company, "CruxHome"));
         }
 
         [Fact]

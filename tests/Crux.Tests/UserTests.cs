@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Text.RegularExpressions;
 using com.syvoto.BusinessFacades;
 using com.syvoto.configuration;
@@ -47,18 +46,10 @@ namespace Crux.Tests
             return browser;
         }
 
-        /// <summary>The name (button) or postback target (link) of a control in the grid row showing the text.</summary>
-        private static string InRow(Browser browser, string text, string control)
-        {
-            Match row = Regex.Matches(browser.Html, "<tr>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>()
-                .First(r => r.Value.Contains(">" + WebUtility.HtmlEncode(text) + "<"));
-            return WebUtility.HtmlDecode(Regex.Match(row.Value, "(?:name=\"|__doPostBack\\(&#39;)([^\"&]*\\$" + control + ")[\"&]").Groups[1].Value);
-        }
-
         [Fact]
         public void CreatingAUserMailsAPasswordThatSignsIn()
         {
-            string userName = TestData.Unique("new.") + "@mail.example";
+            string userName = TestData.UniqueEmailAddress("new.");
             Browser browser = Admin().Get(Users).Click("btnAddNewUser");
             browser.Set("txtUserName", userName).Set("txtFirstName", "New").Set("txtLastName", "Person").Click("btnSave");
             Assert.Contains(">" + userName + "<", browser.Html);
@@ -76,19 +67,19 @@ namespace Crux.Tests
         [Fact]
         public void EditingAndDeletingAUserButNotOnesOwnAccount()
         {
-            string userName = TestData.Unique("edit.") + "@mail.example";
+            string userName = TestData.UniqueEmailAddress("edit.");
             Browser browser = AddUser(Admin(), userName);
 
-            browser.PostBack(InRow(browser, userName, "btnItemEdit"));
+            browser.PostBack(TestData.InRow(browser, userName, "btnItemEdit"));
             Assert.Contains(userName, browser.Html);
             browser.Set("txtLastName", "Edited").Set("txtUserComments", "changed").Click("btnSave");
             Assert.Contains(">Edited<", browser.Html);
             Assert.Contains(">changed<", browser.Html);
 
-            browser.Click(InRow(browser, userName, "btnItemDelete"));
+            browser.Click(TestData.InRow(browser, userName, "btnItemDelete"));
             Assert.DoesNotContain(userName, browser.Html);
 
-            browser.Get("/Administration/ManageUsers.aspx?id=1").Click(InRow(browser, "admin", "btnItemDelete"));
+            browser.Get("/Administration/ManageUsers.aspx?id=1").Click(TestData.InRow(browser, "admin", "btnItemDelete"));
             Assert.EndsWith("/Common/Error.aspx?id=806", browser.Url.PathAndQuery);
             Assert.Contains(">admin<", Admin().Get("/Administration/ManageUsers.aspx?id=1").Html);
         }
@@ -115,24 +106,24 @@ namespace Crux.Tests
         [Fact]
         public void SettingAUsersRolesAndDepartments()
         {
-            string userName = TestData.Unique("details.") + "@mail.example", department = TestData.Unique("Department ");
+            string userName = TestData.UniqueEmailAddress("details."), department = TestData.Unique("Department ");
             int companyID = CompanyID.Value;
             WebHost.Begin();
             new DepartmentFacade().SaveDepartment(new DepartmentInformation { DepartmentName = department, CompanyID = companyID, CompanyName = CompanyName });
             Browser browser = AddUser(Admin(), userName);
 
-            browser.PostBack(InRow(browser, userName, "btnItemDetails"));
+            browser.PostBack(TestData.InRow(browser, userName, "btnItemDetails"));
             Assert.EndsWith("/Administration/ManageUserDetails.aspx", browser.Url.AbsolutePath);
             Assert.False(Ticked(browser, "chkRoleList", "Administrator"));
             Tick(Tick(browser, "chkRoleList", "Administrator"), "chkDepartmentList", department).Click("btnSaveChanges");
             Assert.Equal(Users, browser.Url.PathAndQuery);
 
-            browser.PostBack(InRow(browser, userName, "btnItemDetails"));
+            browser.PostBack(TestData.InRow(browser, userName, "btnItemDetails"));
             Assert.True(Ticked(browser, "chkRoleList", "Administrator"));
             Assert.True(Ticked(browser, "chkDepartmentList", department));
 
             Tick(browser, "chkDepartmentList", department, false).Click("btnSaveChanges");
-            browser.PostBack(InRow(browser, userName, "btnItemDetails"));
+            browser.PostBack(TestData.InRow(browser, userName, "btnItemDetails"));
             Assert.True(Ticked(browser, "chkRoleList", "Administrator"));
             Assert.False(Ticked(browser, "chkDepartmentList", department));
         }
@@ -146,14 +137,14 @@ namespace Crux.Tests
             Tick(Tick(browser, "chkPrivilages", "Administrative"), "chkCompanyTypes", "ExternalCompany").Click("btnSave");
             Assert.Contains(">" + role + "<", browser.Html);
 
-            browser.PostBack(InRow(browser, role, "btnItemEdit"));
+            browser.PostBack(TestData.InRow(browser, role, "btnItemEdit"));
             Assert.True(Ticked(browser, "chkPrivilages", "Administrative"));
             Assert.False(Ticked(browser, "chkPrivilages", "SuperAdministrative"));
             Assert.True(Ticked(browser, "chkCompanyTypes", "ExternalCompany"));
             Assert.False(Ticked(browser, "chkCompanyTypes", "InternalCompany"));
             browser.Click("btnCancel");
 
-            browser.Click(InRow(browser, role, "btnItemDelete"));
+            browser.Click(TestData.InRow(browser, role, "btnItemDelete"));
             Assert.DoesNotContain(role, browser.Html);
             Assert.Contains(">Administrator<", browser.Html);
         }
@@ -162,10 +153,10 @@ namespace Crux.Tests
         public void SystemGeneratedRolesAreNeitherEditedNorDeleted()
         {
             Browser browser = Admin().Get("/Administration/ManageRoles.aspx");
-            browser.PostBack(InRow(browser, "Administrator", "btnItemEdit"));
+            browser.PostBack(TestData.InRow(browser, "Administrator", "btnItemEdit"));
             Assert.Equal("/Common/Error.aspx?id=907", browser.Url.PathAndQuery);
 
-            browser.Get("/Administration/ManageRoles.aspx").Click(InRow(browser, "SuperAdministrator", "btnItemDelete"));
+            browser.Get("/Administration/ManageRoles.aspx").Click(TestData.InRow(browser, "SuperAdministrator", "btnItemDelete"));
             Assert.Equal("/Common/Error.aspx?id=907", browser.Url.PathAndQuery);
             Assert.Contains(">SuperAdministrator<", browser.Get("/Administration/ManageRoles.aspx").Html);
         }
@@ -201,7 +192,7 @@ namespace Crux.Tests
         [Fact]
         public void DetailsOfferAllRolesToASuperAdministratorAndNoSuperAdministrativeOneToOthers()
         {
-            string name = TestData.Unique("companyadmin.") + "@mail.example";
+            string name = TestData.UniqueEmailAddress("companyadmin.");
             int companyID = CompanyID.Value;
             WebHost.Begin();
             ICruxSecurityManager manager = CruxSecurityManagerFactory.GetSecurityManager();

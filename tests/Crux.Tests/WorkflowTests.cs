@@ -37,11 +37,6 @@ namespace Crux.Tests
     {
         private const string Lot = "LotManagement";
 
-        private static string Unique(string prefix)
-        {
-            return TestData.Unique(prefix) + "@mail.example";
-        }
-
         /// <summary>A LotManagement instance in LotManagement/InManagement holding the quantity, last changed by the user.</summary>
         private static int NewLot(WorkflowManager manager, int quantity, string user)
         {
@@ -54,7 +49,7 @@ namespace Crux.Tests
         public void CreateFireAndRevertAnInstance()
         {
             WebHost.Begin();
-            string user = Unique("lot");
+            string user = TestData.UniqueEmailAddress("lot");
             var manager = new WorkflowManager();
             int id = manager.CreateWorkflowInstance(Lot, "Lot " + user, "Submit", user, null);
             Assert.True(id > 0);
@@ -86,7 +81,7 @@ namespace Crux.Tests
         public void AHoldingConditionOverridesTheTargetAndAnUnknownActionChangesNothing()
         {
             WebHost.Begin();
-            string user = Unique("cond");
+            string user = TestData.UniqueEmailAddress("cond");
             var manager = new WorkflowManager();
             int small = NewLot(manager, 100, user), large = NewLot(manager, 150, user);
 
@@ -112,7 +107,7 @@ namespace Crux.Tests
         public void RoutingRulesAnswerByRolesStatesAndTheAuditTrail()
         {
             WebHost.Begin();
-            string creator = Unique("creator"), manager1 = Unique("manager"), other = Unique("other");
+            string creator = TestData.UniqueEmailAddress("creator"), manager1 = TestData.UniqueEmailAddress("manager"), other = TestData.UniqueEmailAddress("other");
             var manager = new WorkflowManager();
             var routing = new RoutingRuleManager();
             int id = manager.CreateWorkflowInstance(Lot, "Routing", "Submit", creator, null);
@@ -140,7 +135,7 @@ namespace Crux.Tests
         public void NotificationsAreAppendedForTheUsersOfTheNewState()
         {
             WebHost.Begin();
-            string follower = Unique("follower");
+            string follower = TestData.UniqueEmailAddress("follower");
             var notifications = new WorkflowEmailNotifications();
             long awaiting = notifications.GetNotificationStates().Single(s => s.WorkflowName == Lot && s.StateName == "AwaitingApproval").NotificationStateId;
             long immediate = notifications.GetNotificationModes().First().NotificationModeId;
@@ -224,7 +219,7 @@ namespace Crux.Tests
         public void NotificationSettingsAreSavedAndClearedOverHttp()
         {
             WebHost.Begin();
-            string name = Unique("settings");
+            string name = TestData.UniqueEmailAddress("settings");
             int company = new CruxSecurityManager().GetCompany("Crux").CompanyID;
             new UserFacade().SaveUser(new UserInformation { UserName = name, FirstName = "Nora", LastName = "Tester", CompanyID = company }, PasswordStorageType.Hashed, true);
             new PasswordFacade().ResetPassword(name, "Notify1", PasswordStorageType.Hashed, 3, true);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading;
 using com.syvoto.configuration;
@@ -17,6 +18,25 @@ namespace Crux.Tests.Support
         public static string Unique(string prefix)
         {
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
+        }
+
+        /// <summary>A unique user name that is also an e-mail address.</summary>
+        public static string UniqueEmailAddress(string prefix)
+        {
+            return Unique(prefix) + "@mail.example";
+        }
+
+        /// <summary>The grid row (tr) showing the text in a cell.</summary>
+        public static string Row(Browser browser, string text)
+        {
+            return Regex.Matches(browser.Html, "<tr>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>()
+                .Select(r => r.Value).FirstOrDefault(r => r.Contains(">" + WebUtility.HtmlEncode(text) + "<"));
+        }
+
+        /// <summary>The name (button) or postback target (link) of a control in the grid row showing the text.</summary>
+        public static string InRow(Browser browser, string text, string control)
+        {
+            return WebUtility.HtmlDecode(Regex.Match(Row(browser, text), "(?:name=\"|__doPostBack\\(&#39;)([^\"&]*\\$" + control + ")[\"&]").Groups[1].Value);
         }
 
         /// <summary>Runs the SQL (parameters @p0, @p1, ...) on the site's database and returns the first value.</summary>
