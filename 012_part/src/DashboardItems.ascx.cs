@@ -41,26 +41,22 @@ public partial class Controls_DashboardItems : System.Web.UI.UserControl
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!IsPostBack)
+        cruxSecurityManager = CruxSecurityManagerFactory.GetSecurityManager();
+
+
+
+        SessionData sessionData = new SessionData();
+        string userName = sessionData.CurrentUser.UserName;
+        string companyName = sessionData.CurrentUser.CompanyName;
+        string viewName = sessionData.CurrentViewSection;
+
+        com.syvoto.configuration.DTOs.DashboardInformation dashboardInformation = cruxSecurityManager.GetDashboard(userName, companyName, _dashBosrdName);
+
+        dtlDashboardItems.DataSource = dashboardInformation.DasboardItems;
+        dtlDashboardItems.DataBind();
+        if (dashboardInformation.DasboardItems != null)
         {
-            cruxSecurityManager = CruxSecurityManagerFactory.GetSecurityManager();
-
-
-
-            SessionData sessionData = new SessionData();
-            string userName = sessionData.CurrentUser.UserName;
-            string companyName = sessionData.CurrentUser.CompanyName;
-            string viewName = sessionData.CurrentViewSection;
-
-            com.syvoto.configuration.DTOs.DashboardInformation dashboardInformation = cruxSecurityManager.GetDashboard(userName, companyName, _dashBosrdName);
-
-            dtlDashboardItems.DataSource = dashboardInformation.DasboardItems;
-            dtlDashboardItems.DataBind();
-            if (dashboardInformation.DasboardItems != null)
-            {
-                lblAddOns.Visible = true;
-            }
-
+            lblAddOns.Visible = true;
         }
 
 

@@ -73,5 +73,15 @@ namespace Crux.Tests
             WebHost.Begin();
             Assert.Null(CruxSecurityManagerFactory.GetSecurityManager().GetDashboard("admin", "Crux", "NoSuchDashboard").DasboardItems);
         }
+
+        [Fact]
+        public void ADashboardTileThatOpensAnotherDashboardShowsThatDashboardsItems()
+        {
+            var administrator = new Browser().SignIn(users.Administrator, NavigationUsers.Password).Get("/Common/DefaultDashboard.aspx?dashboard=Main");
+            string items = Regex.Match(administrator.ClickCrossPageLink("Company dashboard").Html, "<table[^>]*dtlDashboardItems.*?</table>", RegexOptions.Singleline).Value;
+            Assert.Equal("/Common/DefaultDashboard.aspx?dashboard=Company", administrator.Url.PathAndQuery);
+            Assert.Contains(">Change your company</a>", items);
+            Assert.DoesNotContain(">Administration</a>", items);
+        }
     }
 }

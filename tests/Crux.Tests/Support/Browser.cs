@@ -90,6 +90,17 @@ namespace Crux.Tests.Support
             return Submit(form);
         }
 
+        /// <summary>Clicks the link, by its text, that posts the page to another address (a PostBackUrl).</summary>
+        public Browser ClickCrossPageLink(string text)
+        {
+            Match link = Regex.Match(Html, "WebForm_DoPostback\\(&quot;([^&]*)&quot;,&quot;([^&]*)&quot;,&quot;([^&]*)&quot;[^>]*>" + Regex.Escape(text) + "</a>");
+            if (!link.Success) throw new InvalidOperationException("No cross-page link " + text + " on " + Url);
+            Dictionary<string, string> form = Form();
+            form["__EVENTTARGET"] = link.Groups[1].Value;
+            form["__EVENTARGUMENT"] = link.Groups[2].Value;
+            return Submit(form, WebUtility.HtmlDecode(link.Groups[3].Value));
+        }
+
         /// <summary>Ticks a check box or a check list item (Mono posts the box's own value back).</summary>
         public Browser Check(string id)
         {
@@ -104,9 +115,9 @@ namespace Crux.Tests.Support
             return Regex.IsMatch(Html, "lblErrorCode\">" + code + "<");
         }
 
-        private Browser Submit(Dictionary<string, string> form)
+        private Browser Submit(Dictionary<string, string> form, string action = null)
         {
-            string action = WebUtility.HtmlDecode(Attribute(Regex.Match(Html, "<form[^>]*>").Value, "action") ?? "");
+            action = action ?? WebUtility.HtmlDecode(Attribute(Regex.Match(Html, "<form[^>]*>").Value, "action") ?? "");
             changes.Clear();
             unchecks.Clear();
             // FormUrlEncodedContent refuses values over 64 KB, which a big grid's view state exceeds.
