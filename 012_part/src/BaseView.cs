@@ -3,12 +3,15 @@ using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using com.syvoto.configuration;
 using com.syvoto.configuration.DTOs;
+using com.syvoto.configuration.Enums;
 using com.syvoto.controllers;
 using com.syvoto.items.navigationstrip;
+using com.syvoto.security;
 
 /// <summary>
 /// The base of the site's pages: finds the page's view in Crux.config by its address, records it
-/// in the session, and gives the page its configured title and the master's breadcrumb.
+/// in the session, opens the error page (804) for a user whose roles don't meet the view's, and gives
+/// the page its configured title and the master's breadcrumb.
 /// </summary>
 public class BaseView : System.Web.UI.Page
 {
@@ -71,6 +74,10 @@ public class BaseView : System.Web.UI.Page
             SessionData session = new SessionData();
             session.CurrentView = CurrentView.ViewName;
             session.CurrentViewSection = CurrentView.ViewSection ?? "";
+            // A view open to all ("*") is also open to no signed-in user: only the others ask for one.
+            if (CurrentView.RoleConfigurationInformation.RoleCondition != Conditions.Empty &&
+                !CruxSecurityManagerFactory.GetSecurityManager().HasAccessToView(session.CurrentUser.UserName, session.CurrentUser.CompanyName, CurrentView.ViewName))
+                NavigationController.OpenErrorPage("804");
         }
         base.OnLoad(e);
     }

@@ -83,5 +83,14 @@ namespace Crux.Tests
             Assert.Contains(">Change your company</a>", items);
             Assert.DoesNotContain(">Administration</a>", items);
         }
+
+        [Fact]
+        public void APageOpensOnlyToTheRolesThatItsViewNames()
+        {
+            var administrator = new Browser().SignIn(users.Administrator, NavigationUsers.Password).Get("/Administration/ManageCompanies.aspx");
+            Assert.Equal("/Common/Error.aspx?id=804", administrator.Url.PathAndQuery);
+            Assert.Contains(">You are not authorized to open this page.<", administrator.Html);
+            Assert.Equal("/Administration/ManageCompanies.aspx", new Browser().SignIn("admin", "admin").Get("/Administration/ManageCompanies.aspx").Url.PathAndQuery);
+        }
     }
 }
