@@ -127,7 +127,7 @@ public partial class Administration_ManageLocations : BaseView, IManageLocations
     private void SetSiteMap()
     {
        string paginglink = Request.Url.Query;
-       UrlTreeNodeItems.ManageLocation = UrlTreeNodeItems.CreateNode("Manage Location", "/Administration/ManageLocations.aspx" + paginglink, "ManageLocation", UrlTreeNodeItems.ManageMyOrganization);
+       UrlTreeNodeItems.ManageLocation = UrlTreeNodeItems.CreateNode("Manage Location", "/Administration/ManageLocations.aspx" + paginglink, "ManageLocation", UrlTreeNodeItems.ManageMyOrganizationOf(CompanyID));
        UrlTreeNodeItems.SetSiteNavigation(this.PageSiteMap, UrlTreeNodeItems.ManageLocation);
     }
 

@@ -63,7 +63,7 @@ public partial class Administration_ManageDepartments : BaseView, IManageDepartm
     private void SetSiteMap()
     {
         string queryString = Request.Url.Query;
-        UrlTreeNodeItems.ManageDepartment = UrlTreeNodeItems.CreateNode("Manage Department", "/Administration/ManageDepartments.aspx" + queryString, "ManageDepartment", UrlTreeNodeItems.ManageMyOrganization);
+        UrlTreeNodeItems.ManageDepartment = UrlTreeNodeItems.CreateNode("Manage Department", "/Administration/ManageDepartments.aspx" + queryString, "ManageDepartment", UrlTreeNodeItems.ManageMyOrganizationOf(CompanyID));
         UrlTreeNodeItems.SetSiteNavigation(this.PageSiteMap, UrlTreeNodeItems.ManageDepartment);
 
     }

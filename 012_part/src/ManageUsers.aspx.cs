@@ -92,7 +92,7 @@ public partial class Administration_ManageUsers : BaseView, IManageUsers, System
     private void SetSiteMap()
     {
         string queryStr = Request.Url.Query;
-        UrlTreeNodeItems.ManageUser = UrlTreeNodeItems.CreateNode("Manage User", "/Administration/ManageUsers.aspx" + queryStr, "ManageUser", UrlTreeNodeItems.ManageMyOrganization);
+        UrlTreeNodeItems.ManageUser = UrlTreeNodeItems.CreateNode("Manage User", "/Administration/ManageUsers.aspx" + queryStr, "ManageUser", UrlTreeNodeItems.ManageMyOrganizationOf(CompanyID));
         UrlTreeNodeItems.SetSiteNavigation(PageSiteMap, UrlTreeNodeItems.ManageUser);
     }
 

@@ -47,6 +47,15 @@ namespace Crux.Tests
         }
 
         [Fact]
+        public void TheBreadcrumbsManageMyCompanyLinkOnAUsersPageOpensThatCompany()
+        {
+            Browser browser = Admin().Get(Users);
+            string link = Regex.Match(browser.Html, "href=\"([^\"]*)\">Manage My Company<").Groups[1].Value;
+            Assert.Equal("/Administration/ManageCompany.aspx?id=" + CompanyID.Value, link);
+            Assert.Equal(link, browser.Get(link).Url.PathAndQuery);
+        }
+
+        [Fact]
         public void CreatingAUserMailsAPasswordThatSignsIn()
         {
             string userName = TestData.UniqueEmailAddress("new.");

@@ -1,4 +1,6 @@
+using System;
 using System.Web;
+using com.syvoto.controllers;
 
 namespace com.syvoto.items.navigationstrip
 {
@@ -18,8 +20,20 @@ namespace com.syvoto.items.navigationstrip
 
         public static UrlTreeNode ManageMyOrganization
         {
-            get { return Get("ManageMyOrganization") ?? CreateNode("Manage My Company", "/Administration/ManageCompany.aspx", "ManageMyCompany", Admin); }
+            get { return Get("ManageMyOrganization") ?? ManageMyOrganizationOf(new SessionData().CurrentCompany.CompanyID); }
             set { Set("ManageMyOrganization", value); }
+        }
+
+        /// <summary>
+        /// The Manage My Company node of the company a page shows: the session's where it leads to that
+        /// company, else a new one under Administration.
+        /// </summary>
+        public static UrlTreeNode ManageMyOrganizationOf(int companyID)
+        {
+            UrlTreeNode node = Get("ManageMyOrganization");
+            if (node != null && HttpUtility.ParseQueryString(new Uri(new Uri("http://localhost"), node.Url).Query)["id"] == companyID.ToString())
+                return node;
+            return CreateNode("Manage My Company", "/Administration/ManageCompany.aspx?id=" + companyID, "ManageMyCompany", Admin);
         }
 
         public static UrlTreeNode ManageLocation
