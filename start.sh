@@ -1,10 +1,22 @@
 #!/usr/bin/env bash
-# Starts Crux on http://127.0.0.1:8080/ : PostgreSQL (database crux, schema from database/Crux.sql on first
-# start), fastcgi-mono-server4 on 127.0.0.1:9000 and nginx in front of it. Build first (see README).
+# Starts Crux on http://127.0.0.1:8080/ : installs what is missing (Debian, npm and NuGet packages), builds
+# Crux.dll where it is not built, then PostgreSQL (database crux, schema from database/Crux.sql on first
+# start), fastcgi-mono-server4 on 127.0.0.1:9000 and nginx in front of it.
 # CRUX_FRESH_DB=1 drops the database first, so the schema and seed are loaded anew.
 set -eu
 root=$(cd "$(dirname "$0")" && pwd)
 run=/tmp/crux-run; mkdir -p "$run"
+cd "$root"
+
+need=""
+for p in mono-complete mono-fastcgi-server4 nginx-light postgresql python3-aiosmtpd; do
+  dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
+done
+if [ -n "$need" ]; then
+  apt-get update -q && DEBIAN_FRONTEND=noninteractive apt-get install -y -q $need
+fi
+[ -d node_modules ] || npm install --no-audit --no-fund
+dotnet build -nologo -v q Crux.csproj
 
 # PostgreSQL
 cluster=$(pg_lsclusters --no-header | awk 'NR==1 {print $1" "$2}')
