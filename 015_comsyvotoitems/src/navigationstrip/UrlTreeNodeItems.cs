@@ -1,4 +1,3 @@
-using System;
 using System.Web;
 using com.syvoto.controllers;
 
@@ -30,10 +29,9 @@ namespace com.syvoto.items.navigationstrip
         /// </summary>
         public static UrlTreeNode ManageMyOrganizationOf(int companyID)
         {
+            string url = "/Administration/ManageCompany.aspx?id=" + companyID;
             UrlTreeNode node = Get("ManageMyOrganization");
-            if (node != null && HttpUtility.ParseQueryString(new Uri(new Uri("http://localhost"), node.Url).Query)["id"] == companyID.ToString())
-                return node;
-            return CreateNode("Manage My Company", "/Administration/ManageCompany.aspx?id=" + companyID, "ManageMyCompany", Admin);
+            return node != null && node.Url == url ? node : CreateNode("Manage My Company", url, "ManageMyCompany", Admin);
         }
 
         public static UrlTreeNode ManageLocation
