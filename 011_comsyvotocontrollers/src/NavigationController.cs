@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using com.syvoto.configuration;
 using com.syvoto.configuration.DTOs;
 using System.Web;
@@ -25,14 +26,13 @@ namespace com.syvoto.controllers
             ViewInformation ViewInfo = CruxConfigurationManager.GetViewInformation(ViewName);
            
             string paramerterString = ViewInfo.ViewUrl;
-            // An empty list redirects to the bare URL with no "?"; keys and values are appended
-            // without URL encoding.
+            // An empty list redirects to the bare URL with no "?"; values are URL-encoded.
             if (parameters.Count > 0)
             {
                 paramerterString += "?";
                 foreach (KeyValuePair<string, object> parametrer in parameters)
                 {
-                    paramerterString += parametrer.Key + "=" + parametrer.Value.ToString() + "&";
+                    paramerterString += parametrer.Key + "=" + HttpUtility.UrlEncode(parametrer.Value.ToString()) + "&";
 
                 }
                 // The loop leaves one trailing "&" after the last pair, which is cut here.
@@ -44,12 +44,11 @@ namespace com.syvoto.controllers
         {
             ViewInformation ViewInfo = CruxConfigurationManager.GetViewInformation(ViewName);
             string Url = ViewInfo.ViewUrl;
-            // The check ignores case, but only "[ID]" and "[id]" are replaced; when no placeholder
+            // The placeholder "[id]" is found and replaced in any case; when no placeholder
             // exists the ID goes into an "id" query value.
             if (ViewInfo.ViewUrl.ToLower().Contains("[id]"))
             {
-                Url = Url.Replace("[ID]", id);
-                Url = Url.Replace("[id]", id);
+                Url = Regex.Replace(Url, @"\[id\]", m => id, RegexOptions.IgnoreCase);
             }
             else
                 Url = ViewInfo.ViewUrl +"?id=" + id;

@@ -53,7 +53,10 @@ namespace com.syvoto.controllers
         private void CheckSessionValidity()
         {
             if (HttpContext.Current.Session["user"] == null)
+            {
                 System.Web.Security.FormsAuthentication.RedirectToLoginPage();
+                HttpContext.Current.Response.End();
+            }
         }
 
         public bool IsFirstTimeLogin

@@ -115,6 +115,17 @@ namespace Crux.Tests
             Assert.Equal(Tuple.Create(1, "Oslo", false), Tuple.Create(saved.SecurityQuestionID ?? 0, saved.SecurityAnswer, saved.IsResetPasswordNeeded));
             // A user who is no administrator may not change another user's password.
             Assert.Equal("/Common/Error.aspx?id=805", user.Get("/Administration/ResetPassword.aspx?id=1").Url.PathAndQuery);
+
+            // Nor may a company administrator save the form once its user has become a super administrator.
+            int other = TestData.NewCompany(TestData.Unique("Reset company "));
+            string companyAdmin = TestData.UniqueEmailAddress("resetadmin"), promoted = TestData.UniqueEmailAddress("promoted");
+            TestData.NewUser(companyAdmin, "Admin1", other, new[] { "Administrator" });
+            TestData.NewUser(promoted, "Kept1", other, new string[0]);
+            var form = new Browser().SignIn(companyAdmin, "Admin1").Get("/Administration/ResetPassword.aspx?id=" + new Queries().GetUser(promoted).UserID);
+            TestData.AddRole(promoted, "SuperAdministrator");
+            form.Set("txtNewPassword", "Taken1").Set("txtConfirmedNewPassword", "Taken1").Click("btnSave");
+            Assert.Equal("/Common/Error.aspx?id=805", form.Url.PathAndQuery);
+            Assert.Equal(Hasher.GetHash("Kept1"), TestData.Sql("SELECT \"Password\" FROM dbo.\"Users\" WHERE \"UserName\" = @p0", promoted));
         }
 
         [Fact]

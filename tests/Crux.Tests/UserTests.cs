@@ -91,6 +91,20 @@ namespace Crux.Tests
             browser.Get("/Administration/ManageUsers.aspx?id=1").Click(TestData.InRow(browser, "admin", "btnItemDelete"));
             Assert.EndsWith("/Common/Error.aspx?id=806", browser.Url.PathAndQuery);
             Assert.Contains(">admin<", Admin().Get("/Administration/ManageUsers.aspx?id=1").Html);
+
+            // A company administrator may not save the edit or details form of a user who has since become a super administrator.
+            string companyAdmin = TestData.UniqueEmailAddress("admin."), promoted = TestData.UniqueEmailAddress("promoted.");
+            TestData.NewUser(companyAdmin, "Admin1", CompanyID.Value, new[] { "Administrator" });
+            TestData.NewUser(promoted, "Kept1", CompanyID.Value, new string[0]);
+            browser = new Browser().SignIn(companyAdmin, "Admin1").Get(Users);
+            browser.PostBack(TestData.InRow(browser, promoted, "btnItemEdit"));
+            Browser details = new Browser().SignIn(companyAdmin, "Admin1").Get(Users);
+            details.PostBack(TestData.InRow(details, promoted, "btnItemDetails"));
+            TestData.AddRole(promoted, "SuperAdministrator");
+            browser.Set("txtLastName", "Edited").Click("btnSave");
+            Assert.Equal("/Common/Error.aspx?id=801", browser.Url.PathAndQuery);
+            Assert.Equal("/Common/Error.aspx?id=801", details.Click("btnSaveChanges").Url.PathAndQuery);
+            Assert.Equal("User", TestData.Sql("SELECT \"LastName\" FROM dbo.\"Users\" WHERE \"UserName\" = @p0", promoted));
         }
 
         /// <summary>The check list item whose label starts with the text: its field name and whether it is ticked.</summary>

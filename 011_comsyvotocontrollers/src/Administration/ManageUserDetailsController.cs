@@ -141,6 +141,7 @@ namespace com.syvoto.controllers.Administration
 
         public void ModifyDetails()
         {
+            CheckValidity();
             ICruxSecurityManager SM = CruxSecurityManagerFactory.GetSecurityManager();
             //here the below is specifically set false.
             // if the operation is sucessful, only then set to true.

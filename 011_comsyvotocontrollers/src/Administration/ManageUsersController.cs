@@ -78,6 +78,7 @@ namespace com.syvoto.controllers.Administration
         {
             try
             {
+                CheckValidity(this._view.CurrentUser.UserID);
                 UserController.SaveUser(this._view.CurrentUser);
                 UserInformation ConcernedUSer = this._view.CurrentUser;
                 ICruxSecurityManager SM = CruxSecurityManagerFactory.GetSecurityManager();

@@ -74,6 +74,11 @@ namespace com.syvoto.controllers.Administration
         public void ResetPassword()
         {
             bool IsPasswordChanged = false;
+            ICruxSecurityManager SM = CruxSecurityManagerFactory.GetSecurityManager();
+            if (!SM.IsUserAuthorizedToChangePassword(new SessionData().CurrentUser, SM.GetUser(this._view.UserID)))
+            {
+                NavigationController.OpenErrorPage("805");
+            }
 
             if(this.PasswordConfirmationOk())
             {

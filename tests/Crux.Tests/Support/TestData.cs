@@ -81,6 +81,13 @@ namespace Crux.Tests.Support
                 name, Hasher.GetHash(password), companyID, new[] { companyID }.Concat(otherCompanies).ToArray(), roles);
         }
 
+        /// <summary>Gives the user the role.</summary>
+        public static void AddRole(string userName, string role)
+        {
+            Sql("INSERT INTO dbo.\"UserRoles\" (\"UserID\", \"RoleID\") SELECT u.\"UserID\", r.\"RoleID\" FROM dbo.\"Users\" u, dbo.\"Roles\" r " +
+                "WHERE u.\"UserName\" = @p0 AND r.\"RoleName\" = @p1", userName, role);
+        }
+
         /// <summary>
         /// The password in the mail to the user that carries the label ("Password" in CreateUser's mail,
         /// "New password" in ForgotPassword's), from the SMTP sink's folder.
