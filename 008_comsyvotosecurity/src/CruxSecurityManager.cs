@@ -19,7 +19,10 @@ namespace com.syvoto.security
         public bool AuthenticateUser(string UserName, string Password,string CompanyName)
         {
             Queries sq = new Queries();
-         
+            if (CruxConfigurationManager.GetPasswordStorageType() == PasswordStorageType.Encrypted)
+            {
+                Password = Hasher.GetHash(Password);
+            }
             if(sq.GetUser(UserName,Password,CompanyName)!=null)
             {
                 return true;

@@ -58,6 +58,9 @@ namespace Crux.Tests
             var manager = Manager();
             Assert.False(manager.AuthenticateUser("admin", Hasher.GetHash("admin")));
             Assert.False(manager.AuthenticateUser("nobody." + Guid.NewGuid(), "admin"));
+            // With the company too, the password is hashed as Crux.config says before it is compared.
+            Assert.True(manager.AuthenticateUser("admin", "admin", "Crux"));
+            Assert.False(manager.AuthenticateUser("admin", Hasher.GetHash("admin"), "Crux"));
         }
 
         [Fact]
