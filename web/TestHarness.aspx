@@ -4,7 +4,8 @@
 <head><title>Test harness</title></head>
 <body>
     <form id="form1" runat="server">
-        <p>The audit trail of workflow instance 4 is deleted.</p>
+        <% if (IsPostBack) { %><p>The audit trail of workflow instance 4 is deleted.</p><% } %>
+        <asp:Button ID="btnDelete" runat="server" Text="Delete the audit trail of workflow instance 4" />
     </form>
 </body>
 </html>

@@ -24,13 +24,17 @@ namespace com.syvoto.notifications
                 bool useSsl = emailNotificationInformation.EmailNotificationInformation.UseSSL;
                 int port = emailNotificationInformation.EmailNotificationInformation.Port;
 
-                SmtpClient smtp = new SmtpClient(smtpServer);
-                smtp.Credentials = new NetworkCredential(userName, password);
-                smtp.Port = port;
-                smtp.EnableSsl = useSsl;
+                using (SmtpClient smtp = new SmtpClient(smtpServer))
+                {
+                    smtp.Credentials = new NetworkCredential(userName, password);
+                    smtp.Port = port;
+                    smtp.EnableSsl = useSsl;
 
-                MailMessage batman = FormMail(fromAddress, Receipients, TagsAndValues, emailNotificationInformation);
-                smtp.Send(batman);
+                    using (MailMessage batman = FormMail(fromAddress, Receipients, TagsAndValues, emailNotificationInformation))
+                    {
+                        smtp.Send(batman);
+                    }
+                }
             }
         }
 

@@ -61,7 +61,7 @@ public partial class Controls_Calendar : System.Web.UI.UserControl
 
     private string EncodeJsDate(DateTime date)
     {
-        return "new Date('" + date.ToString("U") + " UTC')";
+        return "new Date('" + date.ToString("U", System.Globalization.CultureInfo.InvariantCulture) + " UTC')";
     }
     #endregion
 

@@ -102,7 +102,7 @@ public partial class Controls_Common_TableSortSearchPagination : System.Web.UI.U
     {
         base.OnPreRender(e);
         StringBuilder sb = new StringBuilder();
-        sb.Append("function customDataTable(){");
+        sb.Append("function customDataTable" + this.ClientID + "(){");
         sb.Append("$(document).ready(function(){");
         if (this.IsTargetServerControl)
         {
@@ -184,6 +184,6 @@ public partial class Controls_Common_TableSortSearchPagination : System.Web.UI.U
         sb.Append("\"sPaginationType\": \"full_numbers\"});");
         sb.Append("});");
         sb.Append("}");
-        ScriptManager.RegisterClientScriptBlock(this.Page, this.GetType(), "CustomTable", sb.ToString(), true);
+        ScriptManager.RegisterClientScriptBlock(this.Page, this.GetType(), "CustomTable" + this.ClientID, sb.ToString(), true);
     }
 }

@@ -87,10 +87,10 @@ using com.syvoto.globallocalization;
                 ImageButton btnItemDelete = (ImageButton)e.Row.FindControl("btnItemDelete");
 
                 string confirmDelete = new UILiterals().DeleteCompanyConfirmation;
-                // The company name replaces "{0}" before localization, so the localized lookup
-                // sees the text with the name already in it.
-                confirmDelete = confirmDelete.Replace("{0}", DataBinder.Eval(e.Row.DataItem, "CompanyName").ToString());
+                // The text is localized before the company name replaces "{0}", so the localized
+                // lookup sees the text as configured.
                 confirmDelete = LocalizationManager.GetLocalizedText(confirmDelete);
+                confirmDelete = confirmDelete.Replace("{0}", DataBinder.Eval(e.Row.DataItem, "CompanyName").ToString());
                 // JavaScriptStringEncode keeps quotes in company names from breaking the confirm()
                 // string.
                 btnItemDelete.Attributes.Add("onclick", "javascript:return confirm('" + HttpUtility.JavaScriptStringEncode(confirmDelete) + "')");

@@ -99,7 +99,7 @@ public partial class Administration_ManageDepartments : BaseView, IManageDepartm
 
     public void grdDepartments_RowCommand(object sender, CommandEventArgs e)
     {
-        // The command name must match a RowCommands member; paging and other names throw here.
+        // The command name must match a RowCommands member (the pager's "Page" is one); other names throw here.
         RowCommands rowCommand = (RowCommands)Enum.Parse(typeof(RowCommands), e.CommandName);
 
         if (rowCommand == RowCommands.Edit)

@@ -11,6 +11,7 @@ using com.syvoto.configuration;
 using com.syvoto.contracts.Plugins;
 using System.Security.Cryptography;
 using com.syvoto.security;
+using com.syvoto.controllers;
 using com.syvoto.controllers.Administration;
 
 public partial class TestHarness : System.Web.UI.Page
@@ -19,7 +20,10 @@ public partial class TestHarness : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-
+        // Only a super administrator opens the page, and the trail is deleted only when he presses its button.
+        if (!CruxSecurityManagerFactory.GetSecurityManager().IsUserSuperAdministrator(new SessionData().CurrentUser))
+            NavigationController.OpenErrorPage("804");
+        if (!IsPostBack) return;
         WorkflowManager manager = new WorkflowManager();
         manager.DeleteWorkflowInstanceAuditTrail(4);
     }

@@ -230,6 +230,14 @@ public partial class Controls_Common_WaterMarkedTextBox : System.Web.UI.UserCont
         set
         {
             this.txtWaterMarkedTextBox.ValidationGroup = value;
+            // The validators check the box for the same group's buttons.
+            this.txtWaterMarkedTextBoxRequired.ValidationGroup = value;
+            this.txtWaterMarkedTextBoxEmailChecker.ValidationGroup = value;
+            this.txtWaterMarkedTextBoxNumberChecker.ValidationGroup = value;
+            this.txtWaterMarkedTextBoxIntegerChecker.ValidationGroup = value;
+            this.txtWaterMarkedTextBoxZeroChecker.ValidationGroup = value;
+            this.txtWaterMarkedTextBoxRangeChecker.ValidationGroup = value;
+            this.txtWaterMarkedTextBoxRegularExpressionChecker.ValidationGroup = value;
         }
     }
 

@@ -140,6 +140,9 @@ namespace Crux.Tests
             long awaiting = notifications.GetNotificationStates().Single(s => s.WorkflowName == Lot && s.StateName == "AwaitingApproval").NotificationStateId;
             long immediate = notifications.GetNotificationModes().First().NotificationModeId;
             notifications.SaveNotificationStateModes(new List<NotificationStateModesInfo> { new NotificationStateModesInfo { UserName = follower, NotificationStateId = awaiting, NotificationModeId = immediate } });
+            // A new set that can't be saved keeps the one saved before.
+            Assert.Throws<WorkflowNotificationException>(() => new WorkflowEmailNotifications().SaveNotificationStateModes(
+                new List<NotificationStateModesInfo> { new NotificationStateModesInfo { UserName = follower, NotificationStateId = -1, NotificationModeId = immediate } }));
 
             var manager = new WorkflowManager();
             int stays = NewLot(manager, 50, follower), moves = NewLot(manager, 250, follower);
@@ -165,7 +168,9 @@ namespace Crux.Tests
             string plugin = "Crux.Tests.RecordingActivity, Crux.Tests";
             File.WriteAllText(file, "<Workflow Name='" + name + "' Type='Test' StartActivity='Open' EndActivity='Done' EmailNotificationsOnStateChange='false'><Activities>" +
                 "<Activity Name='Open' State='Opened' DefaultAction='Start'><Actions><Action Name='Start' ResultantActivity='Open' ActionClass='" + plugin + "' />" +
-                "<Action Name='Finish' ResultantActivity='Done' ActionClass='" + plugin + "'><Conditions><Condition ResultantActivity='Review' ActionClass='Crux.Tests.ConditionActivity, Crux.Tests'>" +
+                "<Action Name='Finish' ResultantActivity='Done' ActionClass='" + plugin + "'><Conditions><Condition ResultantActivity='Done'>" +
+                "<SubCondition AttributeName='Urgent' DataType='bool' ConditionKey='Equal' Value1='true' /><SubCondition AttributeName='Reviewer' DataType='string' ConditionKey='Equal' Value1='x' /></Condition>" +
+                "<Condition ResultantActivity='Review' ActionClass='Crux.Tests.ConditionActivity, Crux.Tests'>" +
                 "<SubCondition AttributeName='Urgent' DataType='bool' ConditionKey='Equal' Value1='true' /></Condition></Conditions></Action></Actions></Activity>" +
                 "<Activity Name='Review' State='InReview' /><Activity Name='Done' State='Done' /></Activities><RoutingRules /></Workflow>");
             try
@@ -173,15 +178,16 @@ namespace Crux.Tests
                 WebHost.Begin();
                 RecordingActivity.Calls.Clear();
                 var manager = new WorkflowManager();
-                // The start activity's default action runs its plug-in before the instance is saved.
+                // The start activity's default action runs its plug-in on the saved instance.
                 int normal = manager.CreateWorkflowInstance(name, "Normal", "Start", "tester", "data");
                 int urgent = manager.CreateWorkflowInstance(name, "Urgent", "Start", "tester", null);
-                Assert.Equal(new[] { "RecordingActivity:Start:0:data", "RecordingActivity:Start:0:" }, RecordingActivity.Calls);
+                Assert.Equal(new[] { "RecordingActivity:Start:" + normal + ":data", "RecordingActivity:Start:" + urgent + ":" }, RecordingActivity.Calls);
 
                 manager.SetAttribute(normal, new List<DbAttribute> { new DbAttribute { Name = "Urgent", Value = "false" } });
                 manager.SetAttribute(urgent, new List<DbAttribute> { new DbAttribute { Name = "urgent", Value = "true" } });
                 RecordingActivity.Calls.Clear();
                 manager.FireActionOnWorkflowInstance(normal, "Finish", "tester", "n", false);
+                // The first condition does not hold for the urgent instance: it has no Reviewer.
                 manager.FireActionOnWorkflowInstance(urgent, "Finish", "tester", "u", false);
 
                 Assert.Equal(new[] { "RecordingActivity:Finish:" + normal + ":n", "ConditionActivity:Finish:" + urgent + ":u" }, RecordingActivity.Calls);
@@ -201,10 +207,18 @@ namespace Crux.Tests
             int trailBefore = new WorkflowManager().GetWorkflowInstanceAuditTrails(3).Count();
             DateTime before = DateTime.Now.AddSeconds(-2);
 
+            // Only a super administrator may use them, and only by their buttons: opening them changes nothing.
+            string plain = TestData.UniqueEmailAddress("harness");
+            TestData.NewUser(plain, "Harness1", TestData.CompanyID("Crux"), new string[0]);
+            var user = new Browser().SignIn(plain, "Harness1");
+            Assert.Equal("/Common/Error.aspx?id=804", user.Get("/TestHarness/Default.aspx").Url.PathAndQuery);
+            Assert.Equal("/Common/Error.aspx?id=804", user.Get("/TestHarness.aspx").Url.PathAndQuery);
             var browser = new Browser().SignIn("admin", "admin").Get("/TestHarness/Default.aspx");
-            Assert.Contains("IndividualLotManagement fired on workflow instance 3", browser.Html);
+            Assert.Equal(trailBefore, new WorkflowManager().GetWorkflowInstanceAuditTrails(3).Count());
+            Assert.Contains("IndividualLotManagement fired on workflow instance 3", browser.Click("btnFire").Html);
             browser.Get("/TestHarness.aspx");
-            Assert.Contains("audit trail of workflow instance 4 is deleted", browser.Html);
+            Assert.DoesNotContain("is deleted", browser.Html);
+            Assert.Contains("audit trail of workflow instance 4 is deleted", browser.Click("btnDelete").Html);
 
             var manager = new WorkflowManager();
             WorkflowInstanceInformation three = manager.GetWorkflowInstance(3);

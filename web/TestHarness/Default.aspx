@@ -3,6 +3,9 @@
 <html>
 <head><title>Test harness</title></head>
 <body>
-    <p>IndividualLotManagement fired on workflow instance 3.</p>
+    <form id="form1" runat="server">
+        <% if (IsPostBack) { %><p>IndividualLotManagement fired on workflow instance 3.</p><% } %>
+        <asp:Button ID="btnFire" runat="server" Text="Fire IndividualLotManagement on workflow instance 3" />
+    </form>
 </body>
 </html>

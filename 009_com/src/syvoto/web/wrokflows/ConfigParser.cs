@@ -111,12 +111,12 @@ namespace com.syvoto.web.wrokflows
             {
                 // ActionClass is expected as "ClassName, AssemblyName". The class goes to
                 // ActionClass and the assembly to ActionDll. If the class part is blank, both stay
-                // unset.
+                // unset; without an assembly part, ActionDll stays empty and no plug-in is loaded.
                 string[] actionClassName = SingleAction.Attribute("ActionClass").Value.Split(',');
                 if(!string.IsNullOrEmpty(actionClassName[0].Trim()))
                 {
                     string cls = actionClassName[0].Trim();
-                    string assm = actionClassName[1].Trim();
+                    string assm = actionClassName.Length > 1 ? actionClassName[1].Trim() : string.Empty;
                     actionObj.ActionDll = assm;
                     actionObj.ActionClass = cls;
                 }

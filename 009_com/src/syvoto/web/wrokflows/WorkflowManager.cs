@@ -27,8 +27,8 @@ namespace com.syvoto.web.wrokflows
 
         /// <summary>
         /// Starts the instance at the configured start activity and state; when the start activity
-        /// has a default action with both a DLL and a class, that action is fired before the
-        /// insert, so it runs against an instance whose id is still unassigned.
+        /// has a default action with both a DLL and a class, that action is fired after the
+        /// insert, so it runs against the saved instance and its id.
         /// </summary>
         public int CreateWorkflowInstance(string WorkflowName, string Comments, string ActionName, string UserId, object BusinessObjectData)
         {
@@ -44,20 +44,18 @@ namespace com.syvoto.web.wrokflows
                 wfi.LastModifiedBy = UserId;
                 wfi.LastModifiedOn = DateTime.Now;
                 wfi.Comments = Comments;
+                // The id is only assigned by the database on SubmitChanges, so the instance is
+                // saved before its default action fires and its id is returned.
+                bc.WorkflowInstances.InsertOnSubmit(wfi);
+                bc.SubmitChanges();
                 //InvokePluggable Action for the start activity
                 Action action = wfl.StartActivity.DefaultAction;
                 //if action is not null then oly invoke else just continue
                 if (action != null && !string.IsNullOrEmpty(action.ActionDll) &&
                     !string.IsNullOrEmpty(action.ActionClass))
                 {
-                    // This path calls SubmitChanges before the instance is inserted, and it reads
-                    // the instance Attributes, which are still empty here.
                     FireActionOnWorkflowInstance(wfi, action.ActionName, BusinessObjectData, UserId);
                 }
-                // The id is only assigned by the database on SubmitChanges, so the return value
-                // below is read after the submit.
-                bc.WorkflowInstances.InsertOnSubmit(wfi);
-                bc.SubmitChanges();
                 return wfi.WorkflowInstanceId;
             }
             catch (Exception ex)
@@ -404,6 +402,7 @@ namespace com.syvoto.web.wrokflows
                 foreach (SubCondition subConditon in condition.SubConditions)
                 {
                     SubCondition sc = subConditon;
+                    ConditionMet = false;
                     // Attribute names are matched without regard to case.
                     DbAttribute dbattribute = wfi_attrib.Where(c => c.Name.ToLower().Equals(sc.AttributeName.ToLower())).FirstOrDefault();
 

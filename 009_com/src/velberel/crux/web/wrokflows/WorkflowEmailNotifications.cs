@@ -55,17 +55,17 @@ namespace com.velberel.crux.web.wrokflows
                 //All Item in list we have same username so first we fetch from list then get old list of items
                 var userName = lstNotificationStateModesInfo.First().UserName;
                 var lstNotificationStateModesBusinessObject = GetNotificationStateModeSetBusinessObjectByUserId(userName);
-                // The old rows are deleted and submitted in their own call before the new rows are
-                // inserted. A new set therefore always replaces the user's set rather than merging
-                // with it.
+                // The old rows are deleted in the same submit that inserts the new rows, so a set
+                // that fails to save leaves the old one. A new set always replaces the user's set
+                // rather than merging with it.
                 _bc.NotificationStateModes.DeleteAllOnSubmit(lstNotificationStateModesBusinessObject);
-                _bc.SubmitChanges();
 
                 // A single entry whose mode or state id is zero means the user's choices should
-                // only be cleared. The old rows are already deleted above, so returning here
-                // leaves the user with no rows.
+                // only be cleared: the deletes are submitted alone, which leaves the user with no
+                // rows.
                 if ((lstNotificationStateModesInfo.Count == 1) && (lstNotificationStateModesInfo.First().NotificationModeId == 0 || lstNotificationStateModesInfo.First().NotificationStateId == 0))
                 {
+                    _bc.SubmitChanges();
                     return; /// Save the NotificationStateModes for the User Logged out
                 }
 
@@ -153,7 +153,9 @@ namespace com.velberel.crux.web.wrokflows
             {
                 // Each id is looked up with its own query before the single delete submit.
                 var notificationStateMode = _bc.NotificationStateModes.Where(n => n.NotificationStateModeId == notificationStateModesInfo.NotificationStateModeId).FirstOrDefault();
-                lstNotificationStateModesBusinessObject.Add(notificationStateMode);
+                // An id that is no longer in the table has nothing to delete.
+                if (notificationStateMode != null)
+                    lstNotificationStateModesBusinessObject.Add(notificationStateMode);
             }
             
             _bc.NotificationStateModes.DeleteAllOnSubmit(lstNotificationStateModesBusinessObject);
