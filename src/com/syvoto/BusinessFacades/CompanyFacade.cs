@@ -27,9 +27,8 @@ namespace com.syvoto.BusinessFacades
         public IEnumerable<CompanyInformation> GetAllCompaniesEnumerableList()
         {
             var query = new Queries();
-            var companies = query.GetCompanies()
-                                .Select(companyList => ClassConverter.CopyCompanyToCompanyInformation(companyList));
-            return companies;
+            return query.GetCompanies()
+                                .Select(company => ClassConverter.CopyCompanyToCompanyInformation(company));
         }
 
         public CompanyInformation GetCompany(int CompanyID)
@@ -49,7 +48,7 @@ namespace com.syvoto.BusinessFacades
         {
             var query = new Queries();
             var companies = query.GetCompaniesByType("ExternalCompany")
-                                 .Select(allcompanies => ClassConverter.CopyCompanyToCompanyInformation(allcompanies));
+                                 .Select(company => ClassConverter.CopyCompanyToCompanyInformation(company));
             return companies.ToList<CompanyInformation>();
         }
 
@@ -80,7 +79,7 @@ namespace com.syvoto.BusinessFacades
             var query = new Queries();
             var companies =
                 query.GetCompaniesByType("InternalCompany")
-                     .Select(allcompanies => ClassConverter.CopyCompanyToCompanyInformation(allcompanies));
+                     .Select(company => ClassConverter.CopyCompanyToCompanyInformation(company));
             return companies.ToList<CompanyInformation>();
         }
 
@@ -124,10 +123,10 @@ namespace com.syvoto.BusinessFacades
         public Boolean DoesCompanyExist(CompanyInformation company)
         {
             var query = new Queries();
-            var companies = query.GetCompany(company.CompanyName);
-            if (companies != null)
+            var existingCompany = query.GetCompany(company.CompanyName);
+            if (existingCompany != null)
             {
-                if (companies.CompanyID != company.CompanyID)
+                if (existingCompany.CompanyID != company.CompanyID)
                 {
                     return true;
                 }
@@ -145,7 +144,7 @@ namespace com.syvoto.BusinessFacades
             var company = query.GetCompany(CompanyID);
             // The departments are taken from the company's own association, so only this company's
             // departments are removed.
-            var departments = company.Departments.Select(departmentlist => departmentlist);
+            var departments = company.Departments.Select(department => department);
             query.DeleteDepartments(departments, false);
             query.DeleteCompany(company, false);
             query.SubmitChanges();
@@ -159,9 +158,8 @@ namespace com.syvoto.BusinessFacades
         public IEnumerable<CompanyInformation> GetCompaniesRepresentedByEnumerableList(int RepresentativeId)
         {
             var query = new Queries();
-            var companies = query.GetCompaniesRepresentedBy(RepresentativeId)
-                                .Select(allcompanies => ClassConverter.CopyCompanyToCompanyInformation(allcompanies));
-            return companies;
+            return query.GetCompaniesRepresentedBy(RepresentativeId)
+                                .Select(company => ClassConverter.CopyCompanyToCompanyInformation(company));
         }
 
         public CompanyInformation GetCompany(string CompanyName)

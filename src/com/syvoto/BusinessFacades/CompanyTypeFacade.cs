@@ -16,7 +16,7 @@ namespace com.syvoto.BusinessFacades
             var query = new Queries();
             var companyTypes =
                 query.GetAllCompanyTypes()
-                     .Select(companyTypesList => ClassConverter.CopyCompanyTypeToCompanyTypeInformation(companyTypesList));
+                     .Select(companyType => ClassConverter.CopyCompanyTypeToCompanyTypeInformation(companyType));
             return companyTypes.ToList();
         }
 
@@ -29,7 +29,7 @@ namespace com.syvoto.BusinessFacades
             var query = new Queries();
             var companyTypes =
                 query.GetCompanyTypesForRole(RoleID)
-                     .Select(companyTypesList => ClassConverter.CopyCompanyTypeToCompanyTypeInformation(companyTypesList));
+                     .Select(companyType => ClassConverter.CopyCompanyTypeToCompanyTypeInformation(companyType));
             return companyTypes.ToList();
         }
 

@@ -18,7 +18,7 @@ namespace com.syvoto.BusinessFacades
         {
             var query = new Queries();
             var departments = query.GetDepartments(CompanyID)
-                                   .Select(departmentsList => ClassConverter.CopyDepartmentToDepartmentInformation(departmentsList));
+                                   .Select(department => ClassConverter.CopyDepartmentToDepartmentInformation(department));
             return departments.ToList<DepartmentInformation>();
         }
 
@@ -26,7 +26,7 @@ namespace com.syvoto.BusinessFacades
         {
             var query = new Queries();
                 var departments = query.GetDepartmentsForUser(UserID)
-                                   .Select(departmentsList => ClassConverter.CopyDepartmentToDepartmentInformation(departmentsList));
+                                   .Select(department => ClassConverter.CopyDepartmentToDepartmentInformation(department));
                 return departments.ToList<DepartmentInformation>();
         }
         public DepartmentInformation GetDepartment(int DepartmentID)
@@ -80,10 +80,10 @@ namespace com.syvoto.BusinessFacades
         public Boolean DoesDepartmentNameExistInCompany(DepartmentInformation department,string CompanyName)
         {
             var query = new Queries();
-            var departments = query.GetDepartment(CompanyName, department.DepartmentName);
-            if (departments != null)
+            var existingDepartment = query.GetDepartment(CompanyName, department.DepartmentName);
+            if (existingDepartment != null)
             {
-                if (departments.DepartmentID != department.DepartmentID)
+                if (existingDepartment.DepartmentID != department.DepartmentID)
                 {
                     return true;
                 }

@@ -59,9 +59,7 @@ namespace com.syvoto.BusinessFacades
                 newEncryptedPassword = Hasher.GetHash(newPassword);
             }
 
-            var passwordPair = new KeyValuePair<string, string>(newPassword, newEncryptedPassword);
-
-            return passwordPair;
+            return new KeyValuePair<string, string>(newPassword, newEncryptedPassword);
         }
 
         /// <summary>
@@ -92,8 +90,8 @@ namespace com.syvoto.BusinessFacades
             queries.SubmitChanges();
             try
             {
-                var notfiction = new CreateForgotPasswordNotification();
-                notfiction.SendForgotPasswordNotificationToUser(user.FirstName + " " + user.LastName, newPassword,
+                var notification = new CreateForgotPasswordNotification();
+                notification.SendForgotPasswordNotificationToUser(user.FirstName + " " + user.LastName, newPassword,
                                                                 user.UserName);
             }
             catch (Exception ex)
@@ -110,8 +108,8 @@ namespace com.syvoto.BusinessFacades
             var query = new Queries();
             var securityQuestions = query.GetAllSecurityQuestions()
                                          .Select(
-                                             ques =>
-                                             ClassConverter.CopySecurityQuestionToSecurityQuestionInformation(ques));
+                                             question =>
+                                             ClassConverter.CopySecurityQuestionToSecurityQuestionInformation(question));
             return securityQuestions.ToList();
         }
 

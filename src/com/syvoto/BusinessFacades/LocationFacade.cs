@@ -18,7 +18,7 @@ namespace com.syvoto.BusinessFacades
         {
             var query = new Queries();
             var locations = query.GetLocations(CompanyID)
-                                 .Select(locationsList => ClassConverter.CopyLocationToLocationInfomration(locationsList));
+                                 .Select(location => ClassConverter.CopyLocationToLocationInfomration(location));
             return locations.ToList<LocationInformation>();
         }
 
@@ -26,7 +26,7 @@ namespace com.syvoto.BusinessFacades
         {
             var query = new Queries();
             var locations = query.GetAllLocations()
-                                 .Select(locationsList => ClassConverter.CopyLocationToLocationInfomration(locationsList));
+                                 .Select(location => ClassConverter.CopyLocationToLocationInfomration(location));
             return locations.ToList<LocationInformation>();
         }
         public LocationInformation GetLocation(int LocationID)
@@ -80,10 +80,10 @@ namespace com.syvoto.BusinessFacades
             var query = new Queries();
             // Here the name comes first and the company second, the opposite order from the
             // department lookup.
-            var locations = query.GetLocation(location.LocationName, CompanyName);
-            if (locations != null)
+            var existingLocation = query.GetLocation(location.LocationName, CompanyName);
+            if (existingLocation != null)
             {
-                if (locations.LocationID != location.LocationID)
+                if (existingLocation.LocationID != location.LocationID)
                 {
                     return true;
                 }
@@ -109,7 +109,7 @@ namespace com.syvoto.BusinessFacades
             var query = new Queries();
             var locations =
                 query.GetLocationsByCompanyType("InternalCompany")
-                     .Select(alllocations => ClassConverter.CopyLocationToLocationInfomration(alllocations));
+                     .Select(location => ClassConverter.CopyLocationToLocationInfomration(location));
             return locations.ToList<LocationInformation>();
         }
 
@@ -118,7 +118,7 @@ namespace com.syvoto.BusinessFacades
             var query = new Queries();
             var locations =
                 query.GetLocationsRepresentedBy(RepresentativeID)
-                     .Select(alllocations => ClassConverter.CopyLocationToLocationInfomration(alllocations));
+                     .Select(location => ClassConverter.CopyLocationToLocationInfomration(location));
             return locations.ToList<LocationInformation>();
         }
     }

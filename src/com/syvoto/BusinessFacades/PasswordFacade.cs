@@ -59,18 +59,16 @@ namespace com.syvoto.BusinessFacades
 
         internal void SavePassword(User dbUser, int savedPasswordCount, Queries query)
         {
-            List<ChangedPassword> list = new List<ChangedPassword>();
-            list = query.GetChangedPasswordByUserID(dbUser.UserID).ToList();
-            if (list.Count() >= savedPasswordCount)
+            List<ChangedPassword> savedPasswords = query.GetChangedPasswordByUserID(dbUser.UserID).ToList();
+            if (savedPasswords.Count() >= savedPasswordCount)
             {
-                list=list.OrderBy(c => c.PasswordChangedOn).ToList(); 
-                list.Reverse();    
+                savedPasswords=savedPasswords.OrderBy(c => c.PasswordChangedOn).ToList(); 
+                savedPasswords.Reverse();    
                     
                 List<ChangedPassword> deleteListPasswords = new List<ChangedPassword>();
-                for(int count=list.Count;count>savedPasswordCount-1;count--)
+                for(int count=savedPasswords.Count;count>savedPasswordCount-1;count--)
                 {
-                     ChangedPassword c = list[count - 1];
-                     deleteListPasswords.Add(c);
+                     deleteListPasswords.Add(savedPasswords[count - 1]);
                 }
 
                 query.DeleteSavedPassword(deleteListPasswords);

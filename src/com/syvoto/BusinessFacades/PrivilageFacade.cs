@@ -20,8 +20,7 @@ namespace com.syvoto.BusinessFacades
         public IEnumerable<PrivilageInformation> GetAllPrivilagesEnumerableList()
         { 
             Queries query=new Queries();
-            IEnumerable<PrivilageInformation> privilageList = (query.GetAllPrivilages().Select(privilagesList => ClassConverter.CopyPrivilageToPrivilageInformation(privilagesList))); 
-            return privilageList;
+            return query.GetAllPrivilages().Select(privilage => ClassConverter.CopyPrivilageToPrivilageInformation(privilage));
         }
 
 
@@ -29,7 +28,7 @@ namespace com.syvoto.BusinessFacades
         {
             Queries query = new Queries(); 
 
-            IEnumerable<PrivilageInformation> privilages = (query.GetPrivilagesForRole(RoleID)).Select(privilageList => ClassConverter.CopyPrivilageToPrivilageInformation(privilageList));
+            IEnumerable<PrivilageInformation> privilages = (query.GetPrivilagesForRole(RoleID)).Select(privilage => ClassConverter.CopyPrivilageToPrivilageInformation(privilage));
             return privilages.ToList();
         }
     

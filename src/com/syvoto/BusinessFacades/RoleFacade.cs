@@ -15,7 +15,7 @@ namespace com.syvoto.BusinessFacades
        {
            Queries query = new Queries(); 
 
-           IEnumerable<RoleInformation> roleList = (query.GetRoles(companyid)).Select(rolelist => ClassConverter.CopyRoleToRoleInformation(rolelist));
+           IEnumerable<RoleInformation> roleList = (query.GetRoles(companyid)).Select(role => ClassConverter.CopyRoleToRoleInformation(role));
            return roleList.ToList();
        }
 
@@ -23,7 +23,7 @@ namespace com.syvoto.BusinessFacades
        {
            Queries query = new Queries(); 
 
-           IEnumerable<RoleInformation> roleList = (query.GetAllRoles()).Select(rolelist => ClassConverter.CopyRoleToRoleInformation(rolelist));
+           IEnumerable<RoleInformation> roleList = (query.GetAllRoles()).Select(role => ClassConverter.CopyRoleToRoleInformation(role));
            return roleList.ToList();
        }
 
@@ -31,14 +31,14 @@ namespace com.syvoto.BusinessFacades
        {
            Queries query = new Queries();
 
-           IEnumerable<RoleInformation> roleList = (query.GetRolesNotHavingPrivilage(companyid, "SuperAdministrative")).Select(rolelist => ClassConverter.CopyRoleToRoleInformation(rolelist));
+           IEnumerable<RoleInformation> roleList = (query.GetRolesNotHavingPrivilage(companyid, "SuperAdministrative")).Select(role => ClassConverter.CopyRoleToRoleInformation(role));
            return roleList.ToList();
        }
 
        public List<RoleInformation> GetRolesForUser(int userid)
        {
            Queries query = new Queries(); 
-           IEnumerable<RoleInformation> roleList = (query.GetRolesForUser(userid)).Select(rolelist => ClassConverter.CopyRoleToRoleInformation(rolelist));
+           IEnumerable<RoleInformation> roleList = (query.GetRolesForUser(userid)).Select(role => ClassConverter.CopyRoleToRoleInformation(role));
            return roleList.ToList();
        }
 
@@ -56,7 +56,7 @@ namespace com.syvoto.BusinessFacades
        {
            Queries query = new Queries(); 
 
-           IEnumerable<RoleInformation> roleList = (query.GetRoles(PrivilageName)).Select(rolelist => ClassConverter.CopyRoleToRoleInformation(rolelist));
+           IEnumerable<RoleInformation> roleList = (query.GetRoles(PrivilageName)).Select(role => ClassConverter.CopyRoleToRoleInformation(role));
            return roleList.ToList();
        }
 
@@ -70,7 +70,7 @@ namespace com.syvoto.BusinessFacades
        {
            Queries query = new Queries(); 
 
-           IEnumerable<RoleInformation> roles = (query.GetAllRoles()).Select((roleList) => ClassConverter.CopyRoleToRoleInformation(roleList));
+           IEnumerable<RoleInformation> roles = (query.GetAllRoles()).Select(role => ClassConverter.CopyRoleToRoleInformation(role));
            return roles.ToList();
        }
 
@@ -142,11 +142,11 @@ namespace com.syvoto.BusinessFacades
            IEnumerable<RolePrivilage> rolePrivilages = dbRole.RolePrivilages;
 
            //Check for deleted ones
-           foreach (RolePrivilage rolePrivialge in rolePrivilages)
+           foreach (RolePrivilage rolePrivilage in rolePrivilages)
            {
-               if (!privilageIDList.Contains(rolePrivialge.PrivilageID))
+               if (!privilageIDList.Contains(rolePrivilage.PrivilageID))
                {
-                   query.RemovePrivilagesFromRole(rolePrivialge, false);
+                   query.RemovePrivilagesFromRole(rolePrivilage, false);
                }
            }
 
@@ -199,7 +199,7 @@ namespace com.syvoto.BusinessFacades
        public List<RoleInformation> GetRolesByCompanyType(string CompanyType)
        {
            Queries query = new Queries();
-           IEnumerable<RoleInformation> roleList = (query.GetRolesByCompanyType(CompanyType)).Select((allroles) => ClassConverter.CopyRoleToRoleInformation(allroles));
+           IEnumerable<RoleInformation> roleList = (query.GetRolesByCompanyType(CompanyType)).Select(role => ClassConverter.CopyRoleToRoleInformation(role));
            return roleList.ToList();
        }
 

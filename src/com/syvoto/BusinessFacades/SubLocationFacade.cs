@@ -13,7 +13,7 @@ namespace com.syvoto.BusinessFacades
        {
            Queries query = new Queries();
 
-           IEnumerable<SubLocationInformation> subLocations = (query.GetSubLocations(LocationID)).Select(subLocationList => ClassConverter.CopySubLocationToSubLocationInfomration(subLocationList));
+           IEnumerable<SubLocationInformation> subLocations = (query.GetSubLocations(LocationID)).Select(subLocation => ClassConverter.CopySubLocationToSubLocationInfomration(subLocation));
            return subLocations.ToList();
        }
 
@@ -57,11 +57,11 @@ namespace com.syvoto.BusinessFacades
        public bool DoesSubLocationExist(int locationID, SubLocationInformation subLocation)
        {
            Queries query = new Queries();
-           SubLocation _subLocation = query.GetSubLocation(locationID, subLocation.SubLocationName);
+           SubLocation existingSubLocation = query.GetSubLocation(locationID, subLocation.SubLocationName);
 
-           if (_subLocation != null)
+           if (existingSubLocation != null)
            {
-               if (subLocation.SubLocationID != _subLocation.SubLocationID)
+               if (subLocation.SubLocationID != existingSubLocation.SubLocationID)
                {
                    return true;
                }

@@ -22,8 +22,8 @@ namespace com.syvoto.BusinessFacades
         public List<UserInformation> GetUsers(int CompanyID)
         {
             var query = new Queries();
-            var returnvalues = query.GetUsers(CompanyID).Select(usersList => ClassConverter.CopyUserToUserInformation(usersList));
-            return returnvalues.ToList();
+            var users = query.GetUsers(CompanyID).Select(user => ClassConverter.CopyUserToUserInformation(user));
+            return users.ToList();
         }
 
         public UserInformation GetUser(int UserID)
@@ -33,15 +33,15 @@ namespace com.syvoto.BusinessFacades
                 return new UserInformation();
             }
             var query = new Queries();
-            var dbUsertoDto = query.GetUser(UserID);
-            return ClassConverter.CopyUserToUserInformation(dbUsertoDto);
+            var dbUser = query.GetUser(UserID);
+            return ClassConverter.CopyUserToUserInformation(dbUser);
         }
 
         public UserInformation GetUser(string UserName)
         {
             var query = new Queries();
-            var dbUsertoDto = query.GetUser(UserName);
-            return ClassConverter.CopyUserToUserInformation(dbUsertoDto);
+            var dbUser = query.GetUser(UserName);
+            return ClassConverter.CopyUserToUserInformation(dbUser);
         }
 
         public void SaveUser(UserInformation user, Enums.PasswordStorageType passwordstoragetype, bool isFeatureSupported)
@@ -85,11 +85,11 @@ namespace com.syvoto.BusinessFacades
 
         private void CreateUser(UserInformation user, User dbUser, Queries userQuery, Enums.PasswordStorageType passwordStorageType, bool isFeatureSupported)
         {
-            var password = GenerateRandomPassword(passwordStorageType);
-            string actualpassword = password.Key;
+            var passwordPair = GenerateRandomPassword(passwordStorageType);
+            string actualpassword = passwordPair.Key;
             using (var scope = new TransactionScope())
             {
-                dbUser.Password = password.Value;
+                dbUser.Password = passwordPair.Value;
                 dbUser.IsResetPasswordNeeded = true;
                 dbUser.PasswordChangedOn = System.DateTime.Now;
                 UserCompany Usercompany = new UserCompany();
