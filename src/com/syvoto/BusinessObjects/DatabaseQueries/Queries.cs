@@ -2,7 +2,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using com.syvoto.DTOs;
-using System.Data.Linq;
 using com.syvoto.configuration;
 
 namespace com.syvoto.BusinessObjects.DatabaseQueries
@@ -22,8 +21,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public User GetUser(string UserName, string Password, string CompanyName)
         {
-            User user = bc.Users.SingleOrDefault(p => p.UserName == UserName && p.Password == Password && p.Company.CompanyName == CompanyName);
-            return user;
+            return bc.Users.SingleOrDefault(p => p.UserName == UserName && p.Password == Password && p.Company.CompanyName == CompanyName);
         }
 
         /// <summary>
@@ -33,8 +31,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public User GetUser(string UserName)
         {
-            User user = bc.Users.SingleOrDefault(p => p.UserName == UserName);
-            return user;
+            return bc.Users.SingleOrDefault(p => p.UserName == UserName);
         }
 
         /// <summary>
@@ -45,8 +42,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public User GetUser(string UserName, string Password)
         {
-            User user = bc.Users.SingleOrDefault(p => p.UserName == UserName && p.Password == Password);
-            return user;
+            return bc.Users.SingleOrDefault(p => p.UserName == UserName && p.Password == Password);
         }
 
         /// <summary>
@@ -57,8 +53,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public User GetUserFromCompany(string UserName, string CompanyName)
         {
-            User user = bc.Users.SingleOrDefault(p => p.Company.CompanyName == CompanyName && p.UserName == UserName);
-            return user;
+            return bc.Users.SingleOrDefault(p => p.Company.CompanyName == CompanyName && p.UserName == UserName);
         }
 
         /// <summary>
@@ -68,8 +63,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public User GetUserFromCompany(string UserName)
         {
-            User user = bc.Users.SingleOrDefault(p => p.UserName == UserName);
-            return user;
+            return bc.Users.SingleOrDefault(p => p.UserName == UserName);
         }
 
 
@@ -84,8 +78,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public IEnumerable<Role> GetRolesNotHavingPrivilage(int companyid, string privilage)
         {
-            var rolelist = from rolelists in GetRoles(companyid).Except(GetRoles(privilage)) select rolelists;
-            return rolelist;
+            return from role in GetRoles(companyid).Except(GetRoles(privilage)) select role;
         }
         #endregion
 
@@ -117,8 +110,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         {
 
             User user = GetUser(UserName);
-            CompanyInformation company = ClassConverter.CopyCompanyToCompanyInformation(user.Company);
-            return company;
+            return ClassConverter.CopyCompanyToCompanyInformation(user.Company);
         }
         #endregion
 
@@ -132,8 +124,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public IEnumerable<Location> GetLocations(int CompanyID)
         {
-            var locationList = from locations in bc.Locations where locations.CompanyID == CompanyID select locations;
-            return locationList;
+            return from locations in bc.Locations where locations.CompanyID == CompanyID select locations;
         }
 
         /// <summary>
@@ -154,8 +145,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public Location GetLocation(int LocationID)
         {
-            Location location = bc.Locations.Single(p => p.LocationID == LocationID);
-            return location;
+            return bc.Locations.Single(p => p.LocationID == LocationID);
         }
 
         /// <summary>
@@ -166,8 +156,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public Location GetLocation(string LocationName, string CompanyName)
         {
-            Location location = bc.Locations.SingleOrDefault(p => p.LocationName == LocationName && p.Company.CompanyName == CompanyName);
-            return location;
+            return bc.Locations.SingleOrDefault(p => p.LocationName == LocationName && p.Company.CompanyName == CompanyName);
         }
         #endregion
 
@@ -209,8 +198,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public IEnumerable<SubLocation> GetSubLocations(int LocationID)
         {
-            var subLocationList = from subLocations in bc.SubLocations where subLocations.LocationID == LocationID select subLocations;
-            return subLocationList;
+            return from subLocations in bc.SubLocations where subLocations.LocationID == LocationID select subLocations;
         }
 
         /// <summary>
@@ -220,8 +208,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public SubLocation GetSubLocation(int SubLocationID)
         {
-            SubLocation sublocation = bc.SubLocations.Single(p => p.SubLocationID == SubLocationID);
-            return sublocation;
+            return bc.SubLocations.Single(p => p.SubLocationID == SubLocationID);
         }
 
         /// <summary>
@@ -250,14 +237,12 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
 
         /// <summary>
         /// Gets the list of companies
-        /// We are not using the previous GetCompanies because we need to have a 
-        /// companyList attribute which is going to be used during binding.
         /// </summary>
         /// <returns></returns>
         public IEnumerable<Company> GetCompanies()
         {
-            IEnumerable<Company> companies = from companyList in this.bc.Companies
-                                           select companyList;
+            IEnumerable<Company> companies = from company in this.bc.Companies
+                                           select company;
             return companies;
         }
 
@@ -267,11 +252,11 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public IEnumerable<Company> GetCompaniesByType(string CompanyType)
         {
-            var allCompanyLocationsList = from allcompanies in bc.Companies 
+            var companies = from allcompanies in bc.Companies 
                                               where allcompanies.CompanyType.CompanyTypeName == CompanyType
                                               select allcompanies;
             
-            return allCompanyLocationsList;            
+            return companies;            
         }
 
         /// <summary>
@@ -281,8 +266,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public Company GetCompany(int CompanyID)
         {
-            Company company = bc.Companies.Single(p => p.CompanyID == CompanyID);
-            return company;
+            return bc.Companies.Single(p => p.CompanyID == CompanyID);
         }
 
         /// <summary>
@@ -292,8 +276,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public Company GetCompany(string CompanyName)
         {
-            Company company = bc.Companies.SingleOrDefault(p => p.CompanyName == CompanyName);
-            return company;
+            return bc.Companies.SingleOrDefault(p => p.CompanyName == CompanyName);
         }
 
         /// <summary>
@@ -329,8 +312,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public IEnumerable<Department> GetDepartments(int CompanyID)
         {
-            var departments = from departmentslist in bc.Departments where departmentslist.CompanyID == CompanyID select departmentslist;
-            return departments;
+            return from department in bc.Departments where department.CompanyID == CompanyID select department;
         }
 
        /// <summary>
@@ -340,10 +322,10 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public IEnumerable<Department> GetDepartmentsForUser(int UserID)
         {
-            var departments = from departmentslist in bc.Departments
+            var departments = from department in bc.Departments
                               from userdepartments in bc.UserDepartments
-                              where departmentslist.DepartmentID == userdepartments.DepartmentID && userdepartments.UserID == UserID
-                              select departmentslist;
+                              where department.DepartmentID == userdepartments.DepartmentID && userdepartments.UserID == UserID
+                              select department;
             return departments;
         }
 
@@ -354,8 +336,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public Department GetDepartment(int DepartmentID)
         {
-            Department department = bc.Departments.Single(p => p.DepartmentID == DepartmentID);
-            return department;
+            return bc.Departments.Single(p => p.DepartmentID == DepartmentID);
         }
 
         /// <summary>
@@ -366,8 +347,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public Department GetDepartment(string CompanyName, string DepartmentName)
         {
-            Department department = bc.Departments.SingleOrDefault(p => p.DepartmentName == DepartmentName && p.Company.CompanyName == CompanyName);
-            return department;
+            return bc.Departments.SingleOrDefault(p => p.DepartmentName == DepartmentName && p.Company.CompanyName == CompanyName);
         }
 
         /// <summary>
@@ -413,12 +393,12 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public IEnumerable<User> GetUsers(int CompanyID)
         {
-            var userList = (from p in from userlist in GetAllUsers()
+            var userList = (from p in from user in GetAllUsers()
                              from usercompanies in bc.UserCompanies
-                             select new { userlist, usercompanies }
-                            where p.userlist.UserID == p.usercompanies.UserID
+                             select new { user, usercompanies }
+                            where p.user.UserID == p.usercompanies.UserID
                             where p.usercompanies.CompanyID == CompanyID
-                            select p.userlist);
+                            select p.user);
             return userList;
         }
         
@@ -428,8 +408,8 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public IEnumerable<User> GetAllUsers()
         {
-            var userList = from userlist in bc.Users
-                           select userlist;
+            var userList = from user in bc.Users
+                           select user;
             return userList;
         }
          /// <summary>
@@ -438,10 +418,10 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public User GetUser(int UserID)
         {
-            var user = from p in GetAllUsers()
+            var users = from p in GetAllUsers()
                        where p.UserID == UserID
                        select p;
-            return user.Single<User>();
+            return users.Single<User>();
         }
 
         /// <summary>
@@ -579,8 +559,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// </summary>
         public IEnumerable<CompanyType> GetAllCompanyTypes()
         {
-            var companyTypes = from companytypeslist in bc.CompanyTypes select companytypeslist;
-            return companyTypes;
+            return from companyType in bc.CompanyTypes select companyType;
         }
         #endregion
 
@@ -594,8 +573,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public SubLocation GetSubLocation(int LocationID, string SubLocationName)
         {
-            SubLocation subLocation = bc.SubLocations.SingleOrDefault(p => p.LocationID == LocationID && p.SubLocationName == SubLocationName);
-            return subLocation;
+            return bc.SubLocations.SingleOrDefault(p => p.LocationID == LocationID && p.SubLocationName == SubLocationName);
         }
 
         /// <summary>
@@ -687,8 +665,8 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// </summary>
         public IEnumerable<Role> GetAllRoles()
         {
-            var roleLists = from roleList in bc.Roles
-                            select roleList;
+            var roleLists = from role in bc.Roles
+                            select role;
             return roleLists;
         }
 
@@ -697,8 +675,8 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// </summary>
         public IEnumerable<Privilage> GetAllPrivilages()
         {
-            var privilages = from privilageList in bc.Privilages
-                                select privilageList;
+            var privilages = from privilage in bc.Privilages
+                                select privilage;
             return privilages;
         }
         #endregion
@@ -709,8 +687,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// </summary>
         public Role GetRole(int RoleID)
         {
-            Role role = bc.Roles.Single(p => p.RoleID == RoleID);
-            return role;
+            return bc.Roles.Single(p => p.RoleID == RoleID);
         }
 
         /// <summary>
@@ -720,8 +697,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public Role GetRole(string RoleName)
         {
-            Role role = bc.Roles.SingleOrDefault(p => p.RoleName == RoleName);
-            return role;
+            return bc.Roles.SingleOrDefault(p => p.RoleName == RoleName);
         }
       
         /// <summary>
@@ -791,7 +767,7 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
             var usercompanylist = (from allusercompanies in bc.UserCompanies
                                    where allusercompanies.UserID == userid
                                    select allusercompanies);
-            return usercompanylist as IEnumerable<UserCompany>;
+            return usercompanylist;
 
         }
         #endregion
@@ -818,8 +794,8 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public IEnumerable<SecurityQuestion> GetAllSecurityQuestions()
         {
-            var securityQuestionList = from ques in bc.SecurityQuestions 
-                                       select ques;
+            var securityQuestionList = from question in bc.SecurityQuestions 
+                                       select question;
             return securityQuestionList;
         }
         #endregion 
@@ -841,10 +817,10 @@ namespace com.syvoto.BusinessObjects.DatabaseQueries
         /// <returns></returns>
         public IEnumerable<ChangedPassword> GetChangedPasswordByUserID(int userID)
         {
-            var changedPassword = from password in bc.ChangedPasswords
+            var changedPasswords = from password in bc.ChangedPasswords
                                   where password.UserID == userID
                                   select password;
-            return changedPassword;
+            return changedPasswords;
         }
 
         /// <summary>
