@@ -6,11 +6,9 @@ using System.Web;
 using System.Web.Caching;
 using System.Xml.Linq;
 using com.syvoto.configuration.DTOs;
-using System.Reflection;
 using System.Xml.Schema;
 using com.syvoto.configuration.Enums;
 using System.Runtime.Remoting;
-using System.Runtime.CompilerServices;
 using com.syvoto.configuration.FeatureManager;
 using com.syvoto.DTOs.Configuration;
 using com.syvoto.security.EncryptionAndHashing.Enums;
@@ -111,7 +109,6 @@ namespace com.syvoto.configuration
         private static string GetDashboardName(XElement ViewNode)
         {
             string dashboardName = string.Empty;
-            var viewName = ViewNode.Attribute("Name").Value;
 
             if (ViewNode.Attribute("DashboardName") != null)
             {
@@ -136,7 +133,6 @@ namespace com.syvoto.configuration
         private static string GetViewURL(XElement ViewNode)
         {
             string viewURL = string.Empty;
-            var viewName = ViewNode.Attribute("Name").Value;
             if (ViewNode.Attribute("URL") != null)
             {
                 if (!string.IsNullOrEmpty(ViewNode.Attribute("URL").Value))
@@ -161,9 +157,7 @@ namespace com.syvoto.configuration
 
             // The stored text is lower-cased before parsing. The enum members must match in lower
             // case, or Enum.Parse throws.
-            PasswordStorageType passwordStorageType =
-                (PasswordStorageType)Enum.Parse(typeof (PasswordStorageType), strPasswordStorageType);
-            return passwordStorageType;
+            return (PasswordStorageType)Enum.Parse(typeof (PasswordStorageType), strPasswordStorageType);
         }
 
         /// <summary>
@@ -172,7 +166,7 @@ namespace com.syvoto.configuration
         public static string GetSavedMasterPassword()
         {
             XDocument xConfiguration = LoadConfigurationDocument();
-            string strPasswordStorageType = "";
+            string masterPassword = "";
 
             XElement xMasterPasswordNode =
                 xConfiguration.Element("CruxConfigurations").Element("Security").Element("PasswordStorage").Element(
@@ -180,11 +174,11 @@ namespace com.syvoto.configuration
 
             if (xMasterPasswordNode != null)
             {
-                strPasswordStorageType =
+                masterPassword =
                     xConfiguration.Element("CruxConfigurations").Element("Security").Element("PasswordStorage").Element(
                         "MasterPassword").Attribute("Value").Value;
             }
-            return strPasswordStorageType;
+            return masterPassword;
         }
 
         public static string GetViewTitle(string ViewName)
@@ -196,34 +190,30 @@ namespace com.syvoto.configuration
         public static string GetApplicationPath()
         {
             XDocument xConfiguration = LoadConfigurationDocument();
-            string url = xConfiguration.Element("CruxConfigurations").Element("ApplicationSettings").Element(
+            return xConfiguration.Element("CruxConfigurations").Element("ApplicationSettings").Element(
                 "GeneralSettings").Element("ApplicationPath").Attribute("URL").Value;
-            return url;
         }
 
         public static string GetApplicationThemeName()
         {
             XDocument xConfiguration = LoadConfigurationDocument();
-            string name = xConfiguration.Element("CruxConfigurations").Element("ApplicationSettings").Element(
+            return xConfiguration.Element("CruxConfigurations").Element("ApplicationSettings").Element(
                 "GeneralSettings").Element("ApplicationTheme").Attribute("Name").Value;
-            return name;
         }
        
 
         public static string GetCruxDBConnectionString()
         {
             XDocument xConfiguration = LoadConfigurationDocument();
-            string connectionString = xConfiguration.Element("CruxConfigurations").Element("ApplicationSettings").Element(
+            return xConfiguration.Element("CruxConfigurations").Element("ApplicationSettings").Element(
                 "DatabaseSettings").Element("CruxDB").Attribute("ConnectionString").Value;
-            return connectionString;
         }
 
         public static string GetCruxApplicationLogDBConnectionString()
         {
             XDocument xConfiguration = LoadConfigurationDocument();
-            string connectionString = xConfiguration.Element("CruxConfigurations").Element("ApplicationSettings").Element(
+            return xConfiguration.Element("CruxConfigurations").Element("ApplicationSettings").Element(
                 "DatabaseSettings").Element("ApplicationLogDB").Attribute("ConnectionString").Value;
-            return connectionString;
         }
 
         /// <summary>
@@ -232,11 +222,10 @@ namespace com.syvoto.configuration
         public static string GetAdditionalDatabaseConnectionString(string DatabaseConnectionName)
         {
             XDocument xConfiguration = LoadConfigurationDocument();
-            string connectionString =
+            return
                 xConfiguration.Element("CruxConfigurations").Element("ApplicationSettings").Element("DatabaseSettings").
                     Element("AdditionalDatabaseConnections").Elements("DatabaseConnection").Single(
                         p => p.Attribute("Name").Value == DatabaseConnectionName).Attribute("ConnectionString").Value;
-            return connectionString;
         }
 
         public static bool SupportCompanyRepresentatives()
@@ -257,14 +246,12 @@ namespace com.syvoto.configuration
         /// </summary>
         public static string GetClassDetailsForSecurityManager(string SecurityManagerName)
         {
-            ViewInformation viewInformation = new ViewInformation();
             XDocument xConfiguration = LoadConfigurationDocument();
             var xSecurityProvider =
                xConfiguration.Element("CruxConfigurations").Element("Security").Element("Providers").Elements("SecurityProvider").Single(
                    p => p.Attribute("Name").Value == "CruxSecurityProvider");
 
-            string classInfo = xSecurityProvider.Attribute("Type").Value;
-            return classInfo;
+            return xSecurityProvider.Attribute("Type").Value;
         }
 
         public static List<GridExtensionButtonInformation> GetExtensionInformation(string GridName)
@@ -341,9 +328,8 @@ namespace com.syvoto.configuration
             // the document once per item.
             foreach (var navigationItem in xNavigations.ToList())
             {
-                NavigationInformation navigationInformation = new NavigationInformation();
                 var NavigationItemName = navigationItem.Attribute("Name").Value;
-                navigationInformation = GetNavigationInformation(NavigationItemName);
+                var navigationInformation = GetNavigationInformation(NavigationItemName);
                 allNavigationItems.Add(navigationInformation);
           
             }
@@ -382,7 +368,7 @@ namespace com.syvoto.configuration
                xConfiguration.Element("CruxConfigurations").Element("ExceptionsAndErrors").Element("Errors").Elements("Error").SingleOrDefault(
                    p => p.Attribute("NameOrCode").Value == ErrorNameOrCode);
 
-            var  errorInformation= new ErrorInformation()
+            return new ErrorInformation()
                            {
                                ErrorNameOrCode = xException.Attribute("NameOrCode").Value,
                                ErrorDescription = xException.Attribute("Description").Value,
@@ -391,7 +377,6 @@ namespace com.syvoto.configuration
                                ShortDescription = xException.Attribute("ShortDescription").Value
 
                            };
-            return errorInformation;
         }
 
 
@@ -416,8 +401,7 @@ namespace com.syvoto.configuration
                    string type = processorInfo.Attribute("Type").Value;
                    string assemblyPath = HttpContext.Current.Request.PhysicalApplicationPath + @"bin\" + assemblyName;
 
-                   ObjectHandle handle = null;
-                   handle = Activator.CreateInstanceFrom(assemblyPath, type);
+                   ObjectHandle handle = Activator.CreateInstanceFrom(assemblyPath, type);
                    if (handle != null)
                    {
                        return handle.Unwrap();
@@ -429,7 +413,6 @@ namespace com.syvoto.configuration
 
         public static string GetApplicationDefaultView()
         {
-            ViewInformation viewInformation = new ViewInformation();
             XDocument xConfiguration = LoadConfigurationDocument();
             var xDefaultView =
                xConfiguration.Element("CruxConfigurations").Element("UserInterface").Element("DefaultView").Attribute("ViewName");
@@ -471,7 +454,6 @@ namespace com.syvoto.configuration
         public static DashboardInformation GetDashboard(string dashboardName)
         {
             DashboardInformation dashboardInformation = new DashboardInformation();
-            List<DashboardItemInformation> xDashboardItems = new List<DashboardItemInformation>();
             XElement xDashboard = null;
             XDocument xConfiguration = LoadConfigurationDocument();
             var xDashboards =
@@ -499,7 +481,7 @@ namespace com.syvoto.configuration
         public static List<ApplicationCustomSetting> GetApplicationCustomSettings()
         {
             XDocument xConfiguration = LoadConfigurationDocument();
-            var resonse =
+            var settings =
                 (from a in xConfiguration.Element("CruxConfigurations").Element("ApplicationSettings").Element("CustomSettings").Elements("Add")
                  select new ApplicationCustomSetting
                             {
@@ -507,9 +489,9 @@ namespace com.syvoto.configuration
                                 Value=a.Attribute("Value").Value
                             }).ToList();
 
-            if(resonse!=null)
+            if(settings!=null)
             {
-                return resonse;
+                return settings;
             }
 
             return null;
@@ -518,14 +500,13 @@ namespace com.syvoto.configuration
 
         public static ApplicationCustomSetting GetApplicationCustomSetting(string key)
         {
-            var resonse = GetApplicationCustomSettings();
-            if (resonse == null) return null;
-            if (resonse.Count > 0)
+            var settings = GetApplicationCustomSettings();
+            if (settings == null) return null;
+            if (settings.Count > 0)
             {
                 // SingleOrDefault throws on a duplicated key and returns null when the key is
                 // absent.
-                var response = resonse.Where(s => s.Key == key).SingleOrDefault();
-                return response;
+                return settings.Where(s => s.Key == key).SingleOrDefault();
             }
 
             return null;
@@ -540,18 +521,18 @@ namespace com.syvoto.configuration
 
         private static List<DashboardItemInformation> GetAllDashboardItems(XElement xDashboard)
         {
-            var dashboardItem = new List<DashboardItemInformation>();
+            var dashboardItems = new List<DashboardItemInformation>();
             //// the views under the dashboard view
             var xDashboardItems = xDashboard.Element("DashboardItems").Elements("DashboardItem");
             foreach (var chartView in xDashboardItems)
             {
-                dashboardItem.Add(new DashboardItemInformation
+                dashboardItems.Add(new DashboardItemInformation
                                  {
                                      Title = chartView.Attribute("Name").Value,
                                      View = GetViewInformation(chartView.Attribute("View").Value)
                                  });
             }
-            return dashboardItem;
+            return dashboardItems;
 
         }
 
@@ -574,10 +555,8 @@ namespace com.syvoto.configuration
         }
         private static XDocument GetAppConfigurationDocument(string appFolderName)
         {
-            XDocument xdoc;
             string configurationFileLocation = GetApplicationConfigurationFileName(appFolderName);
-            xdoc = XDocument.Load(configurationFileLocation);
-            return xdoc;
+            return XDocument.Load(configurationFileLocation);
         }
 
         /// <summary>
@@ -590,12 +569,12 @@ namespace com.syvoto.configuration
         /// </summary>
         private static XDocument MergeDocument(XDocument cruxConfigDoc, XDocument appConfigDoc)
         {
-            var cruxViews = cruxConfigDoc.Element("CruxConfigurations").Element("UserInterface");
+            var cruxUserInterface = cruxConfigDoc.Element("CruxConfigurations").Element("UserInterface");
             var cruxErrors = cruxConfigDoc.Element("CruxConfigurations").Element("ExceptionsAndErrors");
             var cruxApplicationFeatures = cruxConfigDoc.Element("CruxConfigurations").Element("ApplicationFeatures");
             if (appConfigDoc.Element("CruxConfigurations") != null)
             {
-                var xAppViews = appConfigDoc.Element("CruxConfigurations").Element("UserInterface");
+                var xAppUserInterface = appConfigDoc.Element("CruxConfigurations").Element("UserInterface");
                 var xAppErrors = appConfigDoc.Element("CruxConfigurations").Element("ExceptionsAndErrors");
                 var xAppApplicationFeatures = appConfigDoc.Element("CruxConfigurations").Element("ApplicationFeatures");
 
@@ -623,14 +602,14 @@ namespace com.syvoto.configuration
                 }
 
                 ////view merge
-                if (xAppViews != null)
+                if (xAppUserInterface != null)
                 {
-                    if (xAppViews.Element("Views") != null)
+                    if (xAppUserInterface.Element("Views") != null)
                     {
-                        var xViews = xAppViews.Element("Views").Elements("View");
+                        var xViews = xAppUserInterface.Element("Views").Elements("View");
                         foreach (var view in xViews)
                         {
-                            var existingView = cruxViews.Element("Views").Elements("View").Where(
+                            var existingView = cruxUserInterface.Element("Views").Elements("View").Where(
                                     v => v.Attribute("Name").Value == view.Attribute("Name").Value);
 
                             if (existingView.Count() > 0)
@@ -638,19 +617,19 @@ namespace com.syvoto.configuration
                                 existingView.FirstOrDefault().Remove();
                             }
 
-                            cruxViews.Element("Views").Add(view);
+                            cruxUserInterface.Element("Views").Add(view);
 
 
                         }
                     }
 
                     ////navigation merge
-                    if (xAppViews.Element("Navigations") != null)
+                    if (xAppUserInterface.Element("Navigations") != null)
                     {
-                        var xNavigations = xAppViews.Element("Navigations").Elements("Navigation");
+                        var xNavigations = xAppUserInterface.Element("Navigations").Elements("Navigation");
                         foreach (var nav in xNavigations)
                         {
-                            var existingNavigation = cruxViews.Element("Navigations").Elements("Navigation").Where(
+                            var existingNavigation = cruxUserInterface.Element("Navigations").Elements("Navigation").Where(
                                     v => v.Attribute("Name").Value == nav.Attribute("Name").Value);
 
                             if (existingNavigation.Count() > 0)
@@ -658,50 +637,50 @@ namespace com.syvoto.configuration
                                 existingNavigation.FirstOrDefault().Remove();
                             }
 
-                            cruxViews.Element("Navigations").Add(nav);
+                            cruxUserInterface.Element("Navigations").Add(nav);
                         }
                     }
 
                     ////grid extension merge
-                    if (xAppViews.Element("GridExtensions") != null)
+                    if (xAppUserInterface.Element("GridExtensions") != null)
                     {
-                        if (cruxViews.Element("GridExtensions") == null)
+                        if (cruxUserInterface.Element("GridExtensions") == null)
                         {
-                            cruxViews.Add(new XElement("GridExtensions"));
+                            cruxUserInterface.Add(new XElement("GridExtensions"));
                         }
-                        var xGridExtensions = xAppViews.Element("GridExtensions").Elements("GridExtension");
+                        var xGridExtensions = xAppUserInterface.Element("GridExtensions").Elements("GridExtension");
                         foreach (var ext in xGridExtensions)
                         {
                             
-                            cruxViews.Element("GridExtensions").Add(ext);
+                            cruxUserInterface.Element("GridExtensions").Add(ext);
                         }
                     }
 
                     ////dashboard merge
-                    if (xAppViews.Element("Dashboards") != null)
+                    if (xAppUserInterface.Element("Dashboards") != null)
                     {
 
-                        var appDashboards = xAppViews.Element("Dashboards").Elements("Dashboard");
+                        var appDashboards = xAppUserInterface.Element("Dashboards").Elements("Dashboard");
                         foreach (var dashboard in appDashboards)
                         {
                             var existingDashboard =
-                                cruxViews.Element("Dashboards").Elements("Dashboard").Where(
+                                cruxUserInterface.Element("Dashboards").Elements("Dashboard").Where(
                                     v => v.Attribute("Name").Value == dashboard.Attribute("Name").Value);
 
                             if (existingDashboard.Count() > 0)
                             {
-                                ////replace only the dashboard items..
+                                ////append only the dashboard items..
                                 var DashboardItemsDevConfig = existingDashboard.FirstOrDefault();
 
-                                foreach (var d in dashboard.Element("DashboardItems").Elements("DashboardItem"))
+                                foreach (var dashboardItem in dashboard.Element("DashboardItems").Elements("DashboardItem"))
                                 {
-                                    DashboardItemsDevConfig.Element("DashboardItems").Add(d);
+                                    DashboardItemsDevConfig.Element("DashboardItems").Add(dashboardItem);
                                 }
 
                             }
                             else
                             {
-                                cruxViews.Element("Dashboards").Add(dashboard);
+                                cruxUserInterface.Element("Dashboards").Add(dashboard);
 
                             }
                         }
@@ -740,36 +719,35 @@ namespace com.syvoto.configuration
         /// </summary>
         private static RoleConfigurationInformation GetRoleInformationForView(string ViewName)
         {
-            ViewInformation viewInformation = new ViewInformation();
             XDocument xConfiguration = LoadConfigurationDocument();
 
             var xView =
                 xConfiguration.Element("CruxConfigurations").Element("UserInterface").Element("Views").Elements("View").First(
                     p => p.Attribute("Name").Value == ViewName);
-            var role = "";
+            var condition = "";
 
             if (xView.Element("Roles").Attribute("Condition") != null)
             {
-                role = xView.Element("Roles").Attribute("Condition").Value.ToLower();
+                condition = xView.Element("Roles").Attribute("Condition").Value.ToLower();
             }
 
-            if (role.Trim() == "*")
+            if (condition.Trim() == "*")
             {
-                role = Conditions.all.ToString();
+                condition = Conditions.all.ToString();
             }
-            else if (role.Trim().ToLower() == "single")
+            else if (condition.Trim().ToLower() == "single")
             {
-                role = Conditions.single.ToString();
+                condition = Conditions.single.ToString();
             }
-            else if (string.IsNullOrEmpty(role.Trim()))
+            else if (string.IsNullOrEmpty(condition.Trim()))
             {
-                role = Conditions.none.ToString();
+                condition = Conditions.none.ToString();
             }
 
             var roleConfigurationInformation = new RoleConfigurationInformation();
             // RoleNames must already be created by the RoleConfigurationInformation constructor
             // for the Add calls below.
-            roleConfigurationInformation.RoleCondition = (Conditions)Enum.Parse(typeof(Conditions), role);
+            roleConfigurationInformation.RoleCondition = (Conditions)Enum.Parse(typeof(Conditions), condition);
 
             var roles = xView.Element("Roles").Elements("Role");
             foreach (var individualRole in roles)
@@ -824,7 +802,6 @@ namespace com.syvoto.configuration
          /// <returns></returns>
          internal static string GetClassDetailsForFeatureManager(string featureProvider)
          {
-             ViewInformation viewInformation = new ViewInformation();
              XDocument xConfiguration = LoadConfigurationDocument();
              // The parameter is not used. The provider is always looked up by the fixed name
              // "CruxFeatureProvider".
@@ -832,8 +809,7 @@ namespace com.syvoto.configuration
                 xConfiguration.Element("CruxConfigurations").Element("FeatureManager").Elements("FeatureProvider").Single(
                     p => p.Attribute("Name").Value == "CruxFeatureProvider");
 
-             string classInfo = xFeatureProvider.Attribute("Type").Value;
-             return classInfo;
+             return xFeatureProvider.Attribute("Type").Value;
          }
 
          #endregion
@@ -849,8 +825,7 @@ namespace com.syvoto.configuration
              var xworkFlow =
                 xConfiguration.Element("CruxConfigurations").Element("ApplicationSettings").Element("WorkflowSettings").Element("WorkflowFolder");
 
-             string workFolder = xworkFlow.Attribute("Name").Value;
-             return workFolder;
+             return xworkFlow.Attribute("Name").Value;
          }
          #endregion
 
@@ -862,8 +837,7 @@ namespace com.syvoto.configuration
                 xConfiguration.Element("CruxConfigurations").Element("PasswordManager").Elements("PasswordProvider").Single(
                     p => p.Attribute("Name").Value == passwordProvider);
 
-             string classInfo = xPasswordProvider.Attribute("Type").Value;
-             return classInfo;
+             return xPasswordProvider.Attribute("Type").Value;
          }
 
          public static  string GetErrorMessageForPasswordManager(string passwordProvider)
@@ -873,8 +847,7 @@ namespace com.syvoto.configuration
                 xConfiguration.Element("CruxConfigurations").Element("PasswordManager").Elements("PasswordProvider").Single(
                     p => p.Attribute("Name").Value == passwordProvider);
 
-             string classInfo = xPasswordProvider.Attribute("ErrorMessage").Value;
-             return classInfo;
+             return xPasswordProvider.Attribute("ErrorMessage").Value;
          }
          #endregion
          #region Misc Methods

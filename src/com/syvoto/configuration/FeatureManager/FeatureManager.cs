@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -31,11 +30,9 @@ namespace com.syvoto.configuration.FeatureManager
 
                 if (feature != null)
                 {
-                    string val = feature.Attribute("Enabled").Value;
-
                     // Enabled must read "true" or "false" in any letter case; other text throws
                     // FormatException.
-                    return bool.Parse(val);
+                    return bool.Parse(feature.Attribute("Enabled").Value);
                  
                 }
             }

@@ -1,5 +1,3 @@
-using System;
-
 namespace com.syvoto.configuration.FeatureManager
 {
     public class FeatureManagerFactory
@@ -11,22 +9,20 @@ namespace com.syvoto.configuration.FeatureManager
         {
             string ClassDefinition = CruxConfigurationManager.GetClassDetailsForFeatureManager("CruxFeatureProvider");
 
-            // The entry must read "assembly, class"; without a comma the second index throws
+            // The entry must read "class, assembly"; without a comma the second index throws
             // IndexOutOfRangeException.
-            string[] strArr = ClassDefinition.Split(',');
+            string[] typeAndAssembly = ClassDefinition.Split(',');
 
-            string AssemblyName = strArr[0].Trim();
-            string ProviderClassName = strArr[1].Trim();
+            string TypeName = typeAndAssembly[0].Trim();
+            string AssemblyName = typeAndAssembly[1].Trim();
 
             // The class is loaded by name at run time, so its assembly must be reachable by the
             // application.
-            System.Runtime.Remoting.ObjectHandle objHandle = System.Activator.CreateInstance(ProviderClassName, AssemblyName);
+            System.Runtime.Remoting.ObjectHandle objHandle = System.Activator.CreateInstance(AssemblyName, TypeName);
 
             // The cast throws InvalidCastException when the configured class does not implement
             // IFeatureManager.
-            IFeatureManager interfaceAuthProvider = (IFeatureManager)objHandle.Unwrap();
-
-            return interfaceAuthProvider;
+            return (IFeatureManager)objHandle.Unwrap();
         }
     }
 }
