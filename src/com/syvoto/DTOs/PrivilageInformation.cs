@@ -1,7 +1,7 @@
 namespace com.syvoto.DTOs
 {
     /// <summary>
-    /// Plain holder for a single privilege; the spelling of the name is used as it stands.
+    /// Plain holder for a single privilege.
     /// </summary>
     public class PrivilageInformation
     {
