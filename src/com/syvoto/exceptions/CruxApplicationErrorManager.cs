@@ -11,8 +11,7 @@ namespace com.syvoto.exceptions
         /// </summary>
         public static ErrorInformation GetApplicationError(String NameOrCode)
         {
-            ErrorInformation o = CruxConfigurationManager.GetErrorInformation(NameOrCode);
-            return o;
+            return CruxConfigurationManager.GetErrorInformation(NameOrCode);
         }
 
         /// <summary>
@@ -21,9 +20,9 @@ namespace com.syvoto.exceptions
         /// </summary>
         public static ErrorInformation GetApplicationError(String NameOrCode, String DescriptionToOverride)
         {
-            ErrorInformation o = CruxConfigurationManager.GetErrorInformation(NameOrCode);
-            o.ErrorDescription = DescriptionToOverride;
-            return o;
+            ErrorInformation errorInformation = CruxConfigurationManager.GetErrorInformation(NameOrCode);
+            errorInformation.ErrorDescription = DescriptionToOverride;
+            return errorInformation;
         }
 
     }

@@ -30,11 +30,11 @@ namespace com.syvoto.exceptions
 			this.Description = Message;
 			// Looks the code up again even when the caller already did. The three detail fields
 			// always come from configuration for this code.
-			DTOs.Configuration.ErrorInformation e = CruxApplicationErrorManager.GetApplicationError(ErrorCode);
+			DTOs.Configuration.ErrorInformation errorInformation = CruxApplicationErrorManager.GetApplicationError(ErrorCode);
 			
-			this.ShortDescription = e.ShortDescription;
-			this.ProbableCause = e.ProbableCause;
-			this.RecommendedAction = e.RecommendedAction;
+			this.ShortDescription = errorInformation.ShortDescription;
+			this.ProbableCause = errorInformation.ProbableCause;
+			this.RecommendedAction = errorInformation.RecommendedAction;
 			
 		}
 

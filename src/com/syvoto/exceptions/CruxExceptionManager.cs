@@ -12,15 +12,13 @@ namespace com.syvoto.exceptions
         {
             // The configured description becomes the message. The configured name or code, not the
             // argument, is passed on for the second lookup in the constructor.
-            ErrorInformation e = com.syvoto.exceptions.CruxApplicationErrorManager.GetApplicationError(ErrorCode);
-            CruxDatabaseException e1 = new CruxDatabaseException(e.ErrorDescription, e.ErrorNameOrCode);
-            return e1;
+            ErrorInformation errorInformation = com.syvoto.exceptions.CruxApplicationErrorManager.GetApplicationError(ErrorCode);
+            return new CruxDatabaseException(errorInformation.ErrorDescription, errorInformation.ErrorNameOrCode);
         }
         public static CruxNotificationException CreateNewNotificationException(String ErrorCode)
         {
-            ErrorInformation e = com.syvoto.exceptions.CruxApplicationErrorManager.GetApplicationError(ErrorCode);
-            CruxNotificationException e1 = new CruxNotificationException(e.ErrorDescription, e.ErrorNameOrCode);
-            return e1;
+            ErrorInformation errorInformation = com.syvoto.exceptions.CruxApplicationErrorManager.GetApplicationError(ErrorCode);
+            return new CruxNotificationException(errorInformation.ErrorDescription, errorInformation.ErrorNameOrCode);
         }
 	}
 }
