@@ -30,9 +30,9 @@ namespace com.syvoto.notifications
                     smtp.Port = port;
                     smtp.EnableSsl = useSsl;
 
-                    using (MailMessage batman = FormMail(fromAddress, Receipients, TagsAndValues, emailNotificationInformation))
+                    using (MailMessage message = FormMail(fromAddress, Receipients, TagsAndValues, emailNotificationInformation))
                     {
-                        smtp.Send(batman);
+                        smtp.Send(message);
                     }
                 }
             }
@@ -45,8 +45,7 @@ namespace com.syvoto.notifications
 
             MailAddress from = new MailAddress(FromAddress);
             MailMessage message = new MailMessage();
-            bool IsBodyHtml = emailNotificationActionInformation.EmailNotificationInformation.SendInHtml;
-            message.IsBodyHtml = IsBodyHtml;
+            message.IsBodyHtml = emailNotificationActionInformation.EmailNotificationInformation.SendInHtml;
             foreach (string address in Receipients)
             {
                 message.To.Add(address);
@@ -103,8 +102,7 @@ namespace com.syvoto.notifications
             string AppRelativePath = CruxConfigurationManager.GetApplicationPath() + "/" +
                 notificationInformation.EmailNotificationInformation.TemplateFolder +
                 "/" + notificationInformation.NotificationTemplateFile;
-            string FullPath = HttpContext.Current.Server.MapPath(AppRelativePath);
-            return FullPath;
+            return HttpContext.Current.Server.MapPath(AppRelativePath);
         }
     }
 }
