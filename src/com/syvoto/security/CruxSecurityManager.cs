@@ -98,8 +98,8 @@ namespace com.syvoto.security
         public List<RoleInformation> GetRolesForUser(string UserName,string CompanyName)
         {
             Queries sq = new Queries();
-            var roleList = sq.GetRolesForUser(UserName, CompanyName).Select((roles) => {
-                return ClassConverter.CopyRoleToRoleInformation(roles);
+            var roleList = sq.GetRolesForUser(UserName, CompanyName).Select((role) => {
+                return ClassConverter.CopyRoleToRoleInformation(role);
             });
 
             return roleList.ToList<RoleInformation>();
@@ -107,8 +107,8 @@ namespace com.syvoto.security
         public List<RoleInformation> GetRolesForUser(int userid)
         {
             Queries sq = new Queries();
-            var roleList = sq.GetRolesForUser(userid).Select((roles) => {
-                return ClassConverter.CopyRoleToRoleInformation(roles);
+            var roleList = sq.GetRolesForUser(userid).Select((role) => {
+                return ClassConverter.CopyRoleToRoleInformation(role);
             });
 
             return roleList.ToList<RoleInformation>();
@@ -117,7 +117,7 @@ namespace com.syvoto.security
         public bool IsUserInRole(string UserName, string CompanyName, string RoleName)
         {
             Queries sq = new Queries();
-            var matchingRoles = sq.GetRolesForUser(UserName,CompanyName).Where((roles) => { return roles.RoleName == RoleName; });
+            var matchingRoles = sq.GetRolesForUser(UserName,CompanyName).Where((role) => { return role.RoleName == RoleName; });
             if (matchingRoles.Count() > 0)
             {
                 return true;
@@ -128,7 +128,7 @@ namespace com.syvoto.security
         {
             Queries sq = new Queries();
             
-            var matchingRoles = sq.GetRolesForUser(UserName, CompanyName).Where(p=>RoleNames.Contains(p.RoleName)).Select((roles) => { return roles; });
+            var matchingRoles = sq.GetRolesForUser(UserName, CompanyName).Where(p=>RoleNames.Contains(p.RoleName)).Select((role) => { return role; });
             if (matchingRoles.Count() > 0)
             {
                 return true;
@@ -148,10 +148,10 @@ namespace com.syvoto.security
 
             for(int i=navigationInformation.Count-1;i>=0;i--)
             {
-                NavigationInformation p = navigationInformation[i];
-                if (!HasAccessToNavigationItem(UserName, CompanyName, p.NaviagtionItemName))
+                NavigationInformation navigationItem = navigationInformation[i];
+                if (!HasAccessToNavigationItem(UserName, CompanyName, navigationItem.NaviagtionItemName))
                 {
-                    navigationInformation.Remove(p);
+                    navigationInformation.Remove(navigationItem);
                 }
             }
             return navigationInformation.OrderBy(p => p.NavigationItemSortOrder).ToList<NavigationInformation>();
@@ -234,10 +234,10 @@ namespace com.syvoto.security
             List<ViewInformation> viewinfo = CruxConfigurationManager.GetAllInternalView(sectionName);
             for (int i = viewinfo.Count - 1; i >= 0; i--)
             {
-                ViewInformation viv = viewinfo[i];
-                if (!HasAccessToView(UserName, CompanyName, viv.ViewName))
+                ViewInformation view = viewinfo[i];
+                if (!HasAccessToView(UserName, CompanyName, view.ViewName))
                 {
-                    viewinfo.Remove(viv);
+                    viewinfo.Remove(view);
                 }
             }
             return viewinfo;
@@ -335,16 +335,15 @@ namespace com.syvoto.security
         public CompanyInformation GetCompayByUser(string UserName)
         {
             Queries q = new Queries();
-            CompanyInformation company = q.GetCompanyForUser(UserName);
-            return company;
+            return q.GetCompanyForUser(UserName);
         }
 
         public List<UserInformation> GetUsersByRole(List<string> RoleNames)
         {
             Queries q = new Queries();
-            var users = q.GetUsersInRoles(RoleNames).Select((usersinrole) => 
+            var users = q.GetUsersInRoles(RoleNames).Select((user) => 
             {
-                return ClassConverter.CopyUserToUserInformation(usersinrole);
+                return ClassConverter.CopyUserToUserInformation(user);
             });
             return users.ToList<UserInformation>();
         }
@@ -374,8 +373,8 @@ namespace com.syvoto.security
         {
             
             RoleFacade rf = new RoleFacade();
-            List<RoleInformation> officeAdmin = rf.GetAdministrativeRoles();
-            foreach (var role in officeAdmin)
+            List<RoleInformation> adminRoles = rf.GetAdministrativeRoles();
+            foreach (var role in adminRoles)
             {
                 if (IsUserInRole(userInformation.UserName, userInformation.CompanyName, role.RoleName))
                 {
@@ -435,9 +434,9 @@ namespace com.syvoto.security
         public bool IsUserAuthorizedToChangePassword(UserInformation CurrentUser, UserInformation UserBeingModified)
         {
             
-            bool CurrentUserSuperAdmin = IsUserSuperAdminOrCompanyAdmin(CurrentUser, UserBeingModified.CompanyID);
+            bool CurrentUserSuperAdminOrCompanyAdmin = IsUserSuperAdminOrCompanyAdmin(CurrentUser, UserBeingModified.CompanyID);
             bool CurrentUserAuthorized = IsUserAuthorizedToEditUser(CurrentUser, UserBeingModified);
-            if(CurrentUserSuperAdmin)
+            if(CurrentUserSuperAdminOrCompanyAdmin)
             {
                 if(CurrentUserAuthorized)
                 {
@@ -454,22 +453,19 @@ namespace com.syvoto.security
         public List<string> GetAllRoles(int CompanyID)
         {
             RoleFacade rf = new RoleFacade();
-            List<string> AllRoleNames = rf.GetAllRoles(CompanyID).Select(p => p.RoleName).ToList<string>();
-            return AllRoleNames;
+            return rf.GetAllRoles(CompanyID).Select(p => p.RoleName).ToList<string>();
         }
 
         public List<string> GetRolesByPrivilage(string PrivilageName)
         {
             RoleFacade rf = new RoleFacade();
-            List<string> Roles = rf.GetRoleNamesByPrivilage(PrivilageName);
-            return Roles;
+            return rf.GetRoleNamesByPrivilage(PrivilageName);
         }
 
         public List<RoleInformation> GetRolesByCompanyType(string CompanyType)
         {
             RoleFacade rf = new RoleFacade();
-            List<RoleInformation> Roles = rf.GetRolesByCompanyType(CompanyType); 
-            return Roles;
+            return rf.GetRolesByCompanyType(CompanyType);
         }
 
         public bool DoesUserHavePrivilage(UserInformation user,string PrivilageName)
@@ -477,16 +473,14 @@ namespace com.syvoto.security
             List<string> Roles = GetRolesByPrivilage(PrivilageName);
             
             ICruxSecurityManager sm = CruxSecurityManagerFactory.GetSecurityManager();
-            bool IsAuthorized = sm.IsUserInRole(user.UserName, user.CompanyName, Roles);
-            return IsAuthorized;
+            return sm.IsUserInRole(user.UserName, user.CompanyName, Roles);
         }
 
         public List<UserInformation> GetUsersByPrivilage(string PrivilageName)
         {
             List<string> Roles = GetRolesByPrivilage(PrivilageName);
             
-            List<UserInformation> Users = GetUsersByRole(Roles);
-            return Users;
+            return GetUsersByRole(Roles);
         }
 
         public List<CompanyTypeInformation> GetAllCompanyTypes()
@@ -497,19 +491,16 @@ namespace com.syvoto.security
 
         public List<RoleInformation> GetAllRolesByCompanyID(int CompanyID)
         {
-            List<RoleInformation> Roles;
             RoleFacade rtf = new RoleFacade();
-            Roles = rtf.GetAllRoles(CompanyID).ToList<RoleInformation>();
-
-            return Roles;
+            return rtf.GetAllRoles(CompanyID).ToList<RoleInformation>();
         }
 
         public List<RoleInformation> GetNonSuperAdminisativeRoles(int companyID)
         {
             Queries q = new Queries();
-            var roles = q.GetRolesNotHavingPrivilage(companyID, "SuperAdministrative").Select((rolelist) => 
+            var roles = q.GetRolesNotHavingPrivilage(companyID, "SuperAdministrative").Select((role) => 
             {
-                return ClassConverter.CopyRoleToRoleInformation(rolelist);
+                return ClassConverter.CopyRoleToRoleInformation(role);
             });
             
             return roles.ToList<RoleInformation>();
@@ -527,15 +518,13 @@ namespace com.syvoto.security
         public List<CompanyInformation> GetCompaniesForUser(int userid)
         {
             UserFacade uf = new UserFacade();
-            List<CompanyInformation> companyInformation = uf.GetCompaniesForUser(userid);
-            return companyInformation;
+            return uf.GetCompaniesForUser(userid);
         }
 
         public List<CompanyInformation> GetComapniesForUser(string UserName)
         {
             UserFacade uf = new UserFacade();
-            List<CompanyInformation> companyInformation = uf.GetCompaniesForUser(UserName);
-            return companyInformation;
+            return uf.GetCompaniesForUser(UserName);
 
         }
 

@@ -22,11 +22,10 @@ namespace com.syvoto.security
             // The provider is loaded by name at run time, so the type needs a public parameterless
             // constructor and must implement ICruxSecurityManager, or the cast after Unwrap
             // throws.
-            System.Runtime.Remoting.ObjectHandle obj = Activator.CreateInstance(AssemblyName, TypeName);
+            System.Runtime.Remoting.ObjectHandle objectHandle = Activator.CreateInstance(AssemblyName, TypeName);
 
             //Return the object.
-            ICruxSecurityManager retVal = (ICruxSecurityManager)obj.Unwrap(); 
-            return retVal;
+            return (ICruxSecurityManager)objectHandle.Unwrap();
         }
     }
 }

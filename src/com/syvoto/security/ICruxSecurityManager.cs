@@ -121,7 +121,7 @@ namespace com.syvoto.security
         /// The first argument is passed through as an integer identifier for the user receiving the
         /// companies.
         /// </summary>
-        void AssignCompaniesToUser(int p, List<CompanyInformation> selectedCompanies);
+        void AssignCompaniesToUser(int userid, List<CompanyInformation> selectedCompanies);
         void ModifyUserDetails(UserDetailsInformation userDetailInformation, int companyID);
         /// <summary>
         /// Password expiry checks, typically consulted right after sign-in to decide whether to

@@ -1,14 +1,3 @@
-using System.IO;
-using System.Linq;
-using System.Text;
-using com.syvoto.DTOs;
-using com.syvoto.configuration;
-using com.syvoto.BusinessObjects;
-using com.syvoto.BusinessFacades;
-using com.syvoto.configuration.DTOs;
-using com.syvoto.BusinessObjects.DatabaseQueries;
-using com.syvoto.security.EncryptionAndHashing.Enums;
-
 namespace com.syvoto.security.EncryptionAndHashing
 {
     public class Hasher
