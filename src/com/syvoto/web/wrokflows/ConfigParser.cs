@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Linq;
 using System.Linq;
 using System.Xml.Linq;
 using System.Web;
 
 using com.syvoto.web.wrokflows.DTOs;
 using com.syvoto.configuration;
-using com.syvoto.notifications;
-using com.syvoto.logging;
 
 
 namespace com.syvoto.web.wrokflows
@@ -62,20 +59,20 @@ namespace com.syvoto.web.wrokflows
         public static Workflow GetWorkflowConfiguration(string WorkflowName)
         {
             Workflow workflowObj = new Workflow();
-            XElement x = GetWorkflowElement(WorkflowName);
-            workflowObj.WorkflowName = x.Attribute("Name").Value;
+            XElement workflowElement = GetWorkflowElement(WorkflowName);
+            workflowObj.WorkflowName = workflowElement.Attribute("Name").Value;
             // Boolean.Parse accepts "true" or "false" in any case. Any other text, or a missing
             // attribute, throws.
-            workflowObj.WorkflowNotificationsOn = Boolean.Parse(x.Attribute("EmailNotificationsOnStateChange").Value);
-            workflowObj.WorkflowType = x.Attribute("Type").Value;
+            workflowObj.WorkflowNotificationsOn = Boolean.Parse(workflowElement.Attribute("EmailNotificationsOnStateChange").Value);
+            workflowObj.WorkflowType = workflowElement.Attribute("Type").Value;
             // Every activity is fully built here, including its actions and email action, before
             // the start and end activities are built a second time below.
             workflowObj.Activites = GetActivitiesForWorflow(WorkflowName);
 
             // StartActivity and EndActivity must both be present, because Value on a missing
             // attribute throws. EndActivity may be empty, which leaves EndActivity null.
-            var start = x.Attribute("StartActivity").Value;
-            var end = x.Attribute("EndActivity").Value;
+            var start = workflowElement.Attribute("StartActivity").Value;
+            var end = workflowElement.Attribute("EndActivity").Value;
 
             workflowObj.StartActivity = GetActivity(WorkflowName, start);
             if (!string.IsNullOrEmpty(end))
@@ -98,9 +95,9 @@ namespace com.syvoto.web.wrokflows
         /// <returns></returns>
         public static Action GetAction(string WorkflowName, string ActivityName, string ActionName)
         {
-            XElement x = GetActivityElement(WorkflowName,ActivityName);
+            XElement activityElement = GetActivityElement(WorkflowName,ActivityName);
             // Single throws when no action, or more than one action, carries this name.
-            XElement SingleAction = x.Element("Actions").Elements("Action").Single(p => p.Attribute("Name").Value == ActionName);
+            XElement SingleAction = activityElement.Element("Actions").Elements("Action").Single(p => p.Attribute("Name").Value == ActionName);
             Action actionObj = new Action();
             actionObj.ActionName = SingleAction.Attribute("Name").Value;
             if (SingleAction.Attribute("ResultantActivity") != null)
@@ -112,13 +109,11 @@ namespace com.syvoto.web.wrokflows
                 // ActionClass is expected as "ClassName, AssemblyName". The class goes to
                 // ActionClass and the assembly to ActionDll. If the class part is blank, both stay
                 // unset; without an assembly part, ActionDll stays empty and no plug-in is loaded.
-                string[] actionClassName = SingleAction.Attribute("ActionClass").Value.Split(',');
-                if(!string.IsNullOrEmpty(actionClassName[0].Trim()))
+                string[] actionClassParts = SingleAction.Attribute("ActionClass").Value.Split(',');
+                if(!string.IsNullOrEmpty(actionClassParts[0].Trim()))
                 {
-                    string cls = actionClassName[0].Trim();
-                    string assm = actionClassName.Length > 1 ? actionClassName[1].Trim() : string.Empty;
-                    actionObj.ActionDll = assm;
-                    actionObj.ActionClass = cls;
+                    actionObj.ActionDll = actionClassParts.Length > 1 ? actionClassParts[1].Trim() : string.Empty;
+                    actionObj.ActionClass = actionClassParts[0].Trim();
                 }
             }
             if (SingleAction.Attribute("RoutingRule") != null)
@@ -138,8 +133,8 @@ namespace com.syvoto.web.wrokflows
         /// <returns></returns>
         public static Activity GetActivity(string WorkFlowName,string ActivityName)
         {
-            XElement x = GetActivityElement(WorkFlowName,ActivityName);
-            Activity ActivityObj = GetAcitvityFromConfiguration(x);
+            XElement activityElement = GetActivityElement(WorkFlowName,ActivityName);
+            Activity ActivityObj = GetAcitvityFromConfiguration(activityElement);
             // GetAcitvityFromConfiguration must run first, because the email lookup below depends
             // on the State it sets.
             ActivityObj.Actions = GetActionsForActivity(WorkFlowName,ActivityName);
@@ -156,16 +151,15 @@ namespace com.syvoto.web.wrokflows
         /// <returns></returns>
         private static List<Activity> GetActivitiesForWorflow(string WorkFlowName)
         {
-            XElement x = GetWorkflowElement(WorkFlowName);
+            XElement workflowElement = GetWorkflowElement(WorkFlowName);
             // Activities are returned in document order.
-            IEnumerable<XElement> AcitivitesForThisWorfklow = x.Element("Activities").Elements("Activity");
-            List<Activity> AcitivityObj = new List<Activity>();
+            IEnumerable<XElement> AcitivitesForThisWorfklow = workflowElement.Element("Activities").Elements("Activity");
+            List<Activity> activities = new List<Activity>();
             foreach (XElement Eachactivity in AcitivitesForThisWorfklow)
             {
-                var s = GetActivity(WorkFlowName, Eachactivity.Attribute("Name").Value);
-                AcitivityObj.Add(s);
+                activities.Add(GetActivity(WorkFlowName, Eachactivity.Attribute("Name").Value));
             }
-            return AcitivityObj;
+            return activities;
         }
 
         /// <summary>
@@ -198,21 +192,20 @@ namespace com.syvoto.web.wrokflows
         /// <returns></returns>
         public static List<Action> GetActionsForActivity(string WorkFlowName, string ActivityName)
         {
-            XElement x = GetActivityElement(WorkFlowName,ActivityName);
-            XElement xe = x.Element("Actions");
+            XElement activityElement = GetActivityElement(WorkFlowName,ActivityName);
+            XElement actionsElement = activityElement.Element("Actions");
             IEnumerable<XElement> listOfActionElements = new List<XElement>();
             // An activity with no Actions element yields an empty list instead of failing.
-            if (xe != null)
+            if (actionsElement != null)
             {
-                listOfActionElements = xe.Elements("Action");
+                listOfActionElements = actionsElement.Elements("Action");
             }
             List<Action> ListActionObj = new List<Action>();
             foreach (XElement EachAction in listOfActionElements)
             {
                 // Each action is looked up again by name, so two actions sharing a name make
                 // GetAction throw.
-                var s = GetAction(WorkFlowName, ActivityName, EachAction.Attribute("Name").Value);
-                ListActionObj.Add(s);
+                ListActionObj.Add(GetAction(WorkFlowName, ActivityName, EachAction.Attribute("Name").Value));
             }
             return ListActionObj;
         }
@@ -242,10 +235,10 @@ namespace com.syvoto.web.wrokflows
         /// <returns></returns>
         private static XElement GetActivityElement(string WorkflowName, string ActivityName)
         {
-            XElement x = GetWorkflowElement(WorkflowName);
+            XElement workflowElement = GetWorkflowElement(WorkflowName);
             // SingleOrDefault throws when two activities share a name. A missing match raises the
             // workflow-specific exception below.
-            XElement singleActivity = x.Element("Activities").Elements("Activity").SingleOrDefault(p => p.Attribute("Name").Value == ActivityName);
+            XElement singleActivity = workflowElement.Element("Activities").Elements("Activity").SingleOrDefault(p => p.Attribute("Name").Value == ActivityName);
 
             if (singleActivity == null)
             {
@@ -261,10 +254,10 @@ namespace com.syvoto.web.wrokflows
         /// <returns></returns>
         private static XElement GetActivityElementFromState(string WorkflowName, string StateName)
         {
-            XElement x = GetWorkflowElement(WorkflowName);
+            XElement workflowElement = GetWorkflowElement(WorkflowName);
             // Every Activity element must carry a State attribute, since the lambda reads its
             // Value for each one.
-            XElement singleActivity = x.Element("Activities").Elements("Activity").SingleOrDefault(p => p.Attribute("State").Value == StateName);
+            XElement singleActivity = workflowElement.Element("Activities").Elements("Activity").SingleOrDefault(p => p.Attribute("State").Value == StateName);
 
             if (singleActivity == null)
             {
@@ -320,12 +313,12 @@ namespace com.syvoto.web.wrokflows
 
             // Elements on a document returns only the root, so the file's root must be a Workflow
             // element whose Name equals the requested name. That is the same name as the file.
-            XElement x = xConfigurationDocument.Elements("Workflow").SingleOrDefault(Element => Element.Attribute("Name").Value == WorkflowName);
-            if (x == null)
+            XElement workflowElement = xConfigurationDocument.Elements("Workflow").SingleOrDefault(Element => Element.Attribute("Name").Value == WorkflowName);
+            if (workflowElement == null)
             {
                 throw CruxWorkflowExceptions.WorkflowConfigurationNotFoundException;
             }
-            return x;
+            return workflowElement;
         }
 
         /// <summary>
@@ -337,8 +330,8 @@ namespace com.syvoto.web.wrokflows
         /// <returns></returns>
         public static List<com.velberel.crux.web.wrokflows.Condition> GetConditions(string WorkflowName, string ActivityName, string ActionName)
         {
-            XElement x = GetActivityElement(WorkflowName, ActivityName);
-            XElement SingleAction = x.Element("Actions").Elements("Action").SingleOrDefault(p => p.Attribute("Name").Value == ActionName);
+            XElement activityElement = GetActivityElement(WorkflowName, ActivityName);
+            XElement SingleAction = activityElement.Element("Actions").Elements("Action").SingleOrDefault(p => p.Attribute("Name").Value == ActionName);
             // Descendants finds Condition elements at any depth under Conditions. A missing or
             // absent attribute becomes an empty string rather than null.
             return SingleAction.Elements("Conditions").Descendants("Condition").Select(c => new com.velberel.crux.web.wrokflows.Condition
@@ -400,7 +393,7 @@ namespace com.syvoto.web.wrokflows
                 OverrideConditions = overrideConditions
             };
 
-            return routingRule ?? new RoutingRule(); ;
+            return routingRule ?? new RoutingRule();
         }
 
         public static RoutingRule GetRoutingRuleForTheActivity(string workflowName, string activityName, string stateName)
@@ -449,15 +442,15 @@ namespace com.syvoto.web.wrokflows
                     OverrideConditions = overrideConditions
                 };
             }
-            return routingRule ?? new RoutingRule(); ;
+            return routingRule ?? new RoutingRule();
         }
 
         private static XElement GetRoutingRuleElement(string WorkflowName, string routingRuleName)
         {
-            XElement x = GetWorkflowElement(WorkflowName);
+            XElement workflowElement = GetWorkflowElement(WorkflowName);
             // Rules live at Workflow/RoutingRules/Rule and are matched by exact, case-sensitive
             // name. Duplicate names make SingleOrDefault throw.
-            XElement singleRule = x.Element("RoutingRules").Elements("Rule").SingleOrDefault(p => p.Attribute("Name").Value == routingRuleName);
+            XElement singleRule = workflowElement.Element("RoutingRules").Elements("Rule").SingleOrDefault(p => p.Attribute("Name").Value == routingRuleName);
 
             if (singleRule == null)
             {

@@ -6,7 +6,6 @@ using com.syvoto.web.wrokflows.DTOs;
 using com.syvoto.logging;
 using System.Xml.Linq;
 using com.syvoto.logging.Enums;
-using System.Data.Linq;
 using com.velberel.crux.web.wrokflows;
 using com.syvoto.configuration;
 using Action = com.syvoto.web.wrokflows.Action;
@@ -148,8 +147,8 @@ namespace com.syvoto.web.wrokflows
                 bool NotificationsOn = ConfigParser.GetWorkflowConfiguration(workFlowInstance.WorkflowName).WorkflowNotificationsOn;
                 if (NotificationsOn)
                 {
-                    WorkflowEmailNotifications wmf = new WorkflowEmailNotifications();
-                    wmf.AppendWorkflowNotifications(workFlowInstance.WorkflowName, workFlowInstance.StateName, workFlowInstance.WorkflowInstanceId);
+                    WorkflowEmailNotifications emailNotifications = new WorkflowEmailNotifications();
+                    emailNotifications.AppendWorkflowNotifications(workFlowInstance.WorkflowName, workFlowInstance.StateName, workFlowInstance.WorkflowInstanceId);
                 }
 
        
@@ -244,17 +243,17 @@ namespace com.syvoto.web.wrokflows
         /// </summary>
         public IEnumerable<WorkflowInstanceInformation> GetWorkflowInstancesByState(string StateName)
         {
-            return from allinstances in bc.WorkflowInstances
-                   where allinstances.StateName == StateName
-                   select WorkflowClassConverter.CopyWorkflowInstanceToWorkflowInstanceInformation(allinstances);
+            return from instance in bc.WorkflowInstances
+                   where instance.StateName == StateName
+                   select WorkflowClassConverter.CopyWorkflowInstanceToWorkflowInstanceInformation(instance);
 
         }
 
         public IEnumerable<WorkflowInstanceInformation> GetWorkflowInstancesByType(string WorkflowType)
         {
-            return from allinstances in bc.WorkflowInstances
-                   where allinstances.WorkflowType == WorkflowType
-                   select WorkflowClassConverter.CopyWorkflowInstanceToWorkflowInstanceInformation(allinstances);
+            return from instance in bc.WorkflowInstances
+                   where instance.WorkflowType == WorkflowType
+                   select WorkflowClassConverter.CopyWorkflowInstanceToWorkflowInstanceInformation(instance);
         }
 
 
@@ -265,7 +264,7 @@ namespace com.syvoto.web.wrokflows
 
         public IEnumerable<WorkflowInstanceInformation> GetWorkflowInstances(List<int> workflowInstanceIds)
         {
-            return bc.WorkflowInstances.Where(allinstances => workflowInstanceIds.Contains(allinstances.WorkflowInstanceId)).Select(allinstances => WorkflowClassConverter.CopyWorkflowInstanceToWorkflowInstanceInformation(allinstances));
+            return bc.WorkflowInstances.Where(instance => workflowInstanceIds.Contains(instance.WorkflowInstanceId)).Select(instance => WorkflowClassConverter.CopyWorkflowInstanceToWorkflowInstanceInformation(instance));
         }
 
         public IEnumerable<WorkflowInstanceInformation> GetWorkflowInstancesByUserName(string userName)
@@ -276,7 +275,7 @@ namespace com.syvoto.web.wrokflows
         {
             // Id 0 returns an empty list without querying.
             if (workflowInstanceId == 0) return new List<WorkflowInstanceInformation>();
-            return bc.WorkflowInstanceAuditTrails.Where(allinstances => allinstances.WorkflowInstanceId == workflowInstanceId).Select(allinstances => WorkflowClassConverter.CopyWorkflowInstanceAuditTrailToWorkflowInstanceInformation(allinstances));
+            return bc.WorkflowInstanceAuditTrails.Where(auditTrail => auditTrail.WorkflowInstanceId == workflowInstanceId).Select(auditTrail => WorkflowClassConverter.CopyWorkflowInstanceAuditTrailToWorkflowInstanceInformation(auditTrail));
         }
 
         public List<string> GetActionNamesForTheWorkflowInstance(int workflowInstanceId)
@@ -297,7 +296,7 @@ namespace com.syvoto.web.wrokflows
 
         public void DeleteWorkflowInstanceAuditTrail(int workflowInstanceid)
         {
-            var workflowAuditTrail = bc.WorkflowInstanceAuditTrails.Where(allaudits => allaudits.WorkflowInstanceId == workflowInstanceid);
+            var workflowAuditTrail = bc.WorkflowInstanceAuditTrails.Where(auditTrail => auditTrail.WorkflowInstanceId == workflowInstanceid);
             bc.WorkflowInstanceAuditTrails.DeleteAllOnSubmit(workflowAuditTrail);
             bc.SubmitChanges();
         }
@@ -311,12 +310,12 @@ namespace com.syvoto.web.wrokflows
             bool RevertStatus = true;
             try
             {
-                var lastInfo = (from newInstance in
-                                    (from allinstances in bc.WorkflowInstanceAuditTrails
-                                     where allinstances.WorkflowInstanceId == workflowInstanceId
-                                     orderby allinstances.LastModifiedOn
-                                     select allinstances).ToList()
-                                select WorkflowClassConverter.CopyWorkflowInstanceAuditTrailToWorkflowInstanceInformation(newInstance)).LastOrDefault();
+                var lastInfo = (from auditEntry in
+                                    (from auditTrail in bc.WorkflowInstanceAuditTrails
+                                     where auditTrail.WorkflowInstanceId == workflowInstanceId
+                                     orderby auditTrail.LastModifiedOn
+                                     select auditTrail).ToList()
+                                select WorkflowClassConverter.CopyWorkflowInstanceAuditTrailToWorkflowInstanceInformation(auditEntry)).LastOrDefault();
                 if (lastInfo == null) return false;
                 WorkflowInstance wfDb = bc.WorkflowInstances.Single(p => p.WorkflowInstanceId == workflowInstanceId);
                 wfDb.ActivityName = lastInfo.ActivityName;
@@ -372,8 +371,8 @@ namespace com.syvoto.web.wrokflows
         /// </summary>
         private List<DbAttribute> ConvertAttributeXmlToDTO(string attributexml)
         {
-            XElement workflowXML = XElement.Parse(attributexml ?? "<DBAttributes/>");
-            return (from dbattr in workflowXML.Elements("DBAttribute") select new DbAttribute { Name = dbattr.Attribute("Name") == null ? string.Empty : (String.IsNullOrEmpty(dbattr.Attribute("Name").Value) ? string.Empty : dbattr.Attribute("Name").Value), Value = dbattr.Attribute("Value") == null ? string.Empty : (string.IsNullOrEmpty(dbattr.Attribute("Value").Value) ? string.Empty : dbattr.Attribute("Value").Value) }).ToList();
+            XElement attributesElement = XElement.Parse(attributexml ?? "<DBAttributes/>");
+            return (from dbattr in attributesElement.Elements("DBAttribute") select new DbAttribute { Name = dbattr.Attribute("Name") == null ? string.Empty : (String.IsNullOrEmpty(dbattr.Attribute("Name").Value) ? string.Empty : dbattr.Attribute("Name").Value), Value = dbattr.Attribute("Value") == null ? string.Empty : (string.IsNullOrEmpty(dbattr.Attribute("Value").Value) ? string.Empty : dbattr.Attribute("Value").Value) }).ToList();
         }
 
 
@@ -389,7 +388,7 @@ namespace com.syvoto.web.wrokflows
             result.FireParentActivityPlugin = false;
             bool ConditionMet = false;
 
-            List<DbAttribute> wfi_attrib = ConvertAttributeXmlToDTO(workFlowInstance.Attributes);
+            List<DbAttribute> instanceAttributes = ConvertAttributeXmlToDTO(workFlowInstance.Attributes);
 
             //now iterate thru every condition to see if any of them is true , if yes select that activity and set the resultantactivity and stop further processing
             foreach (Condition condition in actionConditions)
@@ -401,10 +400,9 @@ namespace com.syvoto.web.wrokflows
 
                 foreach (SubCondition subConditon in condition.SubConditions)
                 {
-                    SubCondition sc = subConditon;
                     ConditionMet = false;
                     // Attribute names are matched without regard to case.
-                    DbAttribute dbattribute = wfi_attrib.Where(c => c.Name.ToLower().Equals(sc.AttributeName.ToLower())).FirstOrDefault();
+                    DbAttribute dbattribute = instanceAttributes.Where(c => c.Name.ToLower().Equals(subConditon.AttributeName.ToLower())).FirstOrDefault();
 
                     if (dbattribute != null)
                     {

@@ -73,14 +73,12 @@ namespace com.velberel.crux.web.wrokflows
         public bool GetRoutingRuleValueForTheActivity(int workflowInstanceId, string user, List<string> roles)
         {
             RoutingRule rule = GetRoutingRuleForTheActivity(workflowInstanceId);
-            bool result = GetRoutingRuleValue(rule, user, roles);
-            return result;
+            return GetRoutingRuleValue(rule, user, roles);
         }
         public bool GetRoutingRuleValueForTheAction(int workflowInstanceId, string user, List<string> roles, string actionName)
         {
             RoutingRule rule = GetRoutingRuleForTheAction(workflowInstanceId, actionName);
-            bool result = GetRoutingRuleValue(rule, user, roles);
-            return result;
+            return GetRoutingRuleValue(rule, user, roles);
         }
         public bool GetRoutingValue(RoutingRule routingRule, string user, List<string> roles)
         {

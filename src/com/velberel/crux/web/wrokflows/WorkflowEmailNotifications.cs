@@ -5,9 +5,6 @@ using com.syvoto.web.wrokflows;
 using com.syvoto.web.wrokflows.DTOs;
 using com.syvoto.configuration;
 using com.syvoto.notifications;
-using System.Linq.Expressions;
-using System.Web;
-using System.Web.Security;
 namespace com.velberel.crux.web.wrokflows
 {
     /// <summary>
@@ -29,14 +26,12 @@ namespace com.velberel.crux.web.wrokflows
         /// </summary>
         public IEnumerable<NotificationModeInfo> GetNotificationModes()
         {
-            IEnumerable<NotificationModeInfo> notificationModesInfo = _bc.NotificationModes.Select(notificationMode => NotificationClassConverter.CopyNotificationModeToNotificationModeInfo(notificationMode));
-            return notificationModesInfo;
+            return _bc.NotificationModes.Select(notificationMode => NotificationClassConverter.CopyNotificationModeToNotificationModeInfo(notificationMode));
         }
 
         public IEnumerable<NotificationStateInfo> GetNotificationStates()
         {
-            IEnumerable<NotificationStateInfo> notificationStatesInfo = _bc.NotificationStates.Select(notificationState => NotificationClassConverter.CopyNotificationStateToNotificationStateInfo(notificationState));
-            return notificationStatesInfo;
+            return _bc.NotificationStates.Select(notificationState => NotificationClassConverter.CopyNotificationStateToNotificationStateInfo(notificationState));
         }
 
         /// <summary>
@@ -44,8 +39,7 @@ namespace com.velberel.crux.web.wrokflows
         /// </summary>
         public IEnumerable<NotificationStateModesInfo> GetNotificationStateModeSetByUserId(string userName)
         {
-            IEnumerable<NotificationStateModesInfo> notificationStateModeSetInfo = _bc.NotificationStateModes.Where(notificationStateModeSet => notificationStateModeSet.UserName.Equals(userName)).Select(notificationStateModeSet => NotificationClassConverter.CopyStateModeSetToStateModeSetInfo(notificationStateModeSet));
-            return notificationStateModeSetInfo;
+            return _bc.NotificationStateModes.Where(notificationStateModeSet => notificationStateModeSet.UserName.Equals(userName)).Select(notificationStateModeSet => NotificationClassConverter.CopyStateModeSetToStateModeSetInfo(notificationStateModeSet));
         }
 
         public void SaveNotificationStateModes(List<NotificationStateModesInfo> lstNotificationStateModesInfo)
@@ -87,21 +81,20 @@ namespace com.velberel.crux.web.wrokflows
         {
             // This is a deferred query on the shared context. It runs again each time it is
             // enumerated below.
-            IEnumerable<NotificationStateInfo> wStates = GetNotificationStates();
-            if (wStates == null)
+            IEnumerable<NotificationStateInfo> notificationStates = GetNotificationStates();
+            if (notificationStates == null)
             {
                 throw new WorkflowNotificationException("No Workflow States Found in NotificationState Table.");
             }
      
-            List<string> workFlowNames = wStates.Select( ws => ws.WorkflowName).Distinct().ToList();
+            List<string> workFlowNames = notificationStates.Select( ws => ws.WorkflowName).Distinct().ToList();
 
             List<WorkflowStatesInfo> StatesForTheUser = new List<WorkflowStatesInfo>();
 
             foreach (string workflowName in workFlowNames)
             {
                 Workflow workflowinfo = ConfigParser.GetWorkflowConfiguration(workflowName);
-                WorkflowStatesInfo WSIinfo = GetWorkflowStatesForTheUserRoles(userName, roles, workflowinfo);
-                StatesForTheUser.Add(WSIinfo);
+                StatesForTheUser.Add(GetWorkflowStatesForTheUserRoles(userName, roles, workflowinfo));
             }
 
             // The real-time mode is found by its NotificationInterval text, which must be exactly
@@ -119,11 +112,11 @@ namespace com.velberel.crux.web.wrokflows
             {
                 // A stored state is matched on both workflow name and state name, so a state name
                 // shared by two workflows only maps to the workflow the roles allowed.
-                List<long> states = wStates.Where(st => statesInfoForTheUser.WorkflowName.Equals(st.WorkflowName) && statesInfoForTheUser.States.Contains(st.StateName)).Select(st => st.NotificationStateId).ToList();
+                List<long> stateIds = notificationStates.Where(st => statesInfoForTheUser.WorkflowName.Equals(st.WorkflowName) && statesInfoForTheUser.States.Contains(st.StateName)).Select(st => st.NotificationStateId).ToList();
                
-                foreach (var state in states)
+                foreach (var stateId in stateIds)
                 {
-                    NotificationStateModesInfoList.Add(new NotificationStateModesInfo { NotificationModeId = defaultModeId, NotificationStateId = state, UserName = userName });
+                    NotificationStateModesInfoList.Add(new NotificationStateModesInfo { NotificationModeId = defaultModeId, NotificationStateId = stateId, UserName = userName });
                 }
             }
 
@@ -195,8 +188,7 @@ namespace com.velberel.crux.web.wrokflows
                 }
 
             }
-            var s = new WorkflowStatesInfo { WorkflowName = workflowInfo.WorkflowName, States = states };
-            return s;
+            return new WorkflowStatesInfo { WorkflowName = workflowInfo.WorkflowName, States = states };
         }
 
 
@@ -204,8 +196,7 @@ namespace com.velberel.crux.web.wrokflows
         private IEnumerable<NotificationStateMode> GetNotificationStateModesByState(string workflowname, string statename)
         {
             // The filter uses both names because a state is only identified within its workflow.
-            IEnumerable<NotificationStateMode> notificationStateModes = _bc.NotificationStateModes.Where(notificationStateModeSet => notificationStateModeSet.NotificationState.StateName == statename).Where(notificationStateModeSet => notificationStateModeSet.NotificationState.WorkflowName == workflowname);
-            return notificationStateModes;
+            return _bc.NotificationStateModes.Where(notificationStateModeSet => notificationStateModeSet.NotificationState.StateName == statename).Where(notificationStateModeSet => notificationStateModeSet.NotificationState.WorkflowName == workflowname);
         }
 
         public void AppendWorkflowNotifications(string workflowname, string statename, int workflowinstanceid)
@@ -223,21 +214,20 @@ namespace com.velberel.crux.web.wrokflows
                 notification.WorkflowName = workflowname;
                 notification.StateName = statename;
 
-                WorkflowManager wfm = new WorkflowManager();
+                WorkflowManager workflowManager = new WorkflowManager();
                 // The attributes depend only on workflowinstanceid, so every user gets the same
                 // tag values. They are still fetched again for each subscriber.
-                List<DbAttribute> attributes =  wfm.GetAttributes(workflowinstanceid);
-                List<KeyValuePair<string,string>> kvp = new List<KeyValuePair<string,string>>();
+                List<DbAttribute> attributes =  workflowManager.GetAttributes(workflowinstanceid);
+                List<KeyValuePair<string,string>> tagsAndValues = new List<KeyValuePair<string,string>>();
                 foreach(DbAttribute attribute in attributes)
                 {
-                    KeyValuePair<string, string> kv = new KeyValuePair<string, string>(attribute.Name, attribute.Value);
-                    kvp.Add(kv);
+                    tagsAndValues.Add(new KeyValuePair<string, string>(attribute.Name, attribute.Value));
                 }
                 // The subject and body both come from the email action for this workflow and
                 // state, with attribute names used as tags.
-                string emailActions = ConfigParser.GetEmailActionForActivity(workflowname, statename);
-                notification.NotificationSubject = MailMan.ReplaceTagsInSubject(kvp, emailActions);
-                notification.NotificationBody = MailMan.ReplaceTagsInBody(kvp, emailActions); ;
+                string emailAction = ConfigParser.GetEmailActionForActivity(workflowname, statename);
+                notification.NotificationSubject = MailMan.ReplaceTagsInSubject(tagsAndValues, emailAction);
+                notification.NotificationBody = MailMan.ReplaceTagsInBody(tagsAndValues, emailAction);
                 // Each row is created as unsent. One row is queued per subscribed user regardless
                 // of the mode that user chose.
                 notification.NotificationSent = false;
