@@ -1,6 +1,3 @@
-using System.Web;
-using com.syvoto.exceptions;
-
 namespace com.syvoto.controllers
 {
     public class CruxBusinessExceptions

@@ -1,16 +1,13 @@
 using System;
-using System.Web;
 using com.syvoto.BusinessFacades;
 using com.syvoto.configuration;
 using com.syvoto.configuration.FeatureManager;
-using com.syvoto.DTOs.Configuration;
 using com.syvoto.exceptions;
 using com.syvoto.logging;
 using com.syvoto.logging.Enums;
 using com.syvoto.security;
 using com.syvoto.security.EncryptionAndHashing.Enums;
 using com.syvoto.views;
-using com.syvoto.web;
 
 namespace com.syvoto.controllers
 {

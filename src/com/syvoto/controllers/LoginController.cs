@@ -3,8 +3,6 @@ using System.Linq;
 using com.syvoto.views;
 using com.syvoto.security;
 using System.Web.Security;
-using com.syvoto.BusinessFacades;
-using com.syvoto.security.EncryptionAndHashing.Enums;
 using com.syvoto.configuration.FeatureManager;
 using com.syvoto.configuration;
 

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text.RegularExpressions;
 using com.syvoto.configuration;
 using com.syvoto.configuration.DTOs;

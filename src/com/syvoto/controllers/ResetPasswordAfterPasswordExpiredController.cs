@@ -1,12 +1,10 @@
 using System;
 using com.syvoto.views;
 using com.syvoto.BusinessFacades;
-using com.syvoto.DTOs;
 using com.syvoto.security.EncryptionAndHashing.Enums;
 using com.syvoto.configuration;
 using com.syvoto.security;
 using com.syvoto.exceptions;
-using System.Configuration;
 using com.syvoto.configuration.PasswordManager;
 using com.syvoto.logging;
 using com.syvoto.logging.Enums;

@@ -1,11 +1,7 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Web;
-using com.syvoto.BusinessFacades;
 using com.syvoto.configuration.FeatureManager;
 using com.syvoto.DTOs;
-using com.syvoto.exceptions;
 using com.syvoto.security;
 using com.syvoto.views.Administration;
 
@@ -46,9 +42,9 @@ namespace com.syvoto.controllers.Administration
             var SM = CruxSecurityManagerFactory.GetSecurityManager();
             List<CompanyInformation> CIs = this._view.AssignedCompanies;
             UserInformation user=SM.GetUser(this._view.userid);
-            List<int> internalCompanyIds = CIs.Select(p=>p.CompanyID).ToList();
+            List<int> assignedCompanyIds = CIs.Select(p=>p.CompanyID).ToList();
             
-            if (!internalCompanyIds.Contains(user.CompanyID))
+            if (!assignedCompanyIds.Contains(user.CompanyID))
             {
                 NavigationController.OpenErrorPage("908");  
                 return;

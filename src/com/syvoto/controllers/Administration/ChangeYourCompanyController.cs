@@ -1,7 +1,6 @@
 using com.syvoto.views.Administration;
 using com.syvoto.DTOs;
 using com.syvoto.security;
-using com.syvoto.web;
 
 namespace com.syvoto.controllers.Administration
 {

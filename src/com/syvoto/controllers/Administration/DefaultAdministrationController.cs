@@ -1,12 +1,6 @@
 using com.syvoto.views.Administration;
-using com.syvoto.exceptions;
-using com.syvoto.DTOs;
-using com.syvoto.web;
 using com.syvoto.configuration.FeatureManager;
 using com.syvoto.security;
-using com.syvoto.logging.Enums;
-using com.syvoto.DTOs.Configuration;
-using com.syvoto.logging;
 
 namespace com.syvoto.controllers.Administration
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using com.syvoto.BusinessFacades;
 using com.syvoto.views.Administration;
-using com.syvoto.web;
 using com.syvoto.web.wrokflows.DTOs;
 
 namespace com.syvoto.controllers.Administration

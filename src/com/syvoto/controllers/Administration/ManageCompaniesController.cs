@@ -8,11 +8,8 @@ using com.syvoto.logging;
 using com.syvoto.logging.Enums;
 using com.syvoto.security;
 using com.syvoto.exceptions;
-using com.syvoto.views;
 using com.syvoto.views.Administration;
 using com.syvoto.views.Enums;
-using com.syvoto.web;
-using com.syvoto.DTOs.Configuration;
 namespace com.syvoto.controllers.Administration
 {
     public class ManageCompaniesController

@@ -1,9 +1,6 @@
 using com.syvoto.configuration.FeatureManager;
-using com.syvoto.DTOs;
-using com.syvoto.DTOs.Configuration;
 using com.syvoto.security;
 using com.syvoto.views.Administration;
-using com.syvoto.web;
 
 namespace com.syvoto.controllers.Administration
 {

@@ -1,18 +1,12 @@
 using System;
-using System.Collections.Generic;
 using com.syvoto.security;
-using com.syvoto.configuration;
-using com.syvoto.views;
 using com.syvoto.views.Administration;
 using com.syvoto.exceptions;
 using com.syvoto.DTOs;
 using com.syvoto.BusinessFacades;
-using com.syvoto.web;
 using com.syvoto.views.Enums;
 using com.syvoto.logging.Enums;
 using com.syvoto.logging;
-using com.syvoto.DTOs.Configuration;
-using com.syvoto.configuration.FeatureManager;
 
 namespace com.syvoto.controllers.Administration
 {

@@ -1,17 +1,12 @@
 using System;
 using com.syvoto.BusinessFacades;
-using com.syvoto.configuration;
-using com.syvoto.configuration.FeatureManager;
 using com.syvoto.DTOs;
 using com.syvoto.logging;
 using com.syvoto.logging.Enums;
 using com.syvoto.security;
 using com.syvoto.exceptions;
-using com.syvoto.views;
 using com.syvoto.views.Administration;
 using com.syvoto.views.Enums;
-using com.syvoto.web;
-using com.syvoto.DTOs.Configuration;
 
 namespace com.syvoto.controllers.Administration
 {

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using com.syvoto.views.Administration;
 using com.syvoto.exceptions;
 using com.syvoto.DTOs;
@@ -7,9 +6,6 @@ using com.syvoto.BusinessFacades;
 using com.syvoto.views.Enums;
 using com.syvoto.logging.Enums;
 using com.syvoto.logging;
-using com.syvoto.configuration;
-using com.syvoto.configuration.FeatureManager;
-using com.syvoto.DTOs.Configuration;
 
 namespace com.syvoto.controllers.Administration
 {

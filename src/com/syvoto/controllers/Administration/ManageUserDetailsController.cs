@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Web;
 using com.syvoto.BusinessFacades;
 using com.syvoto.configuration;
 using com.syvoto.configuration.FeatureManager;
@@ -10,7 +9,6 @@ using com.syvoto.logging;
 using com.syvoto.logging.Enums;
 using com.syvoto.security;
 using com.syvoto.views.Administration;
-using SessionData = com.syvoto.controllers.SessionData;
 
 namespace com.syvoto.controllers.Administration
 {
@@ -190,8 +188,7 @@ namespace com.syvoto.controllers.Administration
         {
             ICruxSecurityManager SM = CruxSecurityManagerFactory.GetSecurityManager();
             UserFacade UF = new UserFacade();
-            UserInformation Details = SM.GetUser(concernedUserId);
-            return Details;
+            return SM.GetUser(concernedUserId);
         }
 
         public void NavigateToManageUsersScreen()

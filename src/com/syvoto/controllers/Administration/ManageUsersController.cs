@@ -1,5 +1,3 @@
-using System;
-using System.Web;
 using com.syvoto.BusinessFacades;
 using com.syvoto.configuration;
 using com.syvoto.configuration.FeatureManager;
@@ -11,7 +9,6 @@ using com.syvoto.logging.Enums;
 using com.syvoto.security;
 using com.syvoto.views.Administration;
 using com.syvoto.views.Enums;
-using SessionData = com.syvoto.controllers.SessionData;
 
 namespace com.syvoto.controllers.Administration
 {
@@ -159,8 +156,7 @@ namespace com.syvoto.controllers.Administration
             UserInformation UserToCheckWith = SM.GetUser(UserID);
             SessionData CurrentUserSessionData = new SessionData();
             UserInformation CurrentUser = CurrentUserSessionData.CurrentUser;
-            var SM1 = CruxSecurityManagerFactory.GetSecurityManager();
-            bool IsAllowed = SM1.IsUserAuthorizedToEditUser(CurrentUser, UserToCheckWith);
+            bool IsAllowed = SM.IsUserAuthorizedToEditUser(CurrentUser, UserToCheckWith);
             if (!IsAllowed)
             {
                 NavigationController.OpenErrorPage("801");
@@ -193,8 +189,7 @@ namespace com.syvoto.controllers.Administration
         public CompanyInformation GetCompanyName(int CompanyID)
         {
             ICruxSecurityManager SM = CruxSecurityManagerFactory.GetSecurityManager();
-            CompanyInformation Company = SM.GetCompany(CompanyID);
-            return Company;
+            return SM.GetCompany(CompanyID);
         }
 
         public void RedirectToPreviousPage()

@@ -1,5 +1,4 @@
 using System;
-using System.Web;
 using com.syvoto.BusinessFacades;
 using com.syvoto.configuration;
 using com.syvoto.configuration.FeatureManager;
@@ -11,7 +10,6 @@ using com.syvoto.logging.Enums;
 using com.syvoto.security;
 using com.syvoto.security.EncryptionAndHashing.Enums;
 using com.syvoto.views.Administration;
-using SessionData = com.syvoto.controllers.SessionData;
 using com.syvoto.DTOs;
 
 namespace com.syvoto.controllers.Administration
@@ -179,7 +177,7 @@ namespace com.syvoto.controllers.Administration
         public void RedirectToRelevantView()
         {
             UserFacade UF = new UserFacade();
-            UserInformation CurrentUser = UF.GetUser(this._view.UserID);
+            UserInformation UserToEdit = UF.GetUser(this._view.UserID);
             SessionData CurrentSessionData = new SessionData();
             if (this._view.UserID == CurrentSessionData.CurrentUser.UserID)
             {
@@ -187,7 +185,7 @@ namespace com.syvoto.controllers.Administration
             }
             else
             {
-                NavigationController.OpenView("ManageUsers", CurrentUser.CompanyID);
+                NavigationController.OpenView("ManageUsers", UserToEdit.CompanyID);
             }
 
         }

@@ -1,12 +1,7 @@
-using System.Web;
 using com.syvoto.BusinessFacades;
 using com.syvoto.configuration;
 using com.syvoto.DTOs;
-using com.syvoto.security;
 using com.syvoto.security.EncryptionAndHashing.Enums;
-using com.syvoto.views.Administration;
-using com.syvoto.views.Common;
-using com.syvoto.web;
 using com.syvoto.configuration.FeatureManager;
 
 namespace com.syvoto.controllers.Administration

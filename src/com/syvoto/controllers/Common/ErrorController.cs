@@ -1,6 +1,4 @@
-using System.Web;
 using com.syvoto.configuration;
-using com.syvoto.exceptions;
 using com.syvoto.views.Common;
 
 namespace com.syvoto.controllers.Common
@@ -21,9 +19,7 @@ namespace com.syvoto.controllers.Common
         //Basically a compulsary method that needs to be present for controller.
         public void InitView(bool IsPostBack)
         {
-            string ErrorCode = this._view.ErrorCode;
-            var error = CruxConfigurationManager.GetErrorInformation(this._view.ErrorCode);
-            this._view.ErrorInformation = error;
+            this._view.ErrorInformation = CruxConfigurationManager.GetErrorInformation(this._view.ErrorCode);
         }
 
 

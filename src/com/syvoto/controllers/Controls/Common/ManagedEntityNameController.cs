@@ -1,4 +1,3 @@
-using System.Web;
 using com.syvoto.BusinessFacades;
 using com.syvoto.DTOs;
 using com.syvoto.security;
