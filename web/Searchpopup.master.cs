@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
-using System.Security.Cryptography;
 public partial class searchpopup : System.Web.UI.MasterPage
 {
     protected ContentPlaceHolder head;

@@ -9,7 +9,6 @@ using com.syvoto.web.wrokflows;
 
 using com.syvoto.configuration;
 using com.syvoto.contracts.Plugins;
-using System.Security.Cryptography;
 using com.syvoto.security;
 using com.syvoto.controllers;
 using com.syvoto.controllers.Administration;

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using com.syvoto.views.Administration;
 using com.syvoto.items.navigationstrip;
 using System.Linq;
-using com.syvoto.configuration;
 using com.syvoto.controllers;
 
 
@@ -28,7 +27,6 @@ using com.syvoto.controllers;
         protected void Page_Load(object sender, EventArgs e)
         {
             _controller = new AssignCompaniesToUserController(this);
-            SessionData session = new SessionData();
             _controller.InitView(IsPostBack);
             // Throws if the user list is empty or nothing is selected, because int.Parse of an
             // empty SelectedValue fails.
@@ -142,21 +140,20 @@ using com.syvoto.controllers;
         {
             drpallusers.Items.Clear();
 
-            foreach (UserInformation allcompany in value)
+            foreach (UserInformation user in value)
             {
                 ListItem item = new ListItem();
-                item.Value = allcompany.UserID.ToString();
-                item.Text = allcompany.UserEmailAddress;
+                item.Value = user.UserID.ToString();
+                item.Text = user.UserEmailAddress;
                 drpallusers.Items.Add(item);
             }
         }
 
         protected void drpallusers_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string userid = drpallusers.SelectedValue;
-            int intUserid = int.Parse(userid);
+            int selectedUserID = int.Parse(drpallusers.SelectedValue);
             
-            _controller.PopulateAssignedCompanies(intUserid);
+            _controller.PopulateAssignedCompanies(selectedUserID);
         }
         protected void btnSumit_Click(object sender, EventArgs e)
         {

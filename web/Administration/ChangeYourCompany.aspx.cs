@@ -61,12 +61,12 @@ using com.syvoto.items.navigationstrip;
         {
             ddlYourCompanies.Items.Clear();
 
-            foreach (CompanyInformation c in companies)
+            foreach (CompanyInformation company in companies)
             {
-                ListItem i = new ListItem();
-                i.Text = c.CompanyName;
-                i.Value = c.CompanyID.ToString();
-                ddlYourCompanies.Items.Add(i);
+                ListItem item = new ListItem();
+                item.Text = company.CompanyName;
+                item.Value = company.CompanyID.ToString();
+                ddlYourCompanies.Items.Add(item);
             }
         }
 

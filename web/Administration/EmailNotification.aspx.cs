@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Web;
 using System.Web.UI;
-using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using com.syvoto.controllers.Administration;
 using com.syvoto.DTOs.Configuration;
@@ -136,7 +134,7 @@ public partial class Administration_EmailNotification : BaseView, IEmailNotifica
                     TreeNode notificationStateTreeNode = new TreeNode(state.StateName, state.NotificationStateId.ToString());
 
                     // A state is checked when the saved pairs hold its id, whatever the mode.
-                    if (EftNotificationStateModeSetList.Where(st => st.NotificationStateId == Convert.ToInt64(state.NotificationStateId)).Count() >= 1)
+                    if (EftNotificationStateModeSetList.Where(st => st.NotificationStateId == state.NotificationStateId).Count() >= 1)
                     {
                         notificationStateTreeNode.Checked = true;
                     }

@@ -6,12 +6,10 @@ using com.syvoto.controllers.Administration;
 using com.syvoto.DTOs;
 using System.Collections.Generic;
 using com.syvoto.views.Administration;
-using com.syvoto.views;
 using com.syvoto.DTOs.Configuration;
 using com.syvoto.views.Enums;
 using com.syvoto.configuration;
 using com.syvoto.items.navigationstrip;
-using com.syvoto.items;
 using com.syvoto.globallocalization;
 
     public partial class Administration_ManageCompanies : BaseView, IManageCompanies
@@ -124,7 +122,7 @@ using com.syvoto.globallocalization;
             {
                 // Parses the hidden ID label and the type dropdown, so both must hold numbers; a
                 // new company is opened with ID 0.
-                CompanyInformation company = new CompanyInformation()
+                return new CompanyInformation()
                 {
                     CompanyID = int.Parse(lblCompanyIDValue.Text),
                     CompanyName = txtCompanyName.Text,
@@ -134,7 +132,6 @@ using com.syvoto.globallocalization;
                     CompanyMailingAddress = txtCompanyMailingAddress.Text,
                     CompanyComments = txtCompanyComments.Text
                 };
-                return company;
             }
             set
             {
@@ -274,15 +271,15 @@ using com.syvoto.globallocalization;
             }
         }
 
-        private void SetCompanyType(List<CompanyTypeInformation> AllowedCompanyTypes)
+        private void SetCompanyType(List<CompanyTypeInformation> allowedCompanyTypes)
         {
             this.drpCompanyType.Items.Clear();
 
-            foreach (CompanyTypeInformation c in AllowedCompanyTypes)
+            foreach (CompanyTypeInformation companyType in allowedCompanyTypes)
             {
                 ListItem item = new ListItem();
-                item.Text = c.CompanyTypeName;
-                item.Value = c.CompanyTypeID.ToString();
+                item.Text = companyType.CompanyTypeName;
+                item.Value = companyType.CompanyTypeID.ToString();
                 drpCompanyType.Items.Add(item);
                 
             }

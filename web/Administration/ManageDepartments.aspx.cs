@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
-using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using com.syvoto.controllers.Administration;
 using com.syvoto.DTOs;
@@ -83,8 +82,8 @@ public partial class Administration_ManageDepartments : BaseView, IManageDepartm
 
     private void SetPageSize()
     {
-        int PageSize = Convert.ToInt32(CruxConfigurationManager.GetApplicationCustomSetting("PagerSize").Value);
-        this.grdDepartments.PageSize = PageSize;
+        int pageSize = Convert.ToInt32(CruxConfigurationManager.GetApplicationCustomSetting("PagerSize").Value);
+        this.grdDepartments.PageSize = pageSize;
     }
 
     protected void PageIndexChanging(object sender, GridViewPageEventArgs e)
@@ -104,10 +103,10 @@ public partial class Administration_ManageDepartments : BaseView, IManageDepartm
 
         if (rowCommand == RowCommands.Edit)
         {
-            string rowIndex = e.CommandArgument.ToString();
+            string departmentID = e.CommandArgument.ToString();
             // The site map is set after opening, because CurrentDepartment reads the fields the
             // controller just filled.
-            _controller.OpenDepartment(int.Parse(rowIndex));
+            _controller.OpenDepartment(int.Parse(departmentID));
             // Reset sitemap for editing.
             UrlTreeNodeItems.SetSiteNavigation(this.PageSiteMap, UrlTreeNodeItems.CreateLeafUrlTreeNode("Edit - " + CurrentDepartment.DepartmentName, UrlTreeNodeItems.ManageDepartment));
 
@@ -115,8 +114,8 @@ public partial class Administration_ManageDepartments : BaseView, IManageDepartm
 
         else if (rowCommand == RowCommands.Delete)
         {
-            string rowIndex = e.CommandArgument.ToString();
-            _controller.DeleteDepartment(int.Parse(rowIndex));
+            string departmentID = e.CommandArgument.ToString();
+            _controller.DeleteDepartment(int.Parse(departmentID));
         }
     }
 

@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using System.Web.UI.WebControls.WebParts;
 using com.syvoto.DTOs.Configuration;
 using com.syvoto.DTOs;
 using com.syvoto.controllers.Administration;
 using com.syvoto.views.Administration;
 using com.syvoto.views.Enums;
-using com.syvoto.views;
-using System.Web.Profile;
 using com.syvoto.configuration;
 using com.syvoto.items.navigationstrip;
 
@@ -126,8 +122,8 @@ public partial class Administration_ManageLocations : BaseView, IManageLocations
 
     private void SetSiteMap()
     {
-       string paginglink = Request.Url.Query;
-       UrlTreeNodeItems.ManageLocation = UrlTreeNodeItems.CreateNode("Manage Location", "/Administration/ManageLocations.aspx" + paginglink, "ManageLocation", UrlTreeNodeItems.ManageMyOrganizationOf(CompanyID));
+       string queryString = Request.Url.Query;
+       UrlTreeNodeItems.ManageLocation = UrlTreeNodeItems.CreateNode("Manage Location", "/Administration/ManageLocations.aspx" + queryString, "ManageLocation", UrlTreeNodeItems.ManageMyOrganizationOf(CompanyID));
        UrlTreeNodeItems.SetSiteNavigation(this.PageSiteMap, UrlTreeNodeItems.ManageLocation);
     }
 

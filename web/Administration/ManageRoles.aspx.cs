@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Web;
-using System.Web.Profile;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using System.Web.UI.WebControls.WebParts;
 using com.syvoto.configuration;
 using com.syvoto.controllers.Administration;
 using com.syvoto.DTOs;
 using com.syvoto.DTOs.Configuration;
-using com.syvoto.views;
 using com.syvoto.views.Administration;
 using com.syvoto.views.Enums;
 using com.syvoto.items.navigationstrip;

@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using System.Web.UI.WebControls.WebParts;
 using com.syvoto.DTOs.Configuration;
 using com.syvoto.DTOs;
 using com.syvoto.controllers.Administration;
 using com.syvoto.views.Administration;
 using com.syvoto.views.Enums;
-using com.syvoto.views;
-using System.Web.Profile;
 using com.syvoto.configuration;
 using com.syvoto.items.navigationstrip;
 
@@ -125,8 +121,8 @@ public partial class Administration_ManageSubLocations : BaseView, IManageSubLoc
 
     private void SetSiteMap()
     {
-       string paginglink= Request.Url.Query;
-       UrlTreeNodeItems.ManageSubLocation = UrlTreeNodeItems.CreateNode("Manage SubLocation", "/Administration/ManageSubLocations.aspx" + paginglink, "ManageSubLocation", UrlTreeNodeItems.ManageLocation);
+       string queryString= Request.Url.Query;
+       UrlTreeNodeItems.ManageSubLocation = UrlTreeNodeItems.CreateNode("Manage SubLocation", "/Administration/ManageSubLocations.aspx" + queryString, "ManageSubLocation", UrlTreeNodeItems.ManageLocation);
        UrlTreeNodeItems.SetSiteNavigation(this.PageSiteMap, UrlTreeNodeItems.ManageSubLocation);
     }
 

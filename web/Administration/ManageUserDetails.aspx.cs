@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using com.syvoto.DTOs;
 using com.syvoto.controllers.Administration;
@@ -145,17 +143,17 @@ public partial class Administration_ManageUserDetails : BaseView, IManageUserDet
 
   private UserDetailsInformation GetUserDetails()
   {
-    UserDetailsInformation retVal = new UserDetailsInformation();
+    UserDetailsInformation userDetails = new UserDetailsInformation();
     // Throws when the "id" query value is missing or not an integer; it is the user being edited,
     // not the page's company.
     int concernedUserID = int.Parse(Request.QueryString["id"].ToString());
-    retVal.ConcernedUser = _controller.GetUserInformation(concernedUserID);
-    retVal.Roles = GetSelectedRoleInformation();
-    retVal.Departments = GetSelectedDepartmentInformation();
-    retVal.CompaniesToRepresent = GetSelectedCompaniesToRepresent();
-    retVal.LocationsToRepresent = GetSelectedLocationsToRepresent();
+    userDetails.ConcernedUser = _controller.GetUserInformation(concernedUserID);
+    userDetails.Roles = GetSelectedRoleInformation();
+    userDetails.Departments = GetSelectedDepartmentInformation();
+    userDetails.CompaniesToRepresent = GetSelectedCompaniesToRepresent();
+    userDetails.LocationsToRepresent = GetSelectedLocationsToRepresent();
 
-    return retVal;
+    return userDetails;
   }
 
   /// <summary>

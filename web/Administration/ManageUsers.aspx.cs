@@ -1,16 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Web;
-using System.Web.Security;
 using System.Web.UI;
-using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using System.Web.UI.WebControls.WebParts;
 using com.syvoto.DTOs;
 using com.syvoto.controllers.Administration;
 using com.syvoto.configuration;
-using com.syvoto.globallocalization;
 using com.syvoto.views.Administration;
 using com.syvoto.DTOs.Configuration;
 using com.syvoto.views.Enums;
@@ -115,8 +110,8 @@ public partial class Administration_ManageUsers : BaseView, IManageUsers, System
     }
     else if (command == RowCommands.ViewDetails)
     {
-        com.syvoto.controllers.SessionData objSessionData = new com.syvoto.controllers.SessionData();
-        objSessionData.PageData = Request.QueryString["id"];
+        com.syvoto.controllers.SessionData sessionData = new com.syvoto.controllers.SessionData();
+        sessionData.PageData = Request.QueryString["id"];
         _controller.ManageUserDetails(int.Parse(commandArgument));
     }
     else if (command == RowCommands.ResetUserPassword)

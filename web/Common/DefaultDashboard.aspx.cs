@@ -13,8 +13,7 @@ public partial class DefaultDashboard : BaseView,System.Web.SessionState.IRequir
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        string dashbordName = Request.QueryString["dashboard"];
-        DashboardItems1.DashBosrdName = dashbordName;
+        DashboardItems1.DashboardName = Request.QueryString["dashboard"];
     }
 
     #endregion

@@ -23,7 +23,7 @@ public partial class Controls_DashboardItems : System.Web.UI.UserControl
 
     private ICruxSecurityManager cruxSecurityManager;
     private bool _includeImage = true;
-    private string _dashBosrdName = "";
+    private string _dashboardName = "";
     #endregion
     #region Private methods
 
@@ -48,9 +48,9 @@ public partial class Controls_DashboardItems : System.Web.UI.UserControl
         SessionData sessionData = new SessionData();
         string userName = sessionData.CurrentUser.UserName;
         string companyName = sessionData.CurrentUser.CompanyName;
-        string viewName = sessionData.CurrentViewSection;
+        string viewSection = sessionData.CurrentViewSection;
 
-        com.syvoto.configuration.DTOs.DashboardInformation dashboardInformation = cruxSecurityManager.GetDashboard(userName, companyName, _dashBosrdName);
+        com.syvoto.configuration.DTOs.DashboardInformation dashboardInformation = cruxSecurityManager.GetDashboard(userName, companyName, _dashboardName);
 
         dtlDashboardItems.DataSource = dashboardInformation.DasboardItems;
         dtlDashboardItems.DataBind();
@@ -98,15 +98,15 @@ public partial class Controls_DashboardItems : System.Web.UI.UserControl
     #endregion
     #region Public properties
 
-    public string DashBosrdName
+    public string DashboardName
     {
         get
         {
-            return _dashBosrdName;
+            return _dashboardName;
         }
         set
         {
-            _dashBosrdName = value;
+            _dashboardName = value;
         }
     }
     public ItemRepeatDirection ItemOrientation

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using com.syvoto.controllers;
 using com.syvoto.DTOs;
-using com.syvoto.controllers.Administration;
 using com.syvoto.security;
 
 public partial class Controls_Common_LoggedInUserCompany : System.Web.UI.UserControl
@@ -22,11 +21,10 @@ public partial class Controls_Common_LoggedInUserCompany : System.Web.UI.UserCon
     protected void Page_Load(object sender, EventArgs e)
     {
         userInformation = sessionData.CurrentUser;
-        CurrentUserController currUserController = new CurrentUserController();
         sessionData = new SessionData();
         ICruxSecurityManager securityManager = CruxSecurityManagerFactory.GetSecurityManager();
-        int companies = securityManager.GetCompaniesForUser(sessionData.CurrentUser.UserID).Count;
-        if (companies > 1)
+        int companyCount = securityManager.GetCompaniesForUser(sessionData.CurrentUser.UserID).Count;
+        if (companyCount > 1)
         {
             this.lblCompany.Visible = false;
             this.lnkCompany.Visible = true;

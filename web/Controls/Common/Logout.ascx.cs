@@ -3,7 +3,6 @@ using com.syvoto.contracts.Plugins;
 using com.syvoto.controllers;
 using com.syvoto.DTOs;
 using System;
-using System.Security.Cryptography;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;

@@ -82,16 +82,16 @@ public partial class Controls_Common_TableSortSearchPagination : System.Web.UI.U
 
     private Control LocateControl(Control relativeTo, string sID)
     {
-        Control _targetControl = relativeTo.FindControl(sID);
-        if (_targetControl == null && relativeTo.Parent != null)
+        Control control = relativeTo.FindControl(sID);
+        if (control == null && relativeTo.Parent != null)
         {
-            _targetControl = LocateControl(relativeTo.Parent, sID);
+            control = LocateControl(relativeTo.Parent, sID);
         }
-        if (_targetControl == null && relativeTo.Page != null)
+        if (control == null && relativeTo.Page != null)
         {
-            _targetControl = relativeTo.Page.FindControl(sID);
+            control = relativeTo.Page.FindControl(sID);
         }
-        return _targetControl;
+        return control;
     }
 
     protected void Page_Load(object sender, EventArgs e)
@@ -118,19 +118,19 @@ public partial class Controls_Common_TableSortSearchPagination : System.Web.UI.U
             }
             if (targetControl.GetType().Equals(typeof(GridView)))
             {
-                GridView _targetGridView = (GridView)targetControl;
-                if (_targetGridView.HeaderRow != null)
+                GridView targetGridView = (GridView)targetControl;
+                if (targetGridView.HeaderRow != null)
                 {
-                    _targetGridView.CssClass = _targetGridView.CssClass + " display";
+                    targetGridView.CssClass = targetGridView.CssClass + " display";
                     if (!this.EnableSorting)
                     {
-                        _targetGridView.CssClass = _targetGridView.CssClass.Replace("display", string.Empty);
+                        targetGridView.CssClass = targetGridView.CssClass.Replace("display", string.Empty);
                     }
                     sb.Append("$(\"#" + targetControl.ClientID + " tbody:first\").before(\"<thead></thead>\");");
                     sb.Append("$(\"#" + targetControl.ClientID + " thead\").append($(\"#" + targetControl.ClientID + " tr:first\"));");
                 }
 
-                if (_targetGridView.Rows.Count == 0)
+                if (targetGridView.Rows.Count == 0)
                 {
                     if (!string.IsNullOrEmpty(EmptyDataText))
                     {
