@@ -13,8 +13,7 @@ namespace com.syvoto.logging
         /// </summary>
         public static ApplicationLogMessageInformation CopyApplicationLogMessageToApplicationLogMessageInformation(ApplicationLogMessage applicationLogMessage)
         {
-            ApplicationLogMessageInformation applicationLogMessageInformation;
-            applicationLogMessageInformation = new ApplicationLogMessageInformation();
+            ApplicationLogMessageInformation applicationLogMessageInformation = new ApplicationLogMessageInformation();
             applicationLogMessageInformation.MessageID = applicationLogMessage.MessageID;
             applicationLogMessageInformation.MessageText = applicationLogMessage.MessageText;
             applicationLogMessageInformation.MessageTypeOrSource = applicationLogMessage.MessageTypeOrSource;

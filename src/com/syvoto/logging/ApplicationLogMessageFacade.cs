@@ -10,11 +10,9 @@ namespace com.syvoto.logging
         /// </summary>
         public void AddApplicationLogMessage(ApplicationLogMessageInformation applicationLogMessage)
         {
-            ApplicationLogQueries applicationLogQueries;
-            applicationLogQueries = new ApplicationLogQueries();
+            ApplicationLogQueries applicationLogQueries = new ApplicationLogQueries();
 
-            ApplicationLogMessage applicationLogsDALMessage;
-            applicationLogsDALMessage = new ApplicationLogMessage();
+            ApplicationLogMessage applicationLogsDALMessage = new ApplicationLogMessage();
             // The converter returns the same instance it was given, so this reassignment keeps the
             // row just created.
             applicationLogsDALMessage = ApplicationLogClassConverter.CopyApplicationLogMessageInformationToApplicationLogMessage(applicationLogMessage, applicationLogsDALMessage);

@@ -13,12 +13,9 @@ namespace com.syvoto.logging
             //Create Applicaiton Log Message
             //Save to  database
 
-            ApplicationLogMessageFacade applicationMessageFacade;
+            ApplicationLogMessageFacade applicationMessageFacade = new ApplicationLogMessageFacade();
 
-            applicationMessageFacade = new ApplicationLogMessageFacade();
-
-            DTOs.ApplicationLogMessageInformation applicationLogMessage;
-            applicationLogMessage = new DTOs.ApplicationLogMessageInformation();
+            DTOs.ApplicationLogMessageInformation applicationLogMessage = new DTOs.ApplicationLogMessageInformation();
 
             applicationLogMessage.MessageText = messagetext;
             applicationLogMessage.MessageTypeOrSource = applicationlogtype.ToString();
